@@ -1,5 +1,8 @@
 using System;
+using System.Data.SqlClient;
 using System.Windows.Forms;
+using IDUtils;
+using IDUtils.Genel;
 
 namespace DrameRex
 {
@@ -8,26 +11,42 @@ namespace DrameRex
     /// </summary>
     public class FrmAnaMenu : Form
     {
-        MenuStrip menu;
+        readonly SqlCommand Sorgu;
+        readonly SqlConnection Baglanti;
+        readonly SirketBilgileri _Sirket;
+        readonly Yetki yetki;
 
-        public FrmAnaMenu()
+        MenuStrip menu;
+        ToolStripMenuItem mnuDosya, mnuFatura, mnuMasraf;
+
+        public FrmAnaMenu(SqlCommand sorgu, SqlConnection baglanti, SirketBilgileri sirket, Yetki yetki)
         {
+            Sorgu = sorgu;
+            Baglanti = baglanti;
+            _Sirket = sirket;
+            this.yetki = yetki;
             InitializeComponent();
         }
 
         void InitializeComponent()
         {
             menu = new MenuStrip();
-            var mnuDosya = new ToolStripMenuItem("Dosya");
+            mnuDosya = new ToolStripMenuItem("Dosya");
+            mnuFatura = new ToolStripMenuItem("Fatura");
+            mnuMasraf = new ToolStripMenuItem("Masraf");
             mnuDosya.DropDownItems.Add("Çıkış", null, (s, e) => Close());
-            menu.Items.Add(mnuDosya);
+            menu.Items.AddRange(new ToolStripItem[] { mnuDosya, mnuFatura, mnuMasraf });
             MainMenuStrip = menu;
             Controls.Add(menu);
             IsMdiContainer = true;
             Name = "FrmAnaMenu";
-            Text = "DrameRex";
+            Text = "DrameRex - " + _Sirket.SirketIsmi + " - " + _Sirket.KullaniciAdi;
             Size = new System.Drawing.Size(1024, 700);
             StartPosition = FormStartPosition.CenterScreen;
+
+            // Fatura listesi
+            // Toplu irsaliye faturalaştırma
+            // Masraf fişi
         }
     }
 }
