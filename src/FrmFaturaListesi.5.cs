@@ -35,7 +35,7 @@ namespace DrameRex
             Sorgu.CommandText = "p_StokParametreleri";
             // Only the sales delivery-note operation reads the sales invoice parameters. Every
             // other FatIslem value reads the purchase invoice parameters.
-            Sorgu.Parameters.AddWithValue("@Modul", islem == IDUtils.Fatura.FatIslem.faturaislem_SatisIrsaliyeFatOlusturma ? "SatisFaturasi" : "AlisFaturasi");
+            Sorgu.Parameters.AddWithValue("@Modul", islem == IDUtils.Fatura.FatIslem.SatisIrsaliyesi ? "SatisFaturasi" : "AlisFaturasi");
             Sorgu.CommandType = CommandType.StoredProcedure;
             using (SqlDataReader dr = Sorgu.ExecuteReader())
             {

@@ -495,7 +495,7 @@ namespace DrameRex
                         ctemp.Parameters.AddWithValue("@G_OzelIskontoTutar", gvFaturalar.GetRowCellValue(i5, "@G_OzelIskontoTutar"));
                         ctemp.Parameters.AddWithValue("@EBelge", gvFaturalar.GetRowCellValue(i5, "@EBelge"));
                         ctemp.Parameters.AddWithValue("@Dovizli", gvFaturalar.GetRowCellValue(i5, "@Dovizli"));
-                        ctemp.Parameters.AddWithValue("@DovizVarsayilanID", gvFaturalar.GetRowCellValue(i5, "@DovizVarsayilanID"));
+                        //ctemp.Parameters.AddWithValue("@DovizVarsayilanID", gvFaturalar.GetRowCellValue(i5, "@DovizVarsayilanID"));
                         ctemp.Parameters.AddWithValue("@DovizVarsayilanKur", gvFaturalar.GetRowCellValue(i5, "@DovizVarsayilanKur"));
                         ctemp.Parameters.AddWithValue("@UlkeKod", gvFaturalar.GetRowCellValue(i5, "@UlkeKod"));
                         ctemp.ExecuteNonQuery();
