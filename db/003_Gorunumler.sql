@@ -176,7 +176,8 @@ WHERE F.Silindi = 0
 GO
 
 -- The waybills for bulk invoicing. BelgeDurumu is 'Beklemede' while no live invoice line is
--- linked to one of the waybill's live lines by BaglantiID.
+-- linked to one of the waybill's live lines by BaglantiID and the waybill is not marked invoiced
+-- (FaturasiKesilmis: merged lines keep the link of the first waybill only).
 CREATE VIEW dbo.vw_Irsaliye
 AS
 SELECT
@@ -194,7 +195,7 @@ SELECT
         WHEN 'AI' THEN N'Alış İrsaliyesi'
         ELSE F.FaturaTipi END AS FaturaTipiGercek,
     F.AK,
-    CASE WHEN FT.KaynakID IS NULL THEN 'Beklemede' ELSE N'Faturalandı' END AS BelgeDurumu,
+    CASE WHEN FT.KaynakID IS NULL AND ISNULL(F.FaturasiKesilmis, 0) = 0 THEN 'Beklemede' ELSE N'Faturalandı' END AS BelgeDurumu,
     F.FaturaSaati,
     DV.DovizKod,
     C.CariKod,
