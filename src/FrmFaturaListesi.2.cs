@@ -25,27 +25,6 @@ namespace DrameRex
 {
     public partial class FrmFaturaListesi : Form
     {
-        public FatIslem toplu_ırs_fat_fattru;
-        SqlCommand Sorgu;
-        public FatIslem fatTru;
-
-        bool RapordaTarihKriteri;
-        GridView gvFaturalar;
-        TextEdit txtBelgeNo;
-        BarStaticItem lbBaslik;
-        LabelControl labelControl8;
-        CheckedComboBoxEdit txtTur;
-        DevExpress.XtraTab.XtraTabControl xtraTabControl1;
-        public CheckedComboBoxEdit txtTipi;
-        BarButtonItem barButtonItem1;
-        IDUtils.YKTarih txtTarih2;
-        IDUtils.YKTarih txtTarih1;
-        DevExpress.XtraTab.XtraTabPage tabTopluIrsaliyelestirme;
-        BarButtonItem btnFaturaAktar;
-        BarButtonItem btnTopluFaturaYazdir;
-        BarButtonItem btnTopluFaturaYazdirOnizleme;
-        BarButtonItem btnTopluFaturaYazdirAyarlar;
-
         private void FrmCariRehber_Load(object sender, EventArgs e)
         {
             #region RaporlardaTarihKriteri
@@ -471,19 +450,5 @@ namespace DrameRex
             if (cmb.Properties.Items.Count == 0)
                 cmb.Properties.DataSource = G_Genel.Kullanici(Sorgu);
         }
-
-        public bool kontrol;
-        public bool KayitlariListele;
-
-        string DizaynKodu=null;
-        /// <summary>
-        /// Read by the IRS case to switch into bulk mode. It must be set before Load runs.
-        /// </summary>
-        public bool topluirsaliyefaturalastirma;
-        private string ParametreYaziFontu;
-        /// <summary>
-        /// Applied during Load only if it is not blank or whitespace.
-        /// </summary>
-        private string defaultBelgeNo;
     }
 }

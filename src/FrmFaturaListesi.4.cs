@@ -195,13 +195,13 @@ namespace DrameRex
             foreach (int rowHandle in gvFaturalar.GetSelectedRows())
             {
                 DataRow dr = dt_gv.NewRow();
-                Fatura fatura = (Fatura)gvFaturalar.GetRow(rowHandle);
+                IDDAL.FuncClass.Fatura fatura = (IDDAL.FuncClass.Fatura)gvFaturalar.GetRow(rowHandle);
                 if (fatura.BelgeDurumu == "Beklemede")
                 {
                     // Copies each Fatura property into the column of the same name. Every property
                     // that has a value needs a matching grid column, or the indexer throws. Null
                     // values are left as DBNull.
-                    foreach (var p in typeof(Fatura).GetProperties())
+                    foreach (var p in typeof(IDDAL.FuncClass.Fatura).GetProperties())
                     {
                         object v = p.GetValue(fatura);
                         if (v != null)

@@ -10,8 +10,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraPrinting;
 using FLPSubeAktarim;
-using DrameRex.Utils;
-using IDRehber.NesneSecimi;
 using IDUtils;
 using System;
 using System.Data;

@@ -13,7 +13,6 @@ using System.Linq;
 using System.Security.Cryptography;
 using DevExpress.XtraBars;
 using System.Security.Cryptography.X509Certificates;
-using YKServis;
 using FLPSubeAktarim;
 using IDTanimlamalar;
 using DevExpress.XtraGrid.Views.Base;

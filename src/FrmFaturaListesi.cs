@@ -195,5 +195,76 @@ namespace DrameRex
             // the exact, case-sensitive value "E" turns warehouse use on.
             depoKullan = sorgu.ExecuteScalar()?.ToString() == "E";
         }
+
+        /// <summary>
+        /// Lists the documents matching the filters, then shows the lines of the focused one.
+        /// </summary>
+        private void btnYenile_Click(object sender, EventArgs e)
+        {
+            Yenile();
+            FaturaDetay();
+        }
+
+        /// <summary>
+        /// Logs an error the list's data source met while reading the rows.
+        /// </summary>
+        private void DataSource_ExceptionThrown(object sender, DevExpress.Data.Linq.LinqServerModeExceptionThrownEventArgs e)
+        {
+            IDUtils.Hata.YKHata.Kaydet(Sorgu, DateTime.Now.ToString(), this.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, Application.ProductVersion, e.Exception.Message, e.Exception.ToString());
+        }
+
+        private void gvFaturalar_FocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
+        {
+            FaturaDetay();
+        }
+
+        private void btnKapat_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            Close();
+        }
+
+        /// <summary>
+        /// Saves the layout of both grids for the current user, under the keys the list loads them by.
+        /// </summary>
+        private void btnTasarimiKaydet_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            IDUtils.Genel.GridAyari.GridAyarKaydet(gvFaturalar, this.ToString(), "FaturaRehber", Sorgu, _Sirket.KullaniciID);
+            IDUtils.Genel.GridAyari.GridAyarKaydet(gvFaturaDetay, this.ToString(), "FaturaRehberDetay", Sorgu, _Sirket.KullaniciID);
+            FrmTamam tamam = new FrmTamam("Tasarım kaydedildi.");
+            tamam.ShowDialog();
+        }
+
+        /// <summary>
+        /// Prints the selected documents with this list's design (DizaynKodu, e.g. "DrameRexListesiFAT").
+        /// </summary>
+        private void btnYazdir_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            IDUtils.YKUtilss.HizliMenuOnizleme(SeciliFaturalar(), DizaynKodu, true, Sorgu, _Sirket.KullaniciAdi, _Sirket.SirketKodu, _Sirket.SubeID, "");
+        }
+
+        private void btnOnizleme_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            IDUtils.YKUtilss.HizliMenuOnizleme(SeciliFaturalar(), DizaynKodu, false, Sorgu, _Sirket.KullaniciAdi, _Sirket.SirketKodu, _Sirket.SubeID, "");
+        }
+
+        private void btnAyarlar_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            IDUtils.FrmYazdir d = new IDUtils.FrmYazdir(Sorgu, _Sirket.KullaniciAdi, _Sirket.SirketKodu, _Sirket.SubeID);
+            d.DizaynKodu = DizaynKodu;
+            d.kisit = SeciliFaturalar();
+            d.ShowDialog();
+        }
+
+        /// <summary>
+        /// The FaturaID of each selected row, quoted and comma-joined and closed with '-1', as the
+        /// designs take their restriction: "'5','9','-1'".
+        /// </summary>
+        private string SeciliFaturalar()
+        {
+            string faturaID = "";
+            foreach (int i in gvFaturalar.GetSelectedRows())
+                faturaID += "'" + Convert.ToString(gvFaturalar.GetRowCellValue(i, "FaturaID")) + "',";
+            return faturaID + "'-1'";
+        }
     }
 }

@@ -31,6 +31,7 @@ namespace DrameRex
             SqlConnectionStringBuilder baglantiCumlesi = new SqlConnectionStringBuilder(ConfigurationManager.ConnectionStrings["DrameRex"].ConnectionString);
             baglantiCumlesi.InitialCatalog = sirket.SirketIsmi;
 
+            IDDAL.FlapModel.BaglantiCumlesi = baglantiCumlesi.ConnectionString;
             SqlConnection baglanti = new SqlConnection(baglantiCumlesi.ConnectionString);
             baglanti.Open();
             SqlCommand sorgu = new SqlCommand { Connection = baglanti };
