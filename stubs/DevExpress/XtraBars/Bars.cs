@@ -1,0 +1,248 @@
+// Stand-in for DevExpress: DevExpress.XtraBars, bars shown as ToolStrips docked on the form.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraBars
+{
+    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
+    public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
+
+    public class ItemClickEventArgs : EventArgs
+    {
+        public ItemClickEventArgs(BarItem item) { Item = item; }
+        public BarItem Item { get; }
+    }
+
+    public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
+
+    /// <summary>A command on a bar; the ToolStrip item that shows it follows Caption and Visibility.</summary>
+    public abstract class BarItem : Component
+    {
+        string caption = "";
+        BarItemVisibility visibility;
+        internal readonly List<ToolStripItem> Shown = new List<ToolStripItem>();
+
+        public string Caption { get { return caption; } set { caption = value ?? ""; foreach (var t in Shown) t.Text = caption; } }
+        public string Name { get; set; }
+        public int Id { get; set; }
+        public object Tag { get; set; }
+        public bool Enabled { get; set; } = true;
+
+        public BarItemVisibility Visibility
+        {
+            get { return visibility; }
+            set { visibility = value; foreach (var t in Shown) t.Visible = value != BarItemVisibility.Never; }
+        }
+
+        public event ItemClickEventHandler ItemClick;
+
+        public void PerformClick() { ItemClick?.Invoke(this, new ItemClickEventArgs(this)); }
+
+        internal virtual ToolStripItem CreateToolStripItem()
+        {
+            var t = new ToolStripButton(caption);
+            t.Click += (s, e) => PerformClick();
+            return Track(t);
+        }
+
+        internal ToolStripItem Track(ToolStripItem t)
+        {
+            t.Name = Name;
+            t.Visible = visibility != BarItemVisibility.Never;
+            t.Enabled = Enabled;
+            Shown.Add(t);
+            return t;
+        }
+    }
+
+    public class BarButtonItem : BarItem
+    {
+        public BarButtonItem() { }
+        public BarButtonItem(BarManager manager, string caption) { Caption = caption; manager?.Items.Add(this); }
+    }
+
+    public class BarLargeButtonItem : BarButtonItem { }
+
+    public class BarStaticItem : BarItem
+    {
+        internal override ToolStripItem CreateToolStripItem() => Track(new ToolStripLabel(Caption));
+    }
+
+    /// <summary>A drop-down of further items.</summary>
+    public class BarSubItem : BarItem
+    {
+        public BarSubItem() { LinksPersistInfo = new LinksInfo(); }
+        public LinksInfo LinksPersistInfo { get; }
+        public void AddItem(BarItem item) { LinksPersistInfo.Add(new LinkPersistInfo(item)); }
+        public void AddItems(BarItem[] items) { foreach (var i in items) AddItem(i); }
+
+        internal override ToolStripItem CreateToolStripItem()
+        {
+            var d = new ToolStripDropDownButton(Caption);
+            foreach (var l in LinksPersistInfo)
+            {
+                if (l.BeginGroup) d.DropDownItems.Add(new ToolStripSeparator());
+                var t = l.Item.CreateToolStripItem();
+                if (t is ToolStripButton b)
+                {
+                    var m = new ToolStripMenuItem(b.Text) { Name = b.Name, Visible = b.Visible };
+                    var item = l.Item;
+                    m.Click += (s, e) => item.PerformClick();
+                    item.Shown.Remove(t);
+                    item.Shown.Add(m);
+                    t = m;
+                }
+                d.DropDownItems.Add(t);
+            }
+            return Track(d);
+        }
+    }
+
+    /// <summary>A link of an item on a bar, as the designer writes it.</summary>
+    public class LinkPersistInfo
+    {
+        public LinkPersistInfo(BarItem item) : this(item, false) { }
+        public LinkPersistInfo(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
+        public BarItem Item { get; }
+        public bool BeginGroup { get; }
+    }
+
+    public class LinksInfo : IEnumerable<LinkPersistInfo>
+    {
+        readonly List<LinkPersistInfo> list = new List<LinkPersistInfo>();
+        public int Count => list.Count;
+        public void Add(LinkPersistInfo link) { list.Add(link); }
+        public void AddRange(LinkPersistInfo[] links) { list.AddRange(links); }
+        public IEnumerator<LinkPersistInfo> GetEnumerator() => list.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => list.GetEnumerator();
+    }
+
+    public class OptionsBar
+    {
+        public bool MultiLine { get; set; }
+        public bool UseWholeRow { get; set; }
+        public bool DrawDragBorder { get; set; }
+        public bool AllowQuickCustomization { get; set; } = true;
+    }
+
+    /// <summary>A toolbar: its links become a ToolStrip docked by DockStyle.</summary>
+    public class Bar
+    {
+        public Bar() { LinksPersistInfo = new LinksInfo(); OptionsBar = new OptionsBar(); }
+        public Bar(BarManager manager) : this() { manager?.Bars.Add(this); }
+        public Bar(BarManager manager, string name) : this(manager) { BarName = name; Text = name; }
+
+        public string BarName { get; set; }
+        public string Text { get; set; }
+        public int DockCol { get; set; }
+        public int DockRow { get; set; }
+        public BarDockStyle DockStyle { get; set; } = BarDockStyle.Top;
+        public LinksInfo LinksPersistInfo { get; }
+        public OptionsBar OptionsBar { get; }
+        public bool Visible { get; set; } = true;
+        internal ToolStrip Strip;
+
+        public void AddItem(BarItem item) { LinksPersistInfo.Add(new LinkPersistInfo(item)); }
+        public void AddItems(BarItem[] items) { foreach (var i in items) AddItem(i); }
+
+        internal ToolStrip CreateStrip()
+        {
+            var strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Text = Text, Visible = Visible };
+            if (DockStyle == BarDockStyle.Bottom) strip = new StatusStrip { Text = Text, Visible = Visible };
+            strip.Dock = DockStyle == BarDockStyle.Bottom ? System.Windows.Forms.DockStyle.Bottom
+                : DockStyle == BarDockStyle.Left ? System.Windows.Forms.DockStyle.Left
+                : DockStyle == BarDockStyle.Right ? System.Windows.Forms.DockStyle.Right : System.Windows.Forms.DockStyle.Top;
+            foreach (var l in LinksPersistInfo)
+            {
+                if (l.BeginGroup) strip.Items.Add(new ToolStripSeparator());
+                strip.Items.Add(l.Item.CreateToolStripItem());
+            }
+            Strip = strip;
+            return strip;
+        }
+    }
+
+    public class Bars : IEnumerable<Bar>
+    {
+        readonly List<Bar> list = new List<Bar>();
+        public int Count => list.Count;
+        public Bar this[int index] => list[index];
+        public void Add(Bar bar) { if (!list.Contains(bar)) list.Add(bar); }
+        public void AddRange(Bar[] bars) { foreach (var b in bars) Add(b); }
+        public IEnumerator<Bar> GetEnumerator() => list.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => list.GetEnumerator();
+    }
+
+    public class BarItems : IEnumerable<BarItem>
+    {
+        readonly List<BarItem> list = new List<BarItem>();
+        public int Count => list.Count;
+        public BarItem this[int index] => list[index];
+        public void Add(BarItem item) { if (!list.Contains(item)) list.Add(item); }
+        public void AddRange(BarItem[] items) { foreach (var i in items) Add(i); }
+        public IEnumerator<BarItem> GetEnumerator() => list.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => list.GetEnumerator();
+    }
+
+    public class BarDockControls : IEnumerable<BarDockControl>
+    {
+        readonly List<BarDockControl> list = new List<BarDockControl>();
+        public void Add(BarDockControl c) { list.Add(c); }
+        public IEnumerator<BarDockControl> GetEnumerator() => list.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => list.GetEnumerator();
+    }
+
+    /// <summary>A place where bars dock in the designer; the stand-in keeps it empty and hidden.</summary>
+    public class BarDockControl : Control
+    {
+        public BarDockControl() { Visible = false; }
+        public BarManager Manager { get; set; }
+        protected override void SetVisibleCore(bool value) { base.SetVisibleCore(false); }
+    }
+
+    /// <summary>Owns the bars of a form and shows each as a ToolStrip on Form, once EndInit runs or the form is created.</summary>
+    public class BarManager : Component, ISupportInitialize
+    {
+        Control form;
+        bool built;
+
+        public BarManager() { Bars = new Bars(); Items = new BarItems(); DockControls = new BarDockControls(); }
+        public BarManager(IContainer container) : this() { container?.Add(this); }
+
+        public Bars Bars { get; }
+        public BarItems Items { get; }
+        public BarDockControls DockControls { get; }
+        public int MaxItemId { get; set; }
+        public Bar MainMenu { get; set; }
+        public Bar StatusBar { get; set; }
+
+        public Control Form
+        {
+            get { return form; }
+            set
+            {
+                form = value;
+                if (form != null) form.HandleCreated += (s, e) => Build();
+            }
+        }
+
+        public void BeginInit() { }
+        public void EndInit() { Build(); }
+
+        void Build()
+        {
+            Control target = form;
+            if (target == null) foreach (var d in DockControls) { target = d.Parent; if (target != null) break; }
+            if (built || target == null) return;
+            built = true;
+            foreach (var bar in Bars)
+            {
+                if (bar == StatusBar) bar.DockStyle = BarDockStyle.Bottom;
+                target.Controls.Add(bar.CreateStrip());
+            }
+        }
+    }
+}

@@ -1,0 +1,131 @@
+// Stand-in for DevExpress: ButtonEdit, a TextEdit with buttons at its right edge.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors
+{
+    public class ButtonEdit : TextEdit
+    {
+        readonly List<Control> buttonControls = new List<Control>();
+
+        protected override RepositoryItemTextEdit CreateProperties() => new RepositoryItemButtonEdit();
+        public new RepositoryItemButtonEdit Properties => (RepositoryItemButtonEdit)base.Properties;
+
+        /// <summary>Raised when a button is clicked; e.Button.Index is its place in Properties.Buttons.</summary>
+        public event ButtonPressedEventHandler ButtonClick;
+
+        /// <summary>The kind of the button an editor gets when the designer gave it none.</summary>
+        protected virtual ButtonPredefines DefaultButtonKind => ButtonPredefines.Ellipsis;
+
+        protected override bool TextReadOnly => base.TextReadOnly || Properties.TextEditStyle != TextEditStyles.Standard;
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (Properties.Buttons.Count == 0) Properties.Buttons.Add(new EditorButton(DefaultButtonKind));
+            else if (buttonControls.Count == 0) CreateButtons();
+        }
+
+        protected override void OnPropertiesChanged()
+        {
+            base.OnPropertiesChanged();
+            CreateButtons();
+        }
+
+        void CreateButtons()
+        {
+            foreach (var c in buttonControls) { Controls.Remove(c); c.Dispose(); }
+            buttonControls.Clear();
+            foreach (var b in ButtonKinds())
+            {
+                var btn = new Button
+                {
+                    Text = b.Item1, Dock = DockStyle.Right, Width = 18, TabStop = false, Cursor = Cursors.Default,
+                    FlatStyle = FlatStyle.Flat, Font = new Font(FontFamily.GenericSansSerif, 6.5f), Padding = Padding.Empty
+                };
+                btn.FlatAppearance.BorderSize = 0;
+                var action = b.Item2;
+                btn.Click += (s, e) => action();
+                buttonControls.Add(btn);
+                Controls.Add(btn);
+            }
+        }
+
+        /// <summary>The glyph and action of each button to show, right to left.</summary>
+        internal virtual IEnumerable<Tuple<string, Action>> ButtonKinds()
+        {
+            var list = new List<Tuple<string, Action>>();
+            foreach (var b in Properties.Buttons)
+            {
+                var button = b;
+                list.Insert(0, Tuple.Create(Glyph(b), (Action)(() => OnEditorButtonClick(button))));
+            }
+            return list;
+        }
+
+        static string Glyph(EditorButton b)
+        {
+            if (!string.IsNullOrEmpty(b.Caption)) return b.Caption;
+            switch (b.Kind)
+            {
+                case ButtonPredefines.Combo: case ButtonPredefines.DropDown: return "▼";
+                case ButtonPredefines.Plus: return "+";
+                case ButtonPredefines.Minus: return "-";
+                case ButtonPredefines.Delete: case ButtonPredefines.Close: return "x";
+                case ButtonPredefines.OK: return "✓";
+                case ButtonPredefines.Search: return "?";
+                default: return "...";
+            }
+        }
+
+        /// <summary>Runs a button's action: ButtonClick here, the popup in the drop-down editors.</summary>
+        protected virtual void OnEditorButtonClick(EditorButton button)
+        {
+            ButtonClick?.Invoke(this, new ButtonPressedEventArgs(button));
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (!e.Handled && (e.KeyCode == Keys.F4 || (e.Alt && e.KeyCode == Keys.Down)) && Properties.Buttons.Count > 0)
+            {
+                e.Handled = true;
+                OnEditorButtonClick(Properties.Buttons[0]);
+            }
+        }
+    }
+
+    /// <summary>Base of the editors whose button opens a drop-down; clicking read-only text opens it too.</summary>
+    public abstract class PopupBaseEdit : ButtonEdit
+    {
+        ToolStripDropDown drop;
+
+        protected override ButtonPredefines DefaultButtonKind => ButtonPredefines.Combo;
+
+        protected override void OnEditorButtonClick(EditorButton button) { ShowPopup(); }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (e.Button == MouseButtons.Left && ReadOnly && !Properties.ReadOnly) ShowPopup();
+        }
+
+        public void ShowPopup()
+        {
+            if (drop != null || Properties.ReadOnly) return;
+            Control content = CreatePopupContent(out Size size);
+            if (content == null) return;
+            drop = Popup.Show(this, content, size, () => { drop = null; OnPopupClosed(content); });
+        }
+
+        public void ClosePopup() { drop?.Close(); }
+
+        /// <summary>The control shown in the drop-down, or null to show none.</summary>
+        internal abstract Control CreatePopupContent(out Size size);
+        internal virtual void OnPopupClosed(Control content) { }
+    }
+}
