@@ -236,7 +236,7 @@ namespace SqlServerStandIn
                     pv.Type = TdsReader.SqlTypeOf(t, out pv.MaxLength);
                     parameters.Add(pv);
                 }
-                Respond(() => _session.ExecuteRpc(name, parameters), true, r.End, parameters);
+                if (!Respond(() => _session.ExecuteRpc(name, parameters), true, r.End, parameters)) return;
             }
         }
 
@@ -248,7 +248,7 @@ namespace SqlServerStandIn
         }
 
         /// <summary>Runs the engine call and writes its items as tokens. An ErrorItem ends the response.</summary>
-        void Respond(Func<List<BatchItem>> run, bool rpc, bool lastInMessage, List<ParamValue> parameters = null)
+        bool Respond(Func<List<BatchItem>> run, bool rpc, bool lastInMessage, List<ParamValue> parameters = null)
         {
             int before = _session.TranCount;
             List<BatchItem> items;
@@ -258,7 +258,8 @@ namespace SqlServerStandIn
                 Console.WriteLine($"spid {_spid}: {e}");
                 items = new List<BatchItem> { new ErrorItem { Message = e.Message } };
             }
-            TransactionChanges(before);
+            TransactionChanges(before, items.Exists(i => i is ErrorItem));
+            if (AttentionPending()) { _w.Done(DONE, ATTN, 0, 0); _w.EndMessage(); return false; }
             byte done = rpc ? DONEINPROC : DONE;
             byte final = rpc ? DONEPROC : DONE;
             int more = lastInMessage ? 0 : MORE;
@@ -267,7 +268,7 @@ namespace SqlServerStandIn
             {
                 switch (item)
                 {
-                    case ResultSetItem rs:
+                    case ResultSetItem rs when rs.Columns.Count > 0:
                         _w.ColMetadata(rs.Columns);
                         long n = 0;
                         foreach (object[] row in rs.Rows)
@@ -277,7 +278,7 @@ namespace SqlServerStandIn
                             if ((n & 63) == 0)
                             {
                                 _w.FlushFull();
-                                if (AttentionPending()) { _w.Done(DONE, ATTN, 0, 0); _w.EndMessage(); return; }
+                                if (AttentionPending()) { _w.Done(DONE, ATTN, 0, 0); _w.EndMessage(); return false; }
                             }
                         }
                         _w.Done(done, MORE | COUNT, CmdSelect, n);
@@ -289,8 +290,10 @@ namespace SqlServerStandIn
                         _w.Byte(0x79); _w.Int32(st.Status); returned = true;
                         break;
                     case OutputParamItem op:
-                        int ordinal = parameters == null ? 0 : Math.Max(0, parameters.FindIndex(x => string.Equals(x.Name, op.Param.Name, StringComparison.OrdinalIgnoreCase)));
-                        _w.ReturnValue(ordinal, op.Param);
+                        // sent back in the type the client declared, as SQL Server does
+                        int ordinal = parameters == null ? -1 : parameters.FindIndex(x => string.Equals(x.Name, op.Param.Name, StringComparison.OrdinalIgnoreCase));
+                        ParamValue sent = ordinal < 0 ? op.Param : parameters[ordinal];
+                        _w.ReturnValue(Math.Max(0, ordinal), new ParamValue { Name = op.Param.Name, Type = sent.Type, MaxLength = sent.MaxLength, Precision = sent.Precision, Scale = sent.Scale, Value = op.Param.Value });
                         break;
                     case DatabaseChangedItem db:
                         _w.EnvChange(1, db.NewDatabase, db.OldDatabase);
@@ -299,21 +302,22 @@ namespace SqlServerStandIn
                         _w.Message(true, er.Number, er.State, er.Severity, er.Message, er.ProcName, er.Line);
                         _w.Done(final, ERROR | more, 0, 0);
                         if (lastInMessage) _w.EndMessage(); else _w.FlushFull();
-                        return;
+                        return true;
                 }
                 _w.FlushFull();
             }
             if (rpc && !returned) { _w.Byte(0x79); _w.Int32(0); }
             _w.Done(final, more, 0, 0);
             if (lastInMessage) _w.EndMessage(); else _w.FlushFull();
+            return true;
         }
 
         /// <summary>Tells the client when a batch began or ended a transaction (ENVCHANGE 8, 9).</summary>
-        void TransactionChanges(int before)
+        void TransactionChanges(int before, bool failed)
         {
             int after = _session.TranCount;
             if (before == 0 && after > 0) BeginEnv();
-            else if (before > 0 && after == 0) EndEnv(9);
+            else if (before > 0 && after == 0) EndEnv(failed ? (byte)10 : (byte)9);
         }
 
         void BeginEnv()
