@@ -174,7 +174,7 @@ namespace SqlServerStandIn
                 return false;
             }
             _session = _engine.Open(database);
-            _loginDatabase = _session.Database;
+            _loginDatabase = string.IsNullOrEmpty(_session.Database) ? database : _session.Database;
             _w.EnvChange(1, _loginDatabase, "master");
             _w.Message(false, 5701, 2, 0, $"Changed database context to '{_loginDatabase}'.", "", 1);
             _w.EnvChangeBytes(7, TdsWriter.Collation, new byte[0]);
