@@ -70,7 +70,7 @@ BEGIN
                      ELSE S.OncekiCikis + S.SatisMiktari END
                 - CASE WHEN K.Bas > S.OncekiCikis THEN K.Bas ELSE S.OncekiCikis END AS Miktar
             FROM Satis S
-            INNER JOIN Katman K ON K.StokID = S.StokID
+            INNER JOIN Katman K ON K.StokID = S.StokID AND S.SatisMiktari > 0
                 AND K.Bas + K.Miktar > S.OncekiCikis AND K.Bas < S.OncekiCikis + S.SatisMiktari
         ) T
         GROUP BY T.ID
