@@ -273,7 +273,18 @@ namespace SqlServerStandIn
                         long n = 0;
                         foreach (object[] row in rs.Rows)
                         {
-                            _w.Row(rs.Columns, row);
+                            long mark = _w.Mark;
+                            try { _w.Row(rs.Columns, row); }
+                            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException || e is ArgumentException)
+                            {
+                                // a value that does not fit its column's type: the client gets the rows so far and an error
+                                _w.Truncate(mark);
+                                Console.WriteLine($"spid {_spid}: row {n + 1}: {e.Message}");
+                                _w.Message(true, 245, 1, 16, "Conversion failed: " + e.Message, "", 1);
+                                _w.Done(final, ERROR | more, 0, 0);
+                                if (lastInMessage) _w.EndMessage(); else _w.FlushFull();
+                                return true;
+                            }
                             n++;
                             if ((n & 63) == 0)
                             {

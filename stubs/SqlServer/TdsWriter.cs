@@ -42,6 +42,10 @@ namespace SqlServerStandIn
             b[p + 1] = (byte)(len >> 8);
         }
 
+        /// <summary>The length of what is buffered and not sent; Truncate drops what was written after it.</summary>
+        public long Mark => _buf.Length;
+        public void Truncate(long mark) => _buf.SetLength(mark);
+
         /// <summary>Sends the full packets buffered so far, keeping the last partial one.</summary>
         public void FlushFull()
         {
