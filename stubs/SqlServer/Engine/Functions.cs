@@ -114,6 +114,8 @@ namespace SqlServerStandIn
             });
             c.CreateFunction("tsql_ceiling", (object v) => Null(v) ? null : v is long ? v : Math.Ceiling(Convert.ToDouble(v, CultureInfo.InvariantCulture)));
             c.CreateFunction("tsql_floor", (object v) => Null(v) ? null : v is long ? v : Math.Floor(Convert.ToDouble(v, CultureInfo.InvariantCulture)));
+            c.CreateFunction("tsql_divisor", (object v) => Guard(() => v is long l && l == 0 || v is double d && d == 0
+                ? throw new TsqlException(8134, "Divide by zero error encountered.") : v is DBNull ? null : v));
             c.CreateFunction("tsql_newid", () => Guid.NewGuid().ToString().ToUpperInvariant());
             c.CreateFunction("tsql_split", (string s, string sep) => s == null ? "[]" : System.Text.Json.JsonSerializer.Serialize(s.Split(sep ?? ",")));
         }

@@ -381,6 +381,7 @@ namespace SqlServerStandIn
             string savedProc = proc, savedText = text;
             bool savedNocount = nocount;
             proc = obj.Name;
+            line = 1;
             var given = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             int pos = 0;
             foreach (var pv in ps)

@@ -139,7 +139,7 @@ namespace SqlServerStandIn
             if (top != null)
             {
                 if (top.Percent) throw TsqlException.NotSupported("TOP PERCENT");
-                return " LIMIT " + Expr(top.Expression, sc, out _);
+                return " LIMIT " + Coerce(Expr(top.Expression, sc, out var t), t, TType.BigInt, false);
             }
             if (off != null)
                 return " LIMIT " + (off.FetchExpression != null ? Expr(off.FetchExpression, sc, out _) : "-1") + " OFFSET " + Expr(off.OffsetExpression, sc, out _);
@@ -640,8 +640,8 @@ namespace SqlServerStandIn
                     if (lt != null && lt.IsDate && rt != null && rt.IsNumeric) return "tsql_dateadd('day', -(" + r + "), " + l + ")";
                     return "(" + l + " - " + r + ")";
                 case BinaryExpressionType.Multiply: return "(" + l + " * " + r + ")";
-                case BinaryExpressionType.Divide: return "(" + l + " / " + r + ")";
-                case BinaryExpressionType.Modulo: return "(" + l + " % " + r + ")";
+                case BinaryExpressionType.Divide: return "(" + l + " / tsql_divisor(" + r + "))";
+                case BinaryExpressionType.Modulo: return "(" + l + " % tsql_divisor(" + r + "))";
                 case BinaryExpressionType.BitwiseAnd: return "(" + l + " & " + r + ")";
                 case BinaryExpressionType.BitwiseOr: return "(" + l + " | " + r + ")";
             }
