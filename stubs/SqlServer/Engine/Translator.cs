@@ -560,14 +560,14 @@ namespace SqlServerStandIn
                 case CastCall cc:
                 {
                     string x = Expr(cc.Parameter, sc, out var ft);
-                    t = TType.From(cc.DataType);
+                    t = CastType(cc.DataType);
                     return Coerce(x, ft, t, true);
                 }
                 case ConvertCall cv:
                 {
                     if (cv.Style != null) throw TsqlException.NotSupported("CONVERT with a style");
                     string x = Expr(cv.Parameter, sc, out var ft);
-                    t = TType.From(cv.DataType);
+                    t = CastType(cv.DataType);
                     return Coerce(x, ft, t, true);
                 }
                 case SearchedCaseExpression sce:
@@ -621,6 +621,14 @@ namespace SqlServerStandIn
                     t = TType.DateTime; return Now;
             }
             throw TsqlException.NotSupported(e.GetType().Name);
+        }
+
+        /// <summary>The target of CAST/CONVERT: a string type without a length is 30 long there.</summary>
+        static TType CastType(DataTypeReference d)
+        {
+            var t = TType.From(d);
+            if (t.IsString && d is SqlDataTypeReference sd && sd.Parameters.Count == 0) t.Len = 30;
+            return t;
         }
 
         const string Now = "strftime('%Y-%m-%d %H:%M:%f', 'now', 'localtime')";
