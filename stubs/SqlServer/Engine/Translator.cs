@@ -139,7 +139,7 @@ namespace SqlServerStandIn
             if (top != null)
             {
                 if (top.Percent) throw TsqlException.NotSupported("TOP PERCENT");
-                return " LIMIT " + Expr(top.Expression, sc, out _);
+                return " LIMIT " + Coerce(Expr(top.Expression, sc, out var t), t, TType.BigInt, false);
             }
             if (off != null)
                 return " LIMIT " + (off.FetchExpression != null ? Expr(off.FetchExpression, sc, out _) : "-1") + " OFFSET " + Expr(off.OffsetExpression, sc, out _);
@@ -560,14 +560,14 @@ namespace SqlServerStandIn
                 case CastCall cc:
                 {
                     string x = Expr(cc.Parameter, sc, out var ft);
-                    t = TType.From(cc.DataType);
+                    t = CastType(cc.DataType);
                     return Coerce(x, ft, t, true);
                 }
                 case ConvertCall cv:
                 {
                     if (cv.Style != null) throw TsqlException.NotSupported("CONVERT with a style");
                     string x = Expr(cv.Parameter, sc, out var ft);
-                    t = TType.From(cv.DataType);
+                    t = CastType(cv.DataType);
                     return Coerce(x, ft, t, true);
                 }
                 case SearchedCaseExpression sce:
@@ -623,6 +623,14 @@ namespace SqlServerStandIn
             throw TsqlException.NotSupported(e.GetType().Name);
         }
 
+        /// <summary>The target of CAST/CONVERT: a string type without a length is 30 long there.</summary>
+        static TType CastType(DataTypeReference d)
+        {
+            var t = TType.From(d);
+            if (t.IsString && d is SqlDataTypeReference sd && sd.Parameters.Count == 0) t.Len = 30;
+            return t;
+        }
+
         const string Now = "strftime('%Y-%m-%d %H:%M:%f', 'now', 'localtime')";
 
         static string ArithSql(BinaryExpressionType op, string l, TType lt, string r, TType rt, out TType t)
@@ -640,8 +648,8 @@ namespace SqlServerStandIn
                     if (lt != null && lt.IsDate && rt != null && rt.IsNumeric) return "tsql_dateadd('day', -(" + r + "), " + l + ")";
                     return "(" + l + " - " + r + ")";
                 case BinaryExpressionType.Multiply: return "(" + l + " * " + r + ")";
-                case BinaryExpressionType.Divide: return "(" + l + " / " + r + ")";
-                case BinaryExpressionType.Modulo: return "(" + l + " % " + r + ")";
+                case BinaryExpressionType.Divide: return "(" + l + " / tsql_divisor(" + r + "))";
+                case BinaryExpressionType.Modulo: return "(" + l + " % tsql_divisor(" + r + "))";
                 case BinaryExpressionType.BitwiseAnd: return "(" + l + " & " + r + ")";
                 case BinaryExpressionType.BitwiseOr: return "(" + l + " | " + r + ")";
             }
