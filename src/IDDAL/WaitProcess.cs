@@ -1,43 +1,18 @@
 using System;
-using System.Drawing;
-using System.Windows.Forms;
 using DevExpress.XtraWaitForm;
 
 namespace IDDAL
 {
     /// <summary>
     /// The wait form shown by SplashScreenManager during long list operations. The Text command
-    /// replaces the text under the caption with its string argument.
+    /// replaces the line under the caption with its string argument.
     /// </summary>
     public class WaitProcess : WaitForm
     {
-        Label lblBaslik;
-        Label lblAciklama;
-
         public WaitProcess()
         {
-            InitializeComponent();
-        }
-
-        void InitializeComponent()
-        {
-            lblBaslik = new Label { Name = "lblBaslik", Text = "Lütfen bekleyiniz", Font = new Font(Font, FontStyle.Bold), Location = new Point(12, 12), AutoSize = true };
-            lblAciklama = new Label { Name = "lblAciklama", Text = "Yükleniyor...", Location = new Point(12, 36), AutoSize = true };
-            Controls.AddRange(new Control[] { lblBaslik, lblAciklama });
-            ClientSize = new Size(260, 66);
             Name = "WaitProcess";
-        }
-
-        public override void SetCaption(string caption)
-        {
-            base.SetCaption(caption);
-            lblBaslik.Text = caption;
-        }
-
-        public override void SetDescription(string description)
-        {
-            base.SetDescription(description);
-            lblAciklama.Text = description;
+            SetDescription("İşlem yapılıyor...");
         }
 
         public override void ProcessCommand(Enum cmd, object arg)
