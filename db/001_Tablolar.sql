@@ -55,7 +55,8 @@ CREATE TABLE dbo.RaporDizaynlari (
     DizaynID int IDENTITY(1,1) PRIMARY KEY,
     DizaynKodu nvarchar(100) NULL,
     Baslik nvarchar(200) NULL,
-    Sorgu nvarchar(max) NULL
+    Sorgu nvarchar(max) NULL,
+    Kolonlar nvarchar(max) NULL
 )
 GO
 
