@@ -304,6 +304,7 @@ GO
 
 -- The next document number of a type, without reserving it (the same value until a document
 -- takes it): @TIP + year + a 9-digit sequence, e.g. SF2026000000001. Without @TIP: year + sequence.
+-- Numbers given a prefix (the transfer's AKT) count too, so a renumbered transfer goes on from them.
 CREATE PROCEDURE dbo.p_fat_FaturaNoOlustur
     @ID int = NULL,
     @TIP nvarchar(2) = NULL
@@ -313,8 +314,8 @@ BEGIN
     DECLARE @Onek nvarchar(10) = ISNULL(@TIP, '') + CAST(YEAR(GETDATE()) AS nvarchar(4))
     DECLARE @Son nvarchar(50)
     DECLARE @Sira int = 0
-    SELECT @Son = MAX(FaturaNo) FROM dbo.Fatura
-    WHERE FaturaNo LIKE @Onek + '%' AND LEN(FaturaNo) = LEN(@Onek) + 9
+    SELECT @Son = MAX(RIGHT(FaturaNo, 9)) FROM dbo.Fatura
+    WHERE LEN(FaturaNo) >= LEN(@Onek) + 9 AND LEFT(RIGHT(FaturaNo, LEN(@Onek) + 9), LEN(@Onek)) = @Onek
         AND (@TIP IS NULL OR FaturaTuru = @TIP)
     IF @Son IS NOT NULL
         SET @Sira = CAST(RIGHT(@Son, 9) AS int)
