@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -10,7 +11,7 @@ namespace DevExpress.XtraEditors
 {
     public class ButtonEdit : TextEdit
     {
-        readonly List<Control> buttonControls = new List<Control>();
+        readonly List<Button> buttonControls = new List<Button>();
 
         protected override RepositoryItemTextEdit CreateProperties() => new RepositoryItemButtonEdit();
         public new RepositoryItemButtonEdit Properties => (RepositoryItemButtonEdit)base.Properties;
@@ -36,33 +37,91 @@ namespace DevExpress.XtraEditors
             CreateButtons();
         }
 
+        const int ButtonWidth = 18;
+        List<object> shownKeys;
+        bool ownVisible = true;
+
+        /// <summary>
+        /// The buttons are siblings placed at the editor's right edge: the text box takes the
+        /// given width less the buttons.
+        /// </summary>
         void CreateButtons()
         {
-            foreach (var c in buttonControls) { Controls.Remove(c); c.Dispose(); }
+            var keys = Properties.Buttons.Cast<object>().ToList();
+            if (shownKeys != null && keys.SequenceEqual(shownKeys)) return;
+            shownKeys = keys;
+            int outer = Width + buttonControls.Count * ButtonWidth;
+            foreach (var c in buttonControls) { c.Parent = null; c.Dispose(); }
             buttonControls.Clear();
             foreach (var b in ButtonKinds())
             {
                 var btn = new Button
                 {
-                    Text = b.Item1, Dock = DockStyle.Right, Width = 18, TabStop = false, Cursor = Cursors.Default,
-                    FlatStyle = FlatStyle.Flat, Font = new Font(FontFamily.GenericSansSerif, 6.5f), Padding = Padding.Empty
+                    Text = b.Item1, TabStop = false, Cursor = Cursors.Default, Visible = ownVisible,
+                    Font = new Font(FontFamily.GenericSansSerif, 6.5f), Padding = Padding.Empty, Enabled = Enabled
                 };
-                btn.FlatAppearance.BorderSize = 0;
                 var action = b.Item2;
-                btn.Click += (s, e) => action();
+                btn.Click += (s, e) => { if (Enabled) action(); };
                 buttonControls.Add(btn);
-                Controls.Add(btn);
             }
+            Width = outer;
+            AttachButtons();
         }
 
-        /// <summary>The glyph and action of each button to show, right to left.</summary>
+        void AttachButtons()
+        {
+            foreach (var b in buttonControls)
+            {
+                b.Parent = Parent;
+                if (Parent != null) b.BringToFront();
+            }
+            PlaceButtons();
+        }
+
+        void PlaceButtons()
+        {
+            int x = Right;
+            foreach (var b in buttonControls) { b.SetBounds(x, Top, ButtonWidth, Height); x += ButtonWidth; }
+        }
+
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            bool outer = (specified & BoundsSpecified.Width) != 0 || (specified == BoundsSpecified.None && width != Width);
+            if (outer) width = Math.Max(width - buttonControls.Count * ButtonWidth, 10);
+            base.SetBoundsCore(x, y, width, height, specified);
+        }
+
+        protected override void OnLocationChanged(EventArgs e) { base.OnLocationChanged(e); PlaceButtons(); }
+        protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); PlaceButtons(); }
+        protected override void OnParentChanged(EventArgs e) { base.OnParentChanged(e); AttachButtons(); }
+
+        protected override void SetVisibleCore(bool value)
+        {
+            ownVisible = value;
+            base.SetVisibleCore(value);
+            foreach (var b in buttonControls) b.Visible = value;
+        }
+
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            base.OnEnabledChanged(e);
+            foreach (var b in buttonControls) b.Enabled = Enabled;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) foreach (var b in buttonControls) { b.Parent = null; b.Dispose(); }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>The glyph and action of each button to show, left to right.</summary>
         internal virtual IEnumerable<Tuple<string, Action>> ButtonKinds()
         {
             var list = new List<Tuple<string, Action>>();
             foreach (var b in Properties.Buttons)
             {
                 var button = b;
-                list.Insert(0, Tuple.Create(Glyph(b), (Action)(() => OnEditorButtonClick(button))));
+                list.Add(Tuple.Create(Glyph(b), (Action)(() => OnEditorButtonClick(button))));
             }
             return list;
         }

@@ -39,7 +39,7 @@ namespace DevExpress.XtraEditors
 
         internal override IEnumerable<Tuple<string, Action>> ButtonKinds()
         {
-            return new[] { Tuple.Create("▼", (Action)(() => Step(-1))), Tuple.Create("▲", (Action)(() => Step(1))) };
+            return new[] { Tuple.Create("▲", (Action)(() => Step(1))), Tuple.Create("▼", (Action)(() => Step(-1))) };
         }
 
         void Step(int direction)

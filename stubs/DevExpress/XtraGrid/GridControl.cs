@@ -358,9 +358,10 @@ namespace DevExpress.XtraGrid
             grid.DataError += (s, e) => { e.ThrowException = false; e.Cancel = true; };
             grid.CurrentCellChanged += (s, e) =>
             {
-                if (syncing || View == null) return;
-                View.SetFocused(grid.CurrentCell == null ? InvalidRowHandle : grid.CurrentCell.RowIndex, false);
+                if (syncing || View == null || grid.CurrentCell == null || grid.Creating) return;
+                View.SetFocused(grid.CurrentCell.RowIndex, false);
             };
+            grid.HandleCreated += (s, e) => ShowFocusedRow();
             grid.SelectionChanged += (s, e) =>
             {
                 if (syncing || View == null || !grid.MultiSelect) return;
@@ -449,8 +450,9 @@ namespace DevExpress.XtraGrid
                     if (col == null) continue;
                     Rectangle r = grid.GetColumnDisplayRectangle(col.Index, false);
                     if (r.Width <= 0) continue;
-                    var rect = new Rectangle(r.X - footer.Left + grid.Left, 2 + line * 18, r.Width - 2, 17);
-                    TextRenderer.DrawText(e.Graphics, kv.Value, Font, rect, ForeColor, TextFormatFlags.Right | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+                    int w = Math.Max(r.Width - 2, TextRenderer.MeasureText(kv.Value, Font).Width + 4);
+                    var rect = new Rectangle(r.Right - 2 - w - footer.Left + grid.Left, 2 + line * 18, w, 17);
+                    TextRenderer.DrawText(e.Graphics, kv.Value, Font, rect, ForeColor, TextFormatFlags.Right | TextFormatFlags.VerticalCenter);
                 }
                 line++;
             }
@@ -474,6 +476,15 @@ namespace DevExpress.XtraGrid
         /// <summary>The DataGridView the rows are shown in.</summary>
         class Table : DataGridView
         {
+            internal bool Creating;
+
+            protected override void OnHandleCreated(EventArgs e)
+            {
+                Creating = true;
+                try { base.OnHandleCreated(e); }
+                finally { Creating = false; }
+            }
+
             public Table()
             {
                 VirtualMode = true;
