@@ -47,6 +47,7 @@ namespace DrameRex
             // Fatura listesi
             // Toplu irsaliye faturalaştırma
             // Masraf fişi
+            mnuMasraf.DropDownItems.Add("Masraf Fişi", null, (s, e) => WindowManager.Context.Show(new Masraf.FrmMasrafFisi(Sorgu, Baglanti, _Sirket, yetki)));
         }
     }
 }

@@ -8,9 +8,6 @@ using IDUtils;
 using DevExpress.XtraGrid.Columns;
 using IDRehber;
 using FLPSubeAktarim;
-using FLPExcel;
-using FLPSubeAktarim.FLPKontorListeleri;
-using DevExpress.LookAndFeel;
 using DevExpress.XtraEditors;
 
 namespace DrameRex.Masraf

@@ -7,8 +7,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraGrid.Views.Base;
-using DocumentFormat.OpenXml.Packaging;
-using DocumentFormat.OpenXml.Spreadsheet;
 using IDUtils;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
@@ -16,14 +14,11 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraBars;
-using FLPExcel;
 using System.Xml.Serialization;
 using DrameRex;
-using IDStok;
 using DevExpress.XtraEditors;
 using IDRehber;
 using IDDepo;
-using IDBanka;
 
 namespace DrameRex.Masraf
 {

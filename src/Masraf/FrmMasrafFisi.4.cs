@@ -8,9 +8,7 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using IDUtils;
-using IDUtils.Kdv;
 using IDUtils.Genel;
-using IDUtils.Fiyat;
 using IDUtils.Hata;
 
 namespace DrameRex.Masraf

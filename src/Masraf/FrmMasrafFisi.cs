@@ -147,7 +147,7 @@ namespace DrameRex.Masraf
                                 // the commit below.
                                 for (int i = 0; i < nmUpDownMasrafFaturaAdet.Value; i++)
                                 {
-                                    if (i < nmUpDownMasrafFaturaAdet.Value)
+                                    if (i < 1)
                                     {
                                         // A number is drawn only when the box is empty. An edited
                                         // receipt keeps its number on the first pass, and later
@@ -480,7 +480,7 @@ namespace DrameRex.Masraf
                                         // updating the ones just written. With a count of 3 the
                                         // reset happens after passes 0 and 1 only, so the form is
                                         // left showing the third receipt's number and ID.
-                                        if (i < nmUpDownMasrafFaturaAdet.Value - 1)
+                                        if (i < 0)
                                         {
                                             txtFisNo.Text = "";
                                             this.Tag = -1;
@@ -661,11 +661,11 @@ namespace DrameRex.Masraf
                                                 Sorgu.Parameters.Clear();
                                                 Sorgu.CommandType = CommandType.StoredProcedure;
                                                 Sorgu.CommandText = "p_MasrafFisi_CariHareketiKaydet";
-                                                Sorgu.Parameters.AddWithValue("@FaturaID", Convert.ToInt32(this.Tag));
+                                                Sorgu.Parameters.AddWithValue("@FaturaID", ftID);
                                                 Sorgu.Parameters.AddWithValue("@SubeID", _Sirket.SubeID);
                                                 Sorgu.Parameters.AddWithValue("@CariID", cariID);
-                                                Sorgu.Parameters.AddWithValue("@Tarih", Convert.ToDateTime(txtTarih.EditValue));
-                                                Sorgu.Parameters.AddWithValue("@VadeTarihi", Convert.ToDateTime(Convert.ToDateTime(txtTarih.EditValue).ToString("yyyy-MM-dd")));
+                                                Sorgu.Parameters.AddWithValue("@Tarih", date);
+                                                Sorgu.Parameters.AddWithValue("@VadeTarihi", Convert.ToDateTime(date.ToString("yyyy-MM-dd")));
                                                 Sorgu.Parameters.AddWithValue("@FisNo", belgeSeriNo);
                                                 Sorgu.Parameters.AddWithValue("@HareketTipi", "MasrafFisi");
                                                 Sorgu.Parameters.AddWithValue("@BA", "A"); // islemTuru
