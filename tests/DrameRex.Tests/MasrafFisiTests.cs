@@ -214,8 +214,13 @@ namespace DrameRex.Tests
             GridView gv = Alan<GridView>(frm, "gvKalemler");
             gv.FocusedRowHandle = 1;
             Cagir(frm, "btnSatirSil_Click", null, EventArgs.Empty);
-            Alan<List<int>>(frm, "silinenKasaKayitlari").Add(odemeID);
-            Alan<DataTable>(frm, "dtKasaHareketleri").Rows.Clear();
+            // The payment goes by a click in its "Sil" cell, found where the grid draws it.
+            DataGridView tablo = Alan<Control>(frm, "grKapaliFatura").Controls.OfType<DataGridView>().First();
+            System.Drawing.Rectangle hucre = tablo.GetCellDisplayRectangle(tablo.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == "Sil").Index, 0, false);
+            Cursor.Position = tablo.PointToScreen(new System.Drawing.Point(hucre.X + hucre.Width / 2, hucre.Y + hucre.Height / 2));
+            Alan<GridView>(frm, "gvKapaliFatura").FocusedRowHandle = 0;
+            Cevapla(DialogResult.Yes, () => Cagir(frm, "gvKapaliFatura_Click", null, EventArgs.Empty));
+            Assert.Equal(0, Alan<GridView>(frm, "gvKapaliFatura").RowCount);
 
             Cagir(frm, "btnKaydet_Click", null, EventArgs.Empty);
 
