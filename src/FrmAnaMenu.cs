@@ -2,6 +2,7 @@ using System;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using IDUtils;
+using IDUtils.Fatura;
 using IDUtils.Genel;
 
 namespace DrameRex
@@ -45,6 +46,23 @@ namespace DrameRex
             StartPosition = FormStartPosition.CenterScreen;
 
             // Fatura listesi
+            mnuFatura.DropDownItems.Add("Satış Faturaları", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.satis, KayitlariListele = true }));
+            mnuFatura.DropDownItems.Add("Alış Faturaları", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.alis, KayitlariListele = true }));
+            mnuFatura.DropDownItems.Add("Satış İrsaliyeleri", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.satisirsaliyesi, KayitlariListele = true }));
+            mnuFatura.DropDownItems.Add("Alış İrsaliyeleri", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.alisirsaliyesi, KayitlariListele = true }));
+            mnuFatura.DropDownItems.Add("Alınan Siparişler", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.alinansiparis, KayitlariListele = true }));
+            mnuFatura.DropDownItems.Add("Verilen Siparişler", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.verilensiparis, KayitlariListele = true }));
+            mnuFatura.DropDownItems.Add("Talepler", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.talep, KayitlariListele = true }));
+            mnuFatura.DropDownItems.Add("Teklifler", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.teklif, KayitlariListele = true }));
+            mnuFatura.DropDownItems.Add("Ambar Çıkışları", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.ambarcikis, KayitlariListele = true }));
+            mnuFatura.DropDownItems.Add("Ambar Girişleri", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.ambargiris, KayitlariListele = true }));
+            mnuFatura.DropDownItems.Add("Fatura Raporu", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.FAT, KayitlariListele = true }));
+            mnuFatura.DropDownItems.Add("İrsaliye Raporu", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.IRS, KayitlariListele = true }));
+            mnuFatura.DropDownItems.Add("Sipariş Raporu", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.SIPS, KayitlariListele = true }));
+            mnuFatura.DropDownItems.Add("Talep/Teklif Raporu", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.TLT, KayitlariListele = true }));
+            mnuFatura.DropDownItems.Add("Ambar Giriş/Çıkış Raporu", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.AMBGC, KayitlariListele = true }));
+            mnuFatura.DropDownItems.Add("Masraf Raporu", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.MF, KayitlariListele = true }));
+            mnuFatura.DropDownItems.Add("Depo Transfer Listesi", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.DepoAC, KayitlariListele = true }));
             // Toplu irsaliye faturalaştırma
             // Masraf fişi
             mnuMasraf.DropDownItems.Add("Masraf Fişi", null, (s, e) => WindowManager.Context.Show(new Masraf.FrmMasrafFisi(Sorgu, Baglanti, _Sirket, yetki)));

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Xml.XPath;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Ribbon;
 using System.Data.Common;
 
 namespace DrameRex

@@ -478,6 +478,8 @@ namespace DrameRex
             // 
             this.txtKaydedenKullanicilar.Location = new System.Drawing.Point(95, 65);
             this.txtKaydedenKullanicilar.Name = "txtKaydedenKullanicilar";
+            this.txtKaydedenKullanicilar.Properties.DisplayMember = "KullaniciAdi";
+            this.txtKaydedenKullanicilar.Properties.ValueMember = "KullaniciAdi";
             this.txtKaydedenKullanicilar.Size = new System.Drawing.Size(160, 20);
             this.txtKaydedenKullanicilar.TabIndex = 16;
             this.txtKaydedenKullanicilar.QueryPopUp += new System.ComponentModel.CancelEventHandler(this.DynamicLoadUser_QueryPopUp);
@@ -494,6 +496,8 @@ namespace DrameRex
             // 
             this.txtDuzenleyenKullanicilar.Location = new System.Drawing.Point(350, 65);
             this.txtDuzenleyenKullanicilar.Name = "txtDuzenleyenKullanicilar";
+            this.txtDuzenleyenKullanicilar.Properties.DisplayMember = "KullaniciAdi";
+            this.txtDuzenleyenKullanicilar.Properties.ValueMember = "KullaniciAdi";
             this.txtDuzenleyenKullanicilar.Size = new System.Drawing.Size(225, 20);
             this.txtDuzenleyenKullanicilar.TabIndex = 18;
             this.txtDuzenleyenKullanicilar.QueryPopUp += new System.ComponentModel.CancelEventHandler(this.DynamicLoadUser_QueryPopUp);
@@ -578,6 +582,8 @@ namespace DrameRex
             // 
             this.txtGrupKodu1.Location = new System.Drawing.Point(445, 9);
             this.txtGrupKodu1.Name = "txtGrupKodu1";
+            this.txtGrupKodu1.Properties.DisplayMember = "Grup";
+            this.txtGrupKodu1.Properties.ValueMember = "GrupKodID";
             this.txtGrupKodu1.Size = new System.Drawing.Size(180, 20);
             this.txtGrupKodu1.TabIndex = 6;
             this.txtGrupKodu1.Tag = "Cari1";
@@ -595,6 +601,8 @@ namespace DrameRex
             // 
             this.txtGrupKodu2.Location = new System.Drawing.Point(445, 37);
             this.txtGrupKodu2.Name = "txtGrupKodu2";
+            this.txtGrupKodu2.Properties.DisplayMember = "Grup";
+            this.txtGrupKodu2.Properties.ValueMember = "GrupKodID";
             this.txtGrupKodu2.Size = new System.Drawing.Size(180, 20);
             this.txtGrupKodu2.TabIndex = 8;
             this.txtGrupKodu2.Tag = "Cari2";
@@ -612,6 +620,8 @@ namespace DrameRex
             // 
             this.txtGrupKodu3.Location = new System.Drawing.Point(445, 65);
             this.txtGrupKodu3.Name = "txtGrupKodu3";
+            this.txtGrupKodu3.Properties.DisplayMember = "Grup";
+            this.txtGrupKodu3.Properties.ValueMember = "GrupKodID";
             this.txtGrupKodu3.Size = new System.Drawing.Size(180, 20);
             this.txtGrupKodu3.TabIndex = 10;
             this.txtGrupKodu3.Tag = "Cari3";
@@ -629,6 +639,8 @@ namespace DrameRex
             // 
             this.txtGrupKodu4.Location = new System.Drawing.Point(725, 9);
             this.txtGrupKodu4.Name = "txtGrupKodu4";
+            this.txtGrupKodu4.Properties.DisplayMember = "Grup";
+            this.txtGrupKodu4.Properties.ValueMember = "GrupKodID";
             this.txtGrupKodu4.Size = new System.Drawing.Size(180, 20);
             this.txtGrupKodu4.TabIndex = 12;
             this.txtGrupKodu4.Tag = "Cari4";
@@ -646,6 +658,8 @@ namespace DrameRex
             // 
             this.txtGrupKodu5.Location = new System.Drawing.Point(725, 37);
             this.txtGrupKodu5.Name = "txtGrupKodu5";
+            this.txtGrupKodu5.Properties.DisplayMember = "Grup";
+            this.txtGrupKodu5.Properties.ValueMember = "GrupKodID";
             this.txtGrupKodu5.Size = new System.Drawing.Size(180, 20);
             this.txtGrupKodu5.TabIndex = 14;
             this.txtGrupKodu5.Tag = "Cari5";
@@ -663,6 +677,8 @@ namespace DrameRex
             // 
             this.txtGrupKodu6.Location = new System.Drawing.Point(725, 65);
             this.txtGrupKodu6.Name = "txtGrupKodu6";
+            this.txtGrupKodu6.Properties.DisplayMember = "Grup";
+            this.txtGrupKodu6.Properties.ValueMember = "GrupKodID";
             this.txtGrupKodu6.Size = new System.Drawing.Size(180, 20);
             this.txtGrupKodu6.TabIndex = 16;
             this.txtGrupKodu6.Tag = "Cari6";

@@ -32,7 +32,7 @@ namespace IDDAL.Genel
         {
             sorgu.Parameters.Clear();
             sorgu.CommandType = CommandType.Text;
-            sorgu.CommandText = "SELECT KullaniciAdi, KullaniciAdi Kullanici FROM Kullanicilar ORDER BY KullaniciAdi";
+            sorgu.CommandText = "SELECT KullaniciAdi FROM Kullanicilar ORDER BY KullaniciAdi";
             DataTable dt = new DataTable();
             new SqlDataAdapter(sorgu).Fill(dt);
             return dt;
