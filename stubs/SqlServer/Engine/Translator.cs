@@ -679,7 +679,8 @@ namespace SqlServerStandIn
             }
             if (to.IsString)
             {
-                string s = from != null && from.IsString ? sql : "tsql_str(" + sql + ", '" + TypeCode(from) + "')";
+                string s = from != null && from.IsString ? sql : from != null && from.Type == SqlType.VarBinary ? "tsql_to(" + sql + ", '" + TypeCode(to) + "')"
+                    : "tsql_str(" + sql + ", '" + TypeCode(from) + "')";
                 return cast && to.Len > 0 && !(from != null && from.IsString && from.Len > 0 && from.Len <= to.Len) ? "substr(" + s + ", 1, " + to.Len + ")" : s;
             }
             if (to.IsDate) return from != null && from.Type == to.Type ? sql : "tsql_to(" + sql + ", '" + TypeCode(to) + "')";

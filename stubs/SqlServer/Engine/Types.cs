@@ -191,7 +191,7 @@ namespace SqlServerStandIn
                     return Convert.ToDouble(v is bool fb ? (fb ? 1 : 0) : v, Inv);
                 case SqlType.NVarChar:
                 case SqlType.VarChar:
-                    string s = ToText(v);
+                    string s = v is byte[] bytes ? (t.Type == SqlType.VarChar ? System.Text.Encoding.UTF8 : System.Text.Encoding.Unicode).GetString(bytes) : ToText(v);
                     return t.Len > 0 && s.Length > t.Len ? s.Substring(0, t.Len) : s;
                 case SqlType.DateTime:
                 case SqlType.Date:
