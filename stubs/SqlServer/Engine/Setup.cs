@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 
 namespace SqlServerStandIn
 {
@@ -48,7 +47,7 @@ namespace SqlServerStandIn
             return l;
         }
 
-        /// <summary>Creates a database and applies the *.sql files of a folder in file-name order, batch by batch (GO lines).
+        /// <summary>Creates a database and applies the *.sql files of a folder in file-name order (ScriptDom splits their batches at GO).
         /// A database whose scripts fail is removed, so that the setup can run again.</summary>
         static bool Create(SqlEngine engine, string name, string folder)
         {
@@ -58,11 +57,7 @@ namespace SqlServerStandIn
             using (var s = engine.Open(name))
             {
                 foreach (var file in Directory.GetFiles(folder, "*.sql").OrderBy(f => Path.GetFileName(f), StringComparer.Ordinal))
-                {
-                    foreach (var batch in Regex.Split(File.ReadAllText(file), @"^[ \t]*GO[ \t]*\r?$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
-                        if (batch.Trim().Length > 0 && !Ok(s.ExecuteBatch(batch), Path.GetFileName(file))) { ok = false; break; }
-                    if (!ok) break;
-                }
+                    if (!Ok(s.ExecuteBatch(File.ReadAllText(file)), Path.GetFileName(file))) { ok = false; break; }
             }
             if (ok) { Console.WriteLine("Database " + name + " created from " + folder + "."); return true; }
             Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();

@@ -112,8 +112,11 @@ namespace SqlServerStandIn
             text = sql;
             var script = Tsql.Parse(sql);
             foreach (var batch in script.Batches)
+            {
                 foreach (var st in batch.Statements)
-                    if (Exec(st, f, o)) return;
+                    if (Exec(st, f, o)) break;
+                f = new Frame();
+            }
         }
 
         // ---------------------------------------------------------------- statements
@@ -374,12 +377,12 @@ namespace SqlServerStandIn
         /// <summary>Calls a procedure: binds the parameters by SQL Server's rules and runs its body.</summary>
         Frame CallProc(string name, IList<ParamValue> ps, List<BatchItem> o)
         {
+            bool savedNocount = nocount;
             var obj = Cat().Find(name);
             if (obj == null || obj.Type != "P") throw new TsqlException(2812, "Could not find stored procedure '" + name + "'.");
             var p = (ProcedureStatementBody)obj.Parsed;
             var f = new Frame();
             string savedProc = proc, savedText = text;
-            bool savedNocount = nocount;
             proc = obj.Name;
             line = 1;
             var given = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
@@ -405,9 +408,13 @@ namespace SqlServerStandIn
                 var t = TType.From(decl.DataType);
                 f.Vars[decl.VariableName.Value] = (t, Default(obj.Name, decl, f, t));
             }
-            foreach (var st in p.StatementList.Statements)
-                if (Exec(st, f, o)) break;
-            proc = savedProc; text = savedText; nocount = savedNocount;
+            try
+            {
+                foreach (var st in p.StatementList.Statements)
+                    if (Exec(st, f, o)) break;
+            }
+            finally { nocount = savedNocount; }
+            proc = savedProc; text = savedText;
             return f;
         }
 
