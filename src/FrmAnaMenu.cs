@@ -64,8 +64,8 @@ namespace DrameRex
             mnuFatura.DropDownItems.Add("Masraf Raporu", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.MF, KayitlariListele = true }));
             mnuFatura.DropDownItems.Add("Depo Transfer Listesi", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.DepoAC, KayitlariListele = true }));
             // Toplu irsaliye faturalaştırma
-            mnuFatura.DropDownItems.Add("Toplu Satış İrsaliyesi Faturalaştırma", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.IRS, topluirsaliyefaturalastirma = true, toplu_ırs_fat_fattru = FatIslem.satisirsaliyesi }));
-            mnuFatura.DropDownItems.Add("Toplu Alış İrsaliyesi Faturalaştırma", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.IRS, topluirsaliyefaturalastirma = true, toplu_ırs_fat_fattru = FatIslem.alisirsaliyesi }));
+            mnuFatura.DropDownItems.Add("Toplu Satış İrsaliyesi Faturalaştırma", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.IRS, KayitlariListele = true, topluirsaliyefaturalastirma = true, toplu_ırs_fat_fattru = FatIslem.satisirsaliyesi }));
+            mnuFatura.DropDownItems.Add("Toplu Alış İrsaliyesi Faturalaştırma", null, (s, e) => WindowManager.Context.Show(new FrmFaturaListesi(Sorgu, Baglanti, _Sirket, yetki) { fatTru = FatIslem.IRS, KayitlariListele = true, topluirsaliyefaturalastirma = true, toplu_ırs_fat_fattru = FatIslem.alisirsaliyesi }));
             // Masraf fişi
             mnuMasraf.DropDownItems.Add("Masraf Fişi", null, (s, e) => WindowManager.Context.Show(new Masraf.FrmMasrafFisi(Sorgu, Baglanti, _Sirket, yetki)));
         }
