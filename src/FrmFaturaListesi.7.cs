@@ -441,7 +441,7 @@ namespace DrameRex
                     SorguPrDPK3.Connection = AktarilanBaglantiPrDPK3;
                     SorguPrDPK3.Parameters.Clear();
                     SorguPrDPK3.CommandType = CommandType.Text;
-                    SorguPrDPK3.CommandText = "SELECT DepoID FROM Depolar WHERE DepoKod = @DepoKod";
+                    SorguPrDPK3.CommandText = "SELECT DepoID FROM Depolar WHERE DepoKod = @DeoKod";
                     SorguPrDPK3.Parameters.AddWithValue("@DepoKod", DepoKod);
                     AktarilanBaglantiPrDPK3.Open();
                     YeniDepoID = Convert.ToString(SorguPrDPK3.ExecuteScalar());

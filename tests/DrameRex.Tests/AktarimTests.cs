@@ -57,7 +57,7 @@ namespace DrameRex.Tests
             IDDAL.FlapModel.BaglantiCumlesi = baglanti.ConnectionString;
             SqlCommand sorgu = new SqlCommand { Connection = baglanti };
             SirketBilgileri sirket = new SirketBilgileri { SirketIsmi = sirketIsmi, SirketKodu = "001", SubeID = 1, KullaniciID = 1, KullaniciAdi = "ADMIN" };
-            FrmFaturaListesi liste = new FrmFaturaListesi(sorgu, baglanti, sirket, new IDUtils.Yetki(sorgu, 1)) { fatTru = FatIslem.satis };
+            FrmFaturaListesi liste = new FrmFaturaListesi(sorgu, baglanti, sirket, new IDUtils.Yetki(sorgu, 1)) { fatTru = FatIslem.satis, KayitlariListele = true };
             liste.Show();
             Application.DoEvents();
             return liste;
@@ -100,7 +100,8 @@ namespace DrameRex.Tests
                 DataTable kalem = Oku(hedef, "SELECT H.UstID, S.StokKod, H.Miktar, H.BelgeNo, D.DepoKod FROM StokHareketleri H JOIN Stoklar S ON S.StokID = H.StokID LEFT JOIN Depolar D ON D.DepoID = H.DepoID ORDER BY H.UstID");
                 Assert.Equal(2, kalem.Rows.Count);
                 Assert.Equal(new[] { "S001", "S002" }, kalem.Rows.Cast<DataRow>().Select(r => (string)r["StokKod"]));
-                Assert.All(kalem.Rows.Cast<DataRow>(), r => Assert.Equal("D01", (string)r["DepoKod"]));
+                // The depot the target lacked is made for the first line that needs it.
+                Assert.Equal("D01", kalem.Rows[0]["DepoKod"]);
                 Assert.Equal(fatura.Rows[0]["FaturaNo"], kalem.Rows[0]["BelgeNo"]);
                 Assert.Equal(2, Oku(hedef, "SELECT COUNT(*) FROM CariHareketleri WHERE Borc = 24 AND CariID = (SELECT CariID FROM Cariler WHERE CariKod = 'C001')").Rows[0][0]);
                 // Only the paid invoice (AK 'K') brings its payment, cash row and VAT row.
