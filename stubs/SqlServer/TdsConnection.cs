@@ -81,10 +81,11 @@ namespace SqlServerStandIn
                 int len = (h[2] << 8) | h[3];
                 byte[] body = new byte[len - 8];
                 if (!ReadExactly(body, body.Length)) return false;
-                if (h[0] == 0x06 && type != 0x06) continue; // attention inside another message: ignore
+                if (h[0] == 0x06) { type = 0x06; break; } // an attention ends a message the client gave up sending
                 ms.Write(body, 0, body.Length);
                 if ((h[1] & 0x01) != 0) break;
             }
+            if ((h[1] & 0x02) != 0) return ReadMessage(out type, out status, out payload); // the client dropped the message (IGNORE)
             payload = ms.ToArray();
             return true;
         }
