@@ -116,6 +116,11 @@ namespace SqlServerStandIn
             c.CreateFunction("tsql_floor", (object v) => Null(v) ? null : v is long ? v : Math.Floor(Convert.ToDouble(v, CultureInfo.InvariantCulture)));
             c.CreateFunction("tsql_divisor", (object v) => Guard(() => v is long l && l == 0 || v is double d && d == 0
                 ? throw new TsqlException(8134, "Divide by zero error encountered.") : v is DBNull ? null : v));
+            c.CreateFunction("tsql_fit", (object v, long n, string where) => Guard(() =>
+                v is string str && str.Length > n && str.TrimEnd(' ').Length > n || v is byte[] b && b.Length > n
+                    ? throw new TsqlException(2628, "String or binary data would be truncated in table 'dbo." + where + "'. Truncated value: '"
+                        + (v is string s2 ? s2.Substring(0, (int)n) : "") + "'.")
+                    : v is string s3 && s3.Length > n ? s3.Substring(0, (int)n) : v is DBNull ? null : v));
             c.CreateFunction("tsql_newid", () => Guid.NewGuid().ToString().ToUpperInvariant());
             c.CreateFunction("tsql_split", (string s, string sep) => s == null ? "[]" : System.Text.Json.JsonSerializer.Serialize(s.Split(sep ?? ",")));
         }

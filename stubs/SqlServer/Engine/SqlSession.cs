@@ -544,7 +544,14 @@ namespace SqlServerStandIn
                     foreach (var row in rows)
                     {
                         var binds = new Dictionary<string, object>();
-                        foreach (int i in keep) binds["@b" + i] = Conv.ToStorage(Conv.To(row[i], cols[i].Type));
+                        foreach (int i in keep)
+                        {
+                            var v = row[i] is string str ? str : Conv.To(row[i], cols[i].Type);
+                            int len = v is string s ? s.Length : v is byte[] b ? b.Length : 0;
+                            if (cols[i].Type.Len > 0 && len > cols[i].Type.Len)
+                                throw new TsqlException(4815, "Received an invalid column length from the bcp client for colid " + (t.Cols.IndexOf(cols[i]) + 1) + ".");
+                            binds["@b" + i] = Conv.ToStorage(Conv.To(v, cols[i].Type));
+                        }
                         NonQuery(sql, binds);
                     }
                 });

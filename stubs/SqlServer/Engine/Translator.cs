@@ -85,8 +85,8 @@ namespace SqlServerStandIn
             return "WITH " + string.Join(", ", parts) + " ";
         }
 
-        /// <summary>A query expression; coerce gives target types for its columns (INSERT ... SELECT).</summary>
-        QueryResult Query(QueryExpression q, Scope outer, List<TType> coerce)
+        /// <summary>A query expression; coerce gives the target columns of its columns (INSERT ... SELECT).</summary>
+        QueryResult Query(QueryExpression q, Scope outer, List<ColDef> coerce)
         {
             switch (q)
             {
@@ -146,7 +146,7 @@ namespace SqlServerStandIn
             return "";
         }
 
-        QueryResult Spec(QuerySpecification qs, Scope outer, List<TType> coerce)
+        QueryResult Spec(QuerySpecification qs, Scope outer, List<ColDef> coerce)
         {
             var sc = new Scope(outer);
             string from = qs.FromClause == null ? null : string.Join(", ", qs.FromClause.TableReferences.Select(t => TableRef(t, sc)));
@@ -194,7 +194,7 @@ namespace SqlServerStandIn
             {
                 if (coerce.Count != items.Count)
                     throw new TsqlException(120, "The select list for the INSERT statement contains " + (items.Count < coerce.Count ? "fewer" : "more") + " items than the insert list. The number of SELECT values must match the number of INSERT columns.");
-                for (int i = 0; i < items.Count; i++) { items[i] = Coerce(items[i], res.Cols[i].Type, coerce[i], false); res.Cols[i].Type = coerce[i]; }
+                for (int i = 0; i < items.Count; i++) { items[i] = Store(items[i], res.Cols[i].Type, coerce[i]); res.Cols[i].Type = coerce[i].Type; }
             }
             var sb = new StringBuilder("SELECT ");
             if (qs.UniqueRowFilter == UniqueRowFilter.Distinct) sb.Append("DISTINCT ");
@@ -366,6 +366,7 @@ namespace SqlServerStandIn
             var spec = s.InsertSpecification;
             string with = Ctes(s.WithCtesAndXmlNamespaces);
             table = TargetTable(spec.Target, out _);
+            target = table.Name;
             var t = table;
             var cols = spec.Columns.Count > 0
                 ? spec.Columns.Select(c => t.Col(c.MultiPartIdentifier.Identifiers.Last().Value)).ToList()
@@ -388,11 +389,11 @@ namespace SqlServerStandIn
                                 " columns in the INSERT statement than values specified in the VALUES clause. The number of values in the VALUES clause must match the number of columns specified in the INSERT statement.");
                         rows.Add("(" + string.Join(", ", row.ColumnValues.Select((e, i) =>
                             e is DefaultLiteral ? throw TsqlException.NotSupported("DEFAULT in VALUES")
-                            : Coerce(Expr(e, new Scope(null), out var et), et, cols[i].Type, false))) + ")");
+                            : Store(Expr(e, new Scope(null), out var et), et, cols[i]))) + ")");
                     }
                     return head + colList + " VALUES " + string.Join(", ", rows);
                 case SelectInsertSource si:
-                    return head + colList + " " + Query(si.Select, null, cols.Select(c => c.Type).ToList()).Sql;
+                    return head + colList + " " + Query(si.Select, null, cols).Sql;
             }
             throw TsqlException.NotSupported("INSERT ... EXEC");
         }
@@ -404,6 +405,7 @@ namespace SqlServerStandIn
             if (spec.TopRowFilter != null) throw TsqlException.NotSupported("UPDATE TOP");
             string with = Ctes(s.WithCtesAndXmlNamespaces);
             var t = TargetTable(spec.Target, out string alias);
+            target = t.Name;
             var sc = new Scope(null);
             sc.Sources.Add(new Source(alias, t.Cols.Select(c => new Col(c.Name, c.Type)).ToList()));
             var sets = new List<string>();
@@ -414,7 +416,7 @@ namespace SqlServerStandIn
                 if (col.Identity) throw new TsqlException(8102, "Cannot update identity column '" + col.Name + "'.");
                 string v = Expr(a.NewValue, sc, out var vt);
                 if (a.AssignmentKind != AssignmentKind.Equals) v = ArithSql(a.AssignmentKind, Q(alias) + "." + Q(col.Name), col.Type, v, vt, out vt);
-                sets.Add(Q(col.Name) + " = " + Coerce(v, vt, col.Type, false));
+                sets.Add(Q(col.Name) + " = " + Store(v, vt, col));
             }
             return with + "UPDATE " + Q(t.Name) + " AS " + Q(alias) + " SET " + string.Join(", ", sets)
                 + (spec.WhereClause != null ? " WHERE " + Cond(spec.WhereClause.SearchCondition, sc) : "");
@@ -663,6 +665,17 @@ namespace SqlServerStandIn
                 AssignmentKind.MultiplyEquals => BinaryExpressionType.Multiply, AssignmentKind.DivideEquals => BinaryExpressionType.Divide,
                 _ => throw TsqlException.NotSupported("the assignment " + k)
             }, l, lt, r, rt, out t);
+
+        string target;
+
+        /// <summary>A value stored into a column: converted to its type; a string or binary value too long for it is Msg 2628.</summary>
+        string Store(string sql, TType from, ColDef col)
+        {
+            sql = Coerce(sql, from, col.Type, false);
+            bool sized = col.Type.Len > 0 && (col.Type.IsString || col.Type.Type == SqlType.VarBinary);
+            if (!sized || sql == "NULL" || (from != null && from.Type == col.Type.Type && from.Len > 0 && from.Len <= col.Type.Len)) return sql;
+            return "tsql_fit(" + sql + ", " + col.Type.Len + ", " + Lit(target + "', column '" + col.Name) + ")";
+        }
 
         static string TypeCode(TType t) => t == null ? "" : t.Type + ":" + t.S;
 
