@@ -93,5 +93,11 @@ namespace DevExpress.XtraEditors
         }
 
         protected virtual bool TextReadOnly => properties.ReadOnly;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) properties.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }

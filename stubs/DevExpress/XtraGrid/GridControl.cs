@@ -28,7 +28,7 @@ namespace DevExpress.XtraGrid
         readonly Panel findPanel = new Panel { Dock = DockStyle.Top, Height = 26, Visible = false };
         readonly TextBox findBox = new TextBox();
         readonly Panel filterRow = new Panel { Dock = DockStyle.Top, Height = 22, Visible = false };
-        readonly Panel footer = new DoubleBufferedPanel { Dock = DockStyle.Bottom, Height = 22, Visible = false, BorderStyle = BorderStyle.FixedSingle };
+        readonly Panel footer = new FooterPanel { Dock = DockStyle.Bottom, Height = 22, Visible = false, BorderStyle = BorderStyle.FixedSingle };
         readonly Dictionary<GridColumn, TextBox> filterBoxes = new Dictionary<GridColumn, TextBox>();
         readonly Dictionary<int, Utils.AppearanceObject> rowStyles = new Dictionary<int, Utils.AppearanceObject>();
         BaseView mainView;
@@ -498,13 +498,12 @@ namespace DevExpress.XtraGrid
                 BackgroundColor = SystemColors.Window;
                 BorderStyle = BorderStyle.None;
                 EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2;
-                DoubleBuffered = true;
             }
         }
 
-        class DoubleBufferedPanel : Panel
+        class FooterPanel : Panel
         {
-            public DoubleBufferedPanel() { DoubleBuffered = true; ResizeRedraw = true; }
+            public FooterPanel() { ResizeRedraw = true; }
         }
     }
 }

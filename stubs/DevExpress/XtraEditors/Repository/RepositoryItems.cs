@@ -181,6 +181,12 @@ namespace DevExpress.XtraEditors.Repository
             }
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) PopupGrid.Dispose();
+            base.Dispose(disposing);
+        }
+
         /// <summary>The popup view, as the designer sets it.</summary>
         public BaseView PopupView { get { return View; } set { View = value as GridView; } }
 
