@@ -304,6 +304,7 @@ GO
 
 -- The next document number of a type, without reserving it (the same value until a document
 -- takes it): @TIP + year + a 9-digit sequence, e.g. SF2026000000001. Without @TIP: year + sequence.
+-- Numbers that end in that form after a prefix (the transfer's AKTSF2026000000001) count too.
 CREATE PROCEDURE dbo.p_fat_FaturaNoOlustur
     @ID int = NULL,
     @TIP nvarchar(2) = NULL
@@ -311,13 +312,13 @@ AS
 BEGIN
     SET NOCOUNT ON
     DECLARE @Onek nvarchar(10) = ISNULL(@TIP, '') + CAST(YEAR(GETDATE()) AS nvarchar(4))
-    DECLARE @Son nvarchar(50)
+    DECLARE @Son nvarchar(9)
     DECLARE @Sira int = 0
-    SELECT @Son = MAX(FaturaNo) FROM dbo.Fatura
-    WHERE FaturaNo LIKE @Onek + '%' AND LEN(FaturaNo) = LEN(@Onek) + 9
+    SELECT @Son = MAX(RIGHT(FaturaNo, 9)) FROM dbo.Fatura
+    WHERE LEN(FaturaNo) >= LEN(@Onek) + 9 AND RIGHT(FaturaNo, LEN(@Onek) + 9) LIKE @Onek + '%'
         AND (@TIP IS NULL OR FaturaTuru = @TIP)
     IF @Son IS NOT NULL
-        SET @Sira = CAST(RIGHT(@Son, 9) AS int)
+        SET @Sira = CAST(@Son AS int)
     SELECT @Onek + RIGHT('000000000' + CAST(@Sira + 1 AS nvarchar(10)), 9) AS FaturaNo
 END
 GO
