@@ -121,6 +121,9 @@ namespace SqlServerStandIn
                     ? throw new TsqlException(2628, "String or binary data would be truncated in table 'dbo." + where + "'. Truncated value: '"
                         + (v is string s2 ? s2.Substring(0, (int)n) : "") + "'.")
                     : v is string s3 && s3.Length > n ? s3.Substring(0, (int)n) : v is DBNull ? null : v));
+            c.CreateAggregate("tsql_single", (n: 0L, v: (object)null), ((long n, object v) a, object x) => a.n == 0 ? (1L, x)
+                : throw (LastError = new TsqlException(512, "Subquery returned more than 1 value. This is not permitted when the subquery follows =, !=, <, <= , >, >= or when the subquery is used as an expression.")),
+                a => a.v is DBNull ? null : a.v);
             c.CreateFunction("tsql_newid", () => Guid.NewGuid().ToString().ToUpperInvariant());
             c.CreateFunction("tsql_split", (string s, string sep) => s == null ? "[]" : System.Text.Json.JsonSerializer.Serialize(s.Split(sep ?? ",")));
         }

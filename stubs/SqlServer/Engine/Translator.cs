@@ -196,6 +196,7 @@ namespace SqlServerStandIn
                     throw new TsqlException(120, "The select list for the INSERT statement contains " + (items.Count < coerce.Count ? "fewer" : "more") + " items than the insert list. The number of SELECT values must match the number of INSERT columns.");
                 for (int i = 0; i < items.Count; i++) { items[i] = Store(items[i], res.Cols[i].Type, coerce[i]); res.Cols[i].Type = coerce[i].Type; }
             }
+            if (single == qs) items[0] = "tsql_single(" + items[0] + ")";
             var sb = new StringBuilder("SELECT ");
             if (qs.UniqueRowFilter == UniqueRowFilter.Distinct) sb.Append("DISTINCT ");
             sb.Append(string.Join(", ", items.Select((it, i) => res.Cols[i].Name == null ? it : it + " AS " + Q(res.Cols[i].Name))));
@@ -614,6 +615,10 @@ namespace SqlServerStandIn
                 }
                 case ScalarSubquery sq:
                 {
+                    if (sq.QueryExpression is QuerySpecification one && one.TopRowFilter == null && one.GroupByClause == null && one.FromClause != null
+                        && one.UniqueRowFilter != UniqueRowFilter.Distinct && one.SelectElements.Count == 1 && one.SelectElements[0] is SelectScalarExpression se1
+                        && !Aggregates.In(se1.Expression))
+                        single = one;
                     var r = Query(sq.QueryExpression, sc, null);
                     if (r.Cols.Count != 1) throw new TsqlException(116, "Only one expression can be specified in the select list when the subquery is not introduced with EXISTS.");
                     t = r.Cols[0].Type;
@@ -667,6 +672,17 @@ namespace SqlServerStandIn
             }, l, lt, r, rt, out t);
 
         string target;
+        QuerySpecification single;
+
+        /// <summary>Finds aggregate calls of a select item (not those of its subqueries): such a subquery gives one row.</summary>
+        sealed class Aggregates : TSqlFragmentVisitor
+        {
+            static readonly HashSet<string> names = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "COUNT", "COUNT_BIG", "SUM", "AVG", "MIN", "MAX", "STRING_AGG" };
+            bool found;
+            public override void Visit(FunctionCall node) { if (names.Contains(node.FunctionName.Value)) found = true; }
+            public override void ExplicitVisit(ScalarSubquery node) { }
+            public static bool In(TSqlFragment f) { var v = new Aggregates(); f.Accept(v); return v.found; }
+        }
 
         /// <summary>A value stored into a column: converted to its type; a string or binary value too long for it is Msg 2628.</summary>
         string Store(string sql, TType from, ColDef col)
