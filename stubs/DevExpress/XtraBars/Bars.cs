@@ -28,8 +28,8 @@ namespace DevExpress.XtraBars
         public string Caption { get { return caption; } set { caption = value ?? ""; foreach (var t in Shown) t.Text = caption; } }
         public string Name { get; set; }
         public int Id { get; set; }
-        public object Tag { get; set; }
-        public bool Enabled { get; set; } = true;
+        bool enabled = true;
+        public bool Enabled { get { return enabled; } set { enabled = value; foreach (var t in Shown) t.Enabled = value; } }
 
         public BarItemVisibility Visibility
         {
@@ -52,17 +52,13 @@ namespace DevExpress.XtraBars
         {
             t.Name = Name;
             t.Visible = visibility != BarItemVisibility.Never;
-            t.Enabled = Enabled;
+            t.Enabled = enabled;
             Shown.Add(t);
             return t;
         }
     }
 
-    public class BarButtonItem : BarItem
-    {
-        public BarButtonItem() { }
-        public BarButtonItem(BarManager manager, string caption) { Caption = caption; manager?.Items.Add(this); }
-    }
+    public class BarButtonItem : BarItem { }
 
     public class BarLargeButtonItem : BarButtonItem { }
 
@@ -77,7 +73,6 @@ namespace DevExpress.XtraBars
         public BarSubItem() { LinksPersistInfo = new LinksInfo(); }
         public LinksInfo LinksPersistInfo { get; }
         public void AddItem(BarItem item) { LinksPersistInfo.Add(new LinkPersistInfo(item)); }
-        public void AddItems(BarItem[] items) { foreach (var i in items) AddItem(i); }
 
         internal override ToolStripItem CreateToolStripItem()
         {
@@ -132,8 +127,6 @@ namespace DevExpress.XtraBars
     public class Bar
     {
         public Bar() { LinksPersistInfo = new LinksInfo(); OptionsBar = new OptionsBar(); }
-        public Bar(BarManager manager) : this() { manager?.Bars.Add(this); }
-        public Bar(BarManager manager, string name) : this(manager) { BarName = name; Text = name; }
 
         public string BarName { get; set; }
         public string Text { get; set; }
@@ -146,7 +139,6 @@ namespace DevExpress.XtraBars
         internal ToolStrip Strip;
 
         public void AddItem(BarItem item) { LinksPersistInfo.Add(new LinkPersistInfo(item)); }
-        public void AddItems(BarItem[] items) { foreach (var i in items) AddItem(i); }
 
         internal ToolStrip CreateStrip()
         {

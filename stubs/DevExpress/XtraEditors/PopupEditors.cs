@@ -133,8 +133,13 @@ namespace DevExpress.XtraEditors
             return value is DBNull ? null : value;
         }
 
+        /// <summary>Dates show in the mask or display format when one is set, else as short dates.</summary>
         protected override string FormatEditValue(object value)
-            => value is DateTime d ? d.ToString("d", CultureInfo.CurrentCulture) : Convert.ToString(value) ?? "";
+        {
+            if (!(value is DateTime d)) return Convert.ToString(value) ?? "";
+            string f = Properties.Mask.UseMaskAsDisplayFormat && Properties.Mask.EditMask != "" ? Properties.Mask.EditMask : Properties.DisplayFormat.FormatString;
+            return d.ToString(string.IsNullOrEmpty(f) ? "d" : f, CultureInfo.CurrentCulture);
+        }
 
         protected override object ParseText(string text)
             => DateTime.TryParse(text, CultureInfo.CurrentCulture, DateTimeStyles.None, out DateTime d) ? (object)d : null;

@@ -90,8 +90,6 @@ namespace DevExpress.XtraGrid
         /// <summary>Raised once, when the control is first created on screen.</summary>
         public event EventHandler Load;
 
-        public void RefreshDataSource() { View?.RefreshData(); }
-
         public void BeginInit() { }
         public void EndInit() { }
 

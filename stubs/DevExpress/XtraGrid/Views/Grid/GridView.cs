@@ -263,9 +263,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             else Reload();
         }
 
-        /// <summary>Reads the data source again.</summary>
-        public void RefreshData() { Reload(); }
-
         /// <summary>A cell of a row object: null for an unknown field or a deleted row.</summary>
         internal object GetValue(object row, string field)
         {
@@ -297,10 +294,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         #region rows
         public int RowCount => rows.Count;
-        internal int DataRowCount => rows.Count;
         internal object RowAt(int rowHandle) => rowHandle >= 0 && rowHandle < rows.Count ? rows[rowHandle] : null;
-
-        public bool IsValidRowHandle(int rowHandle) => rowHandle >= 0 && rowHandle < rows.Count;
 
         /// <summary>The focused row's handle; negative when no row is focused.</summary>
         public int FocusedRowHandle
@@ -324,8 +318,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public object GetRow(int rowHandle) => RowAt(rowHandle);
         public DataRow GetDataRow(int rowHandle) => RowAt(rowHandle) as DataRow;
-        public object GetFocusedRow() => RowAt(focused);
-        public DataRow GetFocusedDataRow() => RowAt(focused) as DataRow;
 
         /// <summary>The cell value, or null for an unknown field or invalid handle.</summary>
         public object GetRowCellValue(int rowHandle, string fieldName) => GetValue(RowAt(rowHandle), fieldName);
@@ -378,13 +370,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             gridControl?.InvalidateData();
         }
 
-        public void UnselectRow(int rowHandle)
+        internal void UnselectRow(int rowHandle)
         {
             object row = RowAt(rowHandle);
             if (row != null && selected.Remove(row)) gridControl?.InvalidateData();
         }
 
-        public void ClearSelection() { selected.Clear(); gridControl?.InvalidateData(); }
+        internal void ClearSelection() { selected.Clear(); gridControl?.InvalidateData(); }
 
         internal bool IsRowSelected(int rowHandle) { object row = RowAt(rowHandle); return row != null && selected.Contains(row); }
 

@@ -12,7 +12,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
             RowInfo = new GridRowInfo(rowHandle);
         }
         public bool InRowCell { get; }
-        public bool InRow => RowHandle >= 0;
         public int RowHandle { get; }
         public GridColumn Column { get; }
         public GridRowInfo RowInfo { get; }
