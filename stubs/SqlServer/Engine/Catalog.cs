@@ -79,7 +79,5 @@ namespace SqlServerStandIn
         }
 
         public static TSqlStatement ParseOne(string sql) => Parse(sql).Batches[0].Statements[0];
-
-        public static string Name(SchemaObjectName n) => n.BaseIdentifier.Value;
     }
 }

@@ -530,7 +530,7 @@ namespace SqlServerStandIn
                     string digits = n.Value.TrimStart('-', '+');
                     int dot = digits.IndexOf('.');
                     int s = dot < 0 ? 0 : digits.Length - dot - 1;
-                    t = new TType(SqlType.Decimal, (byte)Math.Max(1, Math.Min(38, digits.Replace(".", "").TrimStart('0').Length + 0)), (byte)s);
+                    t = new TType(SqlType.Decimal, (byte)Math.Max(1, Math.Min(38, digits.Replace(".", "").TrimStart('0').Length)), (byte)s);
                     if (t.P < t.S) t.P = t.S;
                     return n.Value.StartsWith(".") ? "0" + n.Value : n.Value;
                 }

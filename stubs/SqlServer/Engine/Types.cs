@@ -66,7 +66,6 @@ namespace SqlServerStandIn
             MaxLength = Type == SqlType.NVarChar || Type == SqlType.VarChar || Type == SqlType.VarBinary ? Len : 0,
         };
 
-        public static TType FromColumn(ColumnInfo c) => new TType(c.Type, c.Precision, c.Scale, c.MaxLength);
         public static TType FromParam(ParamValue p) => new TType(p.Type, p.Precision, p.Scale, p.MaxLength);
 
         /// <summary>Reads a type written in T-SQL (int, decimal(18,4), nvarchar(max), ...).</summary>
