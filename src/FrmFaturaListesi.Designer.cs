@@ -303,7 +303,7 @@ namespace DrameRex
             this.panelControl1.Dock = System.Windows.Forms.DockStyle.Top;
             this.panelControl1.Location = new System.Drawing.Point(0, 40);
             this.panelControl1.Name = "panelControl1";
-            this.panelControl1.Size = new System.Drawing.Size(1184, 140);
+            this.panelControl1.Size = new System.Drawing.Size(990, 140);
             this.panelControl1.TabIndex = 0;
             // 
             // xtraTabControl1
@@ -312,7 +312,7 @@ namespace DrameRex
             this.xtraTabControl1.Location = new System.Drawing.Point(2, 2);
             this.xtraTabControl1.Name = "xtraTabControl1";
             this.xtraTabControl1.SelectedTabPage = this.tabBilgi1;
-            this.xtraTabControl1.Size = new System.Drawing.Size(1050, 136);
+            this.xtraTabControl1.Size = new System.Drawing.Size(856, 136);
             this.xtraTabControl1.TabIndex = 0;
             this.xtraTabControl1.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] {
             this.tabBilgi1,
@@ -342,49 +342,49 @@ namespace DrameRex
             this.tabBilgi1.Controls.Add(this.txtDuzenleyenKullanicilar);
             this.tabBilgi1.Controls.Add(this.txtDonusturulmusBelgeleriGoster);
             this.tabBilgi1.Name = "tabBilgi1";
-            this.tabBilgi1.Size = new System.Drawing.Size(1044, 108);
+            this.tabBilgi1.Size = new System.Drawing.Size(850, 108);
             this.tabBilgi1.Text = "Belge";
             // 
             // lb1
             // 
-            this.lb1.Location = new System.Drawing.Point(10, 12);
+            this.lb1.Location = new System.Drawing.Point(8, 12);
             this.lb1.Name = "lb1";
-            this.lb1.Size = new System.Drawing.Size(75, 13);
+            this.lb1.Size = new System.Drawing.Size(70, 13);
             this.lb1.TabIndex = 0;
             this.lb1.Text = "Belge No";
             // 
             // txtBelgeNo
             // 
-            this.txtBelgeNo.Location = new System.Drawing.Point(95, 9);
+            this.txtBelgeNo.Location = new System.Drawing.Point(80, 9);
             this.txtBelgeNo.Name = "txtBelgeNo";
-            this.txtBelgeNo.Size = new System.Drawing.Size(160, 20);
+            this.txtBelgeNo.Size = new System.Drawing.Size(150, 20);
             this.txtBelgeNo.TabIndex = 1;
             // 
             // lb2
             // 
-            this.lb2.Location = new System.Drawing.Point(275, 12);
+            this.lb2.Location = new System.Drawing.Point(245, 12);
             this.lb2.Name = "lb2";
-            this.lb2.Size = new System.Drawing.Size(70, 13);
+            this.lb2.Size = new System.Drawing.Size(65, 13);
             this.lb2.TabIndex = 2;
             this.lb2.Text = "Tarih";
             // 
             // txtTarih1
             // 
-            this.txtTarih1.Location = new System.Drawing.Point(350, 9);
+            this.txtTarih1.Location = new System.Drawing.Point(312, 9);
             this.txtTarih1.Name = "txtTarih1";
-            this.txtTarih1.Size = new System.Drawing.Size(110, 20);
+            this.txtTarih1.Size = new System.Drawing.Size(100, 20);
             this.txtTarih1.TabIndex = 3;
             // 
             // txtTarih2
             // 
-            this.txtTarih2.Location = new System.Drawing.Point(465, 9);
+            this.txtTarih2.Location = new System.Drawing.Point(420, 9);
             this.txtTarih2.Name = "txtTarih2";
-            this.txtTarih2.Size = new System.Drawing.Size(110, 20);
+            this.txtTarih2.Size = new System.Drawing.Size(100, 20);
             this.txtTarih2.TabIndex = 4;
             // 
             // labelControl8
             // 
-            this.labelControl8.Location = new System.Drawing.Point(595, 12);
+            this.labelControl8.Location = new System.Drawing.Point(535, 12);
             this.labelControl8.Name = "labelControl8";
             this.labelControl8.Size = new System.Drawing.Size(70, 13);
             this.labelControl8.TabIndex = 5;
@@ -392,51 +392,51 @@ namespace DrameRex
             // 
             // txtTur
             // 
-            this.txtTur.Location = new System.Drawing.Point(670, 9);
+            this.txtTur.Location = new System.Drawing.Point(608, 9);
             this.txtTur.Name = "txtTur";
             this.txtTur.Properties.Items.Add("SF", "Satış Faturası", System.Windows.Forms.CheckState.Checked, true);
             this.txtTur.Properties.Items.Add("AF", "Alış Faturası", System.Windows.Forms.CheckState.Checked, true);
-            this.txtTur.Properties.Items.Add("MF", "Masraf", System.Windows.Forms.CheckState.Checked, true);
+            this.txtTur.Properties.Items.Add("MF", "Masraf", System.Windows.Forms.CheckState.Unchecked, true);
             this.txtTur.Size = new System.Drawing.Size(200, 20);
             this.txtTur.TabIndex = 6;
             // 
             // lb3
             // 
-            this.lb3.Location = new System.Drawing.Point(10, 40);
+            this.lb3.Location = new System.Drawing.Point(8, 40);
             this.lb3.Name = "lb3";
-            this.lb3.Size = new System.Drawing.Size(75, 13);
+            this.lb3.Size = new System.Drawing.Size(70, 13);
             this.lb3.TabIndex = 7;
             this.lb3.Text = "Belge Tipi";
             // 
             // txtTipi
             // 
-            this.txtTipi.Location = new System.Drawing.Point(95, 37);
+            this.txtTipi.Location = new System.Drawing.Point(80, 37);
             this.txtTipi.Name = "txtTipi";
             this.txtTipi.Properties.Items.Add("F", "Fatura", System.Windows.Forms.CheckState.Unchecked, true);
             this.txtTipi.Properties.Items.Add("M", "Masraf", System.Windows.Forms.CheckState.Unchecked, true);
             this.txtTipi.Properties.Items.Add("I", "İrsaliye", System.Windows.Forms.CheckState.Unchecked, true);
             this.txtTipi.Properties.Items.Add("S", "Sipariş", System.Windows.Forms.CheckState.Unchecked, true);
-            this.txtTipi.Size = new System.Drawing.Size(160, 20);
+            this.txtTipi.Size = new System.Drawing.Size(150, 20);
             this.txtTipi.TabIndex = 8;
             // 
             // labelControl26
             // 
-            this.labelControl26.Location = new System.Drawing.Point(275, 40);
+            this.labelControl26.Location = new System.Drawing.Point(245, 40);
             this.labelControl26.Name = "labelControl26";
-            this.labelControl26.Size = new System.Drawing.Size(70, 13);
+            this.labelControl26.Size = new System.Drawing.Size(65, 13);
             this.labelControl26.TabIndex = 9;
             this.labelControl26.Text = "Kayıt Tarihi";
             // 
             // txtKayitTarihi1
             // 
-            this.txtKayitTarihi1.Location = new System.Drawing.Point(350, 37);
+            this.txtKayitTarihi1.Location = new System.Drawing.Point(312, 37);
             this.txtKayitTarihi1.Name = "txtKayitTarihi1";
-            this.txtKayitTarihi1.Size = new System.Drawing.Size(110, 20);
+            this.txtKayitTarihi1.Size = new System.Drawing.Size(100, 20);
             this.txtKayitTarihi1.TabIndex = 10;
             // 
             // labelControl27
             // 
-            this.labelControl27.Location = new System.Drawing.Point(461, 40);
+            this.labelControl27.Location = new System.Drawing.Point(414, 40);
             this.labelControl27.Name = "labelControl27";
             this.labelControl27.Size = new System.Drawing.Size(4, 13);
             this.labelControl27.TabIndex = 11;
@@ -444,14 +444,14 @@ namespace DrameRex
             // 
             // txtKayitTarihi2
             // 
-            this.txtKayitTarihi2.Location = new System.Drawing.Point(465, 37);
+            this.txtKayitTarihi2.Location = new System.Drawing.Point(420, 37);
             this.txtKayitTarihi2.Name = "txtKayitTarihi2";
-            this.txtKayitTarihi2.Size = new System.Drawing.Size(110, 20);
+            this.txtKayitTarihi2.Size = new System.Drawing.Size(100, 20);
             this.txtKayitTarihi2.TabIndex = 12;
             // 
             // labelControl14
             // 
-            this.labelControl14.Location = new System.Drawing.Point(595, 40);
+            this.labelControl14.Location = new System.Drawing.Point(535, 40);
             this.labelControl14.Name = "labelControl14";
             this.labelControl14.Size = new System.Drawing.Size(70, 13);
             this.labelControl14.TabIndex = 13;
@@ -459,7 +459,7 @@ namespace DrameRex
             // 
             // txtIptal
             // 
-            this.txtIptal.Location = new System.Drawing.Point(670, 37);
+            this.txtIptal.Location = new System.Drawing.Point(608, 37);
             this.txtIptal.Name = "txtIptal";
             this.txtIptal.Properties.Items.Add(false, "İptal Edilmemiş", System.Windows.Forms.CheckState.Checked, true);
             this.txtIptal.Properties.Items.Add(true, "İptal Edilmiş", System.Windows.Forms.CheckState.Unchecked, true);
@@ -468,46 +468,46 @@ namespace DrameRex
             // 
             // labelControl21
             // 
-            this.labelControl21.Location = new System.Drawing.Point(10, 68);
+            this.labelControl21.Location = new System.Drawing.Point(8, 68);
             this.labelControl21.Name = "labelControl21";
-            this.labelControl21.Size = new System.Drawing.Size(75, 13);
+            this.labelControl21.Size = new System.Drawing.Size(70, 13);
             this.labelControl21.TabIndex = 15;
             this.labelControl21.Text = "Kaydeden";
             // 
             // txtKaydedenKullanicilar
             // 
-            this.txtKaydedenKullanicilar.Location = new System.Drawing.Point(95, 65);
+            this.txtKaydedenKullanicilar.Location = new System.Drawing.Point(80, 65);
             this.txtKaydedenKullanicilar.Name = "txtKaydedenKullanicilar";
             this.txtKaydedenKullanicilar.Properties.DisplayMember = "KullaniciAdi";
             this.txtKaydedenKullanicilar.Properties.ValueMember = "KullaniciAdi";
-            this.txtKaydedenKullanicilar.Size = new System.Drawing.Size(160, 20);
+            this.txtKaydedenKullanicilar.Size = new System.Drawing.Size(150, 20);
             this.txtKaydedenKullanicilar.TabIndex = 16;
             this.txtKaydedenKullanicilar.QueryPopUp += new System.ComponentModel.CancelEventHandler(this.DynamicLoadUser_QueryPopUp);
             // 
             // labelControl22
             // 
-            this.labelControl22.Location = new System.Drawing.Point(275, 68);
+            this.labelControl22.Location = new System.Drawing.Point(245, 68);
             this.labelControl22.Name = "labelControl22";
-            this.labelControl22.Size = new System.Drawing.Size(70, 13);
+            this.labelControl22.Size = new System.Drawing.Size(65, 13);
             this.labelControl22.TabIndex = 17;
             this.labelControl22.Text = "Düzenleyen";
             // 
             // txtDuzenleyenKullanicilar
             // 
-            this.txtDuzenleyenKullanicilar.Location = new System.Drawing.Point(350, 65);
+            this.txtDuzenleyenKullanicilar.Location = new System.Drawing.Point(312, 65);
             this.txtDuzenleyenKullanicilar.Name = "txtDuzenleyenKullanicilar";
             this.txtDuzenleyenKullanicilar.Properties.DisplayMember = "KullaniciAdi";
             this.txtDuzenleyenKullanicilar.Properties.ValueMember = "KullaniciAdi";
-            this.txtDuzenleyenKullanicilar.Size = new System.Drawing.Size(225, 20);
+            this.txtDuzenleyenKullanicilar.Size = new System.Drawing.Size(208, 20);
             this.txtDuzenleyenKullanicilar.TabIndex = 18;
             this.txtDuzenleyenKullanicilar.QueryPopUp += new System.ComponentModel.CancelEventHandler(this.DynamicLoadUser_QueryPopUp);
             // 
             // txtDonusturulmusBelgeleriGoster
             // 
-            this.txtDonusturulmusBelgeleriGoster.Location = new System.Drawing.Point(595, 65);
+            this.txtDonusturulmusBelgeleriGoster.Location = new System.Drawing.Point(535, 65);
             this.txtDonusturulmusBelgeleriGoster.Name = "txtDonusturulmusBelgeleriGoster";
             this.txtDonusturulmusBelgeleriGoster.Properties.Caption = "Yalnız dönüştürülmüş belgeler";
-            this.txtDonusturulmusBelgeleriGoster.Size = new System.Drawing.Size(275, 20);
+            this.txtDonusturulmusBelgeleriGoster.Size = new System.Drawing.Size(273, 20);
             this.txtDonusturulmusBelgeleriGoster.TabIndex = 19;
             // 
             // tabCari
@@ -530,49 +530,49 @@ namespace DrameRex
             this.tabCari.Controls.Add(this.labelControl6);
             this.tabCari.Controls.Add(this.txtGrupKodu6);
             this.tabCari.Name = "tabCari";
-            this.tabCari.Size = new System.Drawing.Size(1044, 108);
+            this.tabCari.Size = new System.Drawing.Size(850, 108);
             this.tabCari.Text = "Cari";
             // 
             // labelControl3
             // 
-            this.labelControl3.Location = new System.Drawing.Point(10, 12);
+            this.labelControl3.Location = new System.Drawing.Point(8, 12);
             this.labelControl3.Name = "labelControl3";
-            this.labelControl3.Size = new System.Drawing.Size(75, 13);
+            this.labelControl3.Size = new System.Drawing.Size(70, 13);
             this.labelControl3.TabIndex = 0;
             this.labelControl3.Text = "Cari Kod";
             // 
             // txtCariKod
             // 
-            this.txtCariKod.Location = new System.Drawing.Point(95, 9);
+            this.txtCariKod.Location = new System.Drawing.Point(80, 9);
             this.txtCariKod.Name = "txtCariKod";
-            this.txtCariKod.Size = new System.Drawing.Size(120, 20);
+            this.txtCariKod.Size = new System.Drawing.Size(115, 20);
             this.txtCariKod.TabIndex = 1;
             // 
             // txtCariKod2
             // 
-            this.txtCariKod2.Location = new System.Drawing.Point(220, 9);
+            this.txtCariKod2.Location = new System.Drawing.Point(200, 9);
             this.txtCariKod2.Name = "txtCariKod2";
-            this.txtCariKod2.Size = new System.Drawing.Size(120, 20);
+            this.txtCariKod2.Size = new System.Drawing.Size(115, 20);
             this.txtCariKod2.TabIndex = 2;
             // 
             // labelControl13
             // 
-            this.labelControl13.Location = new System.Drawing.Point(10, 40);
+            this.labelControl13.Location = new System.Drawing.Point(8, 40);
             this.labelControl13.Name = "labelControl13";
-            this.labelControl13.Size = new System.Drawing.Size(75, 13);
+            this.labelControl13.Size = new System.Drawing.Size(70, 13);
             this.labelControl13.TabIndex = 3;
             this.labelControl13.Text = "Cari İsim";
             // 
             // txtCariIsim
             // 
-            this.txtCariIsim.Location = new System.Drawing.Point(95, 37);
+            this.txtCariIsim.Location = new System.Drawing.Point(80, 37);
             this.txtCariIsim.Name = "txtCariIsim";
-            this.txtCariIsim.Size = new System.Drawing.Size(245, 20);
+            this.txtCariIsim.Size = new System.Drawing.Size(235, 20);
             this.txtCariIsim.TabIndex = 4;
             // 
             // labelControl5
             // 
-            this.labelControl5.Location = new System.Drawing.Point(370, 12);
+            this.labelControl5.Location = new System.Drawing.Point(335, 12);
             this.labelControl5.Name = "labelControl5";
             this.labelControl5.Size = new System.Drawing.Size(70, 13);
             this.labelControl5.TabIndex = 5;
@@ -580,18 +580,18 @@ namespace DrameRex
             // 
             // txtGrupKodu1
             // 
-            this.txtGrupKodu1.Location = new System.Drawing.Point(445, 9);
+            this.txtGrupKodu1.Location = new System.Drawing.Point(407, 9);
             this.txtGrupKodu1.Name = "txtGrupKodu1";
             this.txtGrupKodu1.Properties.DisplayMember = "Grup";
             this.txtGrupKodu1.Properties.ValueMember = "GrupKodID";
-            this.txtGrupKodu1.Size = new System.Drawing.Size(180, 20);
+            this.txtGrupKodu1.Size = new System.Drawing.Size(160, 20);
             this.txtGrupKodu1.TabIndex = 6;
             this.txtGrupKodu1.Tag = "Cari1";
             this.txtGrupKodu1.QueryPopUp += new System.ComponentModel.CancelEventHandler(this.DynamicLoadGroupCode_QueryPopUp);
             // 
             // labelControl10
             // 
-            this.labelControl10.Location = new System.Drawing.Point(370, 40);
+            this.labelControl10.Location = new System.Drawing.Point(335, 40);
             this.labelControl10.Name = "labelControl10";
             this.labelControl10.Size = new System.Drawing.Size(70, 13);
             this.labelControl10.TabIndex = 7;
@@ -599,18 +599,18 @@ namespace DrameRex
             // 
             // txtGrupKodu2
             // 
-            this.txtGrupKodu2.Location = new System.Drawing.Point(445, 37);
+            this.txtGrupKodu2.Location = new System.Drawing.Point(407, 37);
             this.txtGrupKodu2.Name = "txtGrupKodu2";
             this.txtGrupKodu2.Properties.DisplayMember = "Grup";
             this.txtGrupKodu2.Properties.ValueMember = "GrupKodID";
-            this.txtGrupKodu2.Size = new System.Drawing.Size(180, 20);
+            this.txtGrupKodu2.Size = new System.Drawing.Size(160, 20);
             this.txtGrupKodu2.TabIndex = 8;
             this.txtGrupKodu2.Tag = "Cari2";
             this.txtGrupKodu2.QueryPopUp += new System.ComponentModel.CancelEventHandler(this.DynamicLoadGroupCode_QueryPopUp);
             // 
             // labelControl9
             // 
-            this.labelControl9.Location = new System.Drawing.Point(370, 68);
+            this.labelControl9.Location = new System.Drawing.Point(335, 68);
             this.labelControl9.Name = "labelControl9";
             this.labelControl9.Size = new System.Drawing.Size(70, 13);
             this.labelControl9.TabIndex = 9;
@@ -618,18 +618,18 @@ namespace DrameRex
             // 
             // txtGrupKodu3
             // 
-            this.txtGrupKodu3.Location = new System.Drawing.Point(445, 65);
+            this.txtGrupKodu3.Location = new System.Drawing.Point(407, 65);
             this.txtGrupKodu3.Name = "txtGrupKodu3";
             this.txtGrupKodu3.Properties.DisplayMember = "Grup";
             this.txtGrupKodu3.Properties.ValueMember = "GrupKodID";
-            this.txtGrupKodu3.Size = new System.Drawing.Size(180, 20);
+            this.txtGrupKodu3.Size = new System.Drawing.Size(160, 20);
             this.txtGrupKodu3.TabIndex = 10;
             this.txtGrupKodu3.Tag = "Cari3";
             this.txtGrupKodu3.QueryPopUp += new System.ComponentModel.CancelEventHandler(this.DynamicLoadGroupCode_QueryPopUp);
             // 
             // labelControl1
             // 
-            this.labelControl1.Location = new System.Drawing.Point(650, 12);
+            this.labelControl1.Location = new System.Drawing.Point(575, 12);
             this.labelControl1.Name = "labelControl1";
             this.labelControl1.Size = new System.Drawing.Size(70, 13);
             this.labelControl1.TabIndex = 11;
@@ -637,18 +637,18 @@ namespace DrameRex
             // 
             // txtGrupKodu4
             // 
-            this.txtGrupKodu4.Location = new System.Drawing.Point(725, 9);
+            this.txtGrupKodu4.Location = new System.Drawing.Point(647, 9);
             this.txtGrupKodu4.Name = "txtGrupKodu4";
             this.txtGrupKodu4.Properties.DisplayMember = "Grup";
             this.txtGrupKodu4.Properties.ValueMember = "GrupKodID";
-            this.txtGrupKodu4.Size = new System.Drawing.Size(180, 20);
+            this.txtGrupKodu4.Size = new System.Drawing.Size(160, 20);
             this.txtGrupKodu4.TabIndex = 12;
             this.txtGrupKodu4.Tag = "Cari4";
             this.txtGrupKodu4.QueryPopUp += new System.ComponentModel.CancelEventHandler(this.DynamicLoadGroupCode_QueryPopUp);
             // 
             // labelControl7
             // 
-            this.labelControl7.Location = new System.Drawing.Point(650, 40);
+            this.labelControl7.Location = new System.Drawing.Point(575, 40);
             this.labelControl7.Name = "labelControl7";
             this.labelControl7.Size = new System.Drawing.Size(70, 13);
             this.labelControl7.TabIndex = 13;
@@ -656,18 +656,18 @@ namespace DrameRex
             // 
             // txtGrupKodu5
             // 
-            this.txtGrupKodu5.Location = new System.Drawing.Point(725, 37);
+            this.txtGrupKodu5.Location = new System.Drawing.Point(647, 37);
             this.txtGrupKodu5.Name = "txtGrupKodu5";
             this.txtGrupKodu5.Properties.DisplayMember = "Grup";
             this.txtGrupKodu5.Properties.ValueMember = "GrupKodID";
-            this.txtGrupKodu5.Size = new System.Drawing.Size(180, 20);
+            this.txtGrupKodu5.Size = new System.Drawing.Size(160, 20);
             this.txtGrupKodu5.TabIndex = 14;
             this.txtGrupKodu5.Tag = "Cari5";
             this.txtGrupKodu5.QueryPopUp += new System.ComponentModel.CancelEventHandler(this.DynamicLoadGroupCode_QueryPopUp);
             // 
             // labelControl6
             // 
-            this.labelControl6.Location = new System.Drawing.Point(650, 68);
+            this.labelControl6.Location = new System.Drawing.Point(575, 68);
             this.labelControl6.Name = "labelControl6";
             this.labelControl6.Size = new System.Drawing.Size(70, 13);
             this.labelControl6.TabIndex = 15;
@@ -675,11 +675,11 @@ namespace DrameRex
             // 
             // txtGrupKodu6
             // 
-            this.txtGrupKodu6.Location = new System.Drawing.Point(725, 65);
+            this.txtGrupKodu6.Location = new System.Drawing.Point(647, 65);
             this.txtGrupKodu6.Name = "txtGrupKodu6";
             this.txtGrupKodu6.Properties.DisplayMember = "Grup";
             this.txtGrupKodu6.Properties.ValueMember = "GrupKodID";
-            this.txtGrupKodu6.Size = new System.Drawing.Size(180, 20);
+            this.txtGrupKodu6.Size = new System.Drawing.Size(160, 20);
             this.txtGrupKodu6.TabIndex = 16;
             this.txtGrupKodu6.Tag = "Cari6";
             this.txtGrupKodu6.QueryPopUp += new System.ComponentModel.CancelEventHandler(this.DynamicLoadGroupCode_QueryPopUp);
@@ -690,7 +690,7 @@ namespace DrameRex
             this.tabTopluIrsaliyelestirme.Controls.Add(this.btnTopluFaturalastir);
             this.tabTopluIrsaliyelestirme.Name = "tabTopluIrsaliyelestirme";
             this.tabTopluIrsaliyelestirme.PageVisible = false;
-            this.tabTopluIrsaliyelestirme.Size = new System.Drawing.Size(1044, 108);
+            this.tabTopluIrsaliyelestirme.Size = new System.Drawing.Size(850, 108);
             this.tabTopluIrsaliyelestirme.Text = "Toplu Faturalaştırma";
             // 
             // groupBox1
@@ -699,9 +699,9 @@ namespace DrameRex
             this.groupBox1.Controls.Add(this.txtStoklariKumuleEt);
             this.groupBox1.Controls.Add(this.txtCariHareketineFaturadaIsle);
             this.groupBox1.Controls.Add(this.txtStokHareketineFaturadaIsle);
-            this.groupBox1.Location = new System.Drawing.Point(10, 5);
+            this.groupBox1.Location = new System.Drawing.Point(8, 5);
             this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new System.Drawing.Size(480, 95);
+            this.groupBox1.Size = new System.Drawing.Size(470, 95);
             this.groupBox1.TabIndex = 0;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "Faturalaştırma Seçenekleri";
@@ -743,7 +743,7 @@ namespace DrameRex
             // 
             // btnTopluFaturalastir
             // 
-            this.btnTopluFaturalastir.Location = new System.Drawing.Point(505, 40);
+            this.btnTopluFaturalastir.Location = new System.Drawing.Point(495, 40);
             this.btnTopluFaturalastir.Name = "btnTopluFaturalastir";
             this.btnTopluFaturalastir.Size = new System.Drawing.Size(170, 35);
             this.btnTopluFaturalastir.TabIndex = 1;
@@ -755,7 +755,7 @@ namespace DrameRex
             this.panelControl6.Controls.Add(this.btnListele);
             this.panelControl6.Controls.Add(this.btnYenile);
             this.panelControl6.Dock = System.Windows.Forms.DockStyle.Right;
-            this.panelControl6.Location = new System.Drawing.Point(1052, 2);
+            this.panelControl6.Location = new System.Drawing.Point(858, 2);
             this.panelControl6.Name = "panelControl6";
             this.panelControl6.Size = new System.Drawing.Size(130, 136);
             this.panelControl6.TabIndex = 1;
@@ -786,7 +786,7 @@ namespace DrameRex
             this.panelControl2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panelControl2.Location = new System.Drawing.Point(0, 180);
             this.panelControl2.Name = "panelControl2";
-            this.panelControl2.Size = new System.Drawing.Size(1184, 541);
+            this.panelControl2.Size = new System.Drawing.Size(990, 410);
             this.panelControl2.TabIndex = 1;
             // 
             // panelControl3
@@ -795,7 +795,7 @@ namespace DrameRex
             this.panelControl3.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panelControl3.Location = new System.Drawing.Point(2, 2);
             this.panelControl3.Name = "panelControl3";
-            this.panelControl3.Size = new System.Drawing.Size(1180, 327);
+            this.panelControl3.Size = new System.Drawing.Size(986, 236);
             this.panelControl3.TabIndex = 0;
             // 
             // grFaturalar
@@ -806,7 +806,7 @@ namespace DrameRex
             this.grFaturalar.Name = "grFaturalar";
             this.grFaturalar.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
             this.rpsTutar});
-            this.grFaturalar.Size = new System.Drawing.Size(1176, 323);
+            this.grFaturalar.Size = new System.Drawing.Size(982, 232);
             this.grFaturalar.TabIndex = 0;
             this.grFaturalar.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
             this.gvFaturalar});
@@ -832,9 +832,9 @@ namespace DrameRex
             // 
             this.panelControl7.Controls.Add(this.grFaturaDetay);
             this.panelControl7.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.panelControl7.Location = new System.Drawing.Point(2, 329);
+            this.panelControl7.Location = new System.Drawing.Point(2, 238);
             this.panelControl7.Name = "panelControl7";
-            this.panelControl7.Size = new System.Drawing.Size(1180, 210);
+            this.panelControl7.Size = new System.Drawing.Size(986, 170);
             this.panelControl7.TabIndex = 1;
             // 
             // grFaturaDetay
@@ -845,7 +845,7 @@ namespace DrameRex
             this.grFaturaDetay.Name = "grFaturaDetay";
             this.grFaturaDetay.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
             this.rpsFormat});
-            this.grFaturaDetay.Size = new System.Drawing.Size(1176, 206);
+            this.grFaturaDetay.Size = new System.Drawing.Size(982, 166);
             this.grFaturaDetay.TabIndex = 0;
             this.grFaturaDetay.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
             this.gvFaturaDetay,
@@ -861,7 +861,6 @@ namespace DrameRex
             // 
             // gvFaturaDetays
             // 
-            this.gvFaturaDetays.GridControl = this.grFaturaDetay;
             this.gvFaturaDetays.Name = "gvFaturaDetays";
             // 
             // rpsFormat
@@ -898,9 +897,7 @@ namespace DrameRex
             // 
             // FrmFaturaListesi
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(1184, 721);
+            this.ClientSize = new System.Drawing.Size(990, 590);
             this.Controls.Add(this.panelControl2);
             this.Controls.Add(this.panelControl1);
             this.Controls.Add(this.barDockControlLeft);
