@@ -28,7 +28,7 @@ namespace DevExpress.XtraGrid
         readonly Panel findPanel = new Panel { Dock = DockStyle.Top, Height = 26, Visible = false };
         readonly TextBox findBox = new TextBox();
         readonly Panel filterRow = new Panel { Dock = DockStyle.Top, Height = 22, Visible = false };
-        readonly Panel footer = new DoubleBufferedPanel { Dock = DockStyle.Bottom, Height = 22, Visible = false, BorderStyle = BorderStyle.FixedSingle };
+        readonly Panel footer = new FooterPanel { Dock = DockStyle.Bottom, Height = 22, Visible = false, BorderStyle = BorderStyle.FixedSingle };
         readonly Dictionary<GridColumn, TextBox> filterBoxes = new Dictionary<GridColumn, TextBox>();
         readonly Dictionary<int, Utils.AppearanceObject> rowStyles = new Dictionary<int, Utils.AppearanceObject>();
         BaseView mainView;
@@ -89,8 +89,6 @@ namespace DevExpress.XtraGrid
 
         /// <summary>Raised once, when the control is first created on screen.</summary>
         public event EventHandler Load;
-
-        public void RefreshDataSource() { View?.RefreshData(); }
 
         public void BeginInit() { }
         public void EndInit() { }
@@ -358,9 +356,10 @@ namespace DevExpress.XtraGrid
             grid.DataError += (s, e) => { e.ThrowException = false; e.Cancel = true; };
             grid.CurrentCellChanged += (s, e) =>
             {
-                if (syncing || View == null) return;
-                View.SetFocused(grid.CurrentCell == null ? InvalidRowHandle : grid.CurrentCell.RowIndex, false);
+                if (syncing || View == null || grid.CurrentCell == null || grid.Creating) return;
+                View.SetFocused(grid.CurrentCell.RowIndex, false);
             };
+            grid.HandleCreated += (s, e) => ShowFocusedRow();
             grid.SelectionChanged += (s, e) =>
             {
                 if (syncing || View == null || !grid.MultiSelect) return;
@@ -449,8 +448,9 @@ namespace DevExpress.XtraGrid
                     if (col == null) continue;
                     Rectangle r = grid.GetColumnDisplayRectangle(col.Index, false);
                     if (r.Width <= 0) continue;
-                    var rect = new Rectangle(r.X - footer.Left + grid.Left, 2 + line * 18, r.Width - 2, 17);
-                    TextRenderer.DrawText(e.Graphics, kv.Value, Font, rect, ForeColor, TextFormatFlags.Right | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+                    int w = Math.Max(r.Width - 2, TextRenderer.MeasureText(kv.Value, Font).Width + 4);
+                    var rect = new Rectangle(r.Right - 2 - w - footer.Left + grid.Left, 2 + line * 18, w, 17);
+                    TextRenderer.DrawText(e.Graphics, kv.Value, Font, rect, ForeColor, TextFormatFlags.Right | TextFormatFlags.VerticalCenter);
                 }
                 line++;
             }
@@ -474,6 +474,15 @@ namespace DevExpress.XtraGrid
         /// <summary>The DataGridView the rows are shown in.</summary>
         class Table : DataGridView
         {
+            internal bool Creating;
+
+            protected override void OnHandleCreated(EventArgs e)
+            {
+                Creating = true;
+                try { base.OnHandleCreated(e); }
+                finally { Creating = false; }
+            }
+
             public Table()
             {
                 VirtualMode = true;
@@ -487,13 +496,12 @@ namespace DevExpress.XtraGrid
                 BackgroundColor = SystemColors.Window;
                 BorderStyle = BorderStyle.None;
                 EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2;
-                DoubleBuffered = true;
             }
         }
 
-        class DoubleBufferedPanel : Panel
+        class FooterPanel : Panel
         {
-            public DoubleBufferedPanel() { DoubleBuffered = true; ResizeRedraw = true; }
+            public FooterPanel() { ResizeRedraw = true; }
         }
     }
 }
