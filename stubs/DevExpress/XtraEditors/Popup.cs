@@ -18,7 +18,7 @@ namespace DevExpress.XtraEditors
             {
                 host.Control.Parent = null;
                 closed?.Invoke();
-                drop.BeginInvoke((Action)(() => { drop.Items.Clear(); drop.Dispose(); }));
+                drop.BeginInvoke((Action)(() => drop.Items.Clear()));
             };
             drop.Show(owner, new Point(0, owner.Height));
             content.Focus();
