@@ -83,7 +83,7 @@ namespace DevExpress.XtraBars
                 var t = l.Item.CreateToolStripItem();
                 if (t is ToolStripButton b)
                 {
-                    var m = new ToolStripMenuItem(b.Text) { Name = b.Name, Visible = b.Visible };
+                    var m = new ToolStripMenuItem(b.Text) { Name = b.Name, Visible = b.Available };
                     var item = l.Item;
                     m.Click += (s, e) => item.PerformClick();
                     item.Shown.Remove(t);
