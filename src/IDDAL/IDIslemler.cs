@@ -116,7 +116,8 @@ namespace IDDAL
         /// the header (customer and its card details, delivery customer, currency, notes not1..not6,
         /// the bottom discount AltIskontoToplam, the totals of kalemler) through p_fat_FaturaKaydet,
         /// numbered by p_fat_FaturaNoOlustur; every line through p_fat_StokHareketiKaydet with its
-        /// BaglantiID link, posted (Islenmis) when stokHareketineIsle; the customer movement through
+        /// BaglantiID link, posted (Islenmis) when stokHareketineIsle, the linked waybill line then
+        /// no longer posted, so the stock counts once; the customer movement through
         /// p_fat_CariHareketiKaydet when cariHareketineIsle; then the waybills are marked invoiced
         /// (FaturasiKesilmis), which takes them out of the pending list. Returns false, with the
         /// error logged and nothing written, when any step fails.
@@ -288,6 +289,17 @@ namespace IDDAL
                     sorgu.Parameters.AddWithValue("@AltStokHareketi", false);
                     sorgu.Parameters.AddWithValue("@KayitYapanKullanici", sirket.KullaniciAdi);
                     sorgu.ExecuteNonQuery();
+
+                    // The invoice line now carries the stock movement, so the waybill line it
+                    // comes from stops counting (merged lines were handled by p_fat_IrsaliyeFaturaDuzelt).
+                    if (stokHareketineIsle && !(Deger(k, "BaglantiID") is DBNull))
+                    {
+                        sorgu.Parameters.Clear();
+                        sorgu.CommandType = CommandType.Text;
+                        sorgu.CommandText = "UPDATE StokHareketleri SET Islenmis = 0 WHERE StokHareketleriID = @BaglantiID";
+                        sorgu.Parameters.AddWithValue("@BaglantiID", Deger(k, "BaglantiID"));
+                        sorgu.ExecuteNonQuery();
+                    }
                 }
 
                 if (cariHareketineIsle)
