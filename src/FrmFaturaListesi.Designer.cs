@@ -413,8 +413,8 @@ namespace DrameRex
             this.txtTipi.Location = new System.Drawing.Point(80, 37);
             this.txtTipi.Name = "txtTipi";
             this.txtTipi.Properties.Items.Add("F", "Fatura", System.Windows.Forms.CheckState.Unchecked, true);
+            this.txtTipi.Properties.Items.Add("T", "Talep/Teklif", System.Windows.Forms.CheckState.Unchecked, true);
             this.txtTipi.Properties.Items.Add("M", "Masraf", System.Windows.Forms.CheckState.Unchecked, true);
-            this.txtTipi.Properties.Items.Add("I", "İrsaliye", System.Windows.Forms.CheckState.Unchecked, true);
             this.txtTipi.Properties.Items.Add("S", "Sipariş", System.Windows.Forms.CheckState.Unchecked, true);
             this.txtTipi.Size = new System.Drawing.Size(150, 20);
             this.txtTipi.TabIndex = 8;
