@@ -175,7 +175,8 @@ namespace DevExpress.XtraEditors
 
         public void ShowPopup()
         {
-            if (drop != null || Properties.ReadOnly) return;
+            if (drop != null) { drop.Close(); return; }
+            if (Properties.ReadOnly) return;
             Control content = CreatePopupContent(out Size size);
             if (content == null) return;
             drop = Popup.Show(this, content, size, () => { drop = null; OnPopupClosed(content); });

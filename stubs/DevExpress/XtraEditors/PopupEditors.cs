@@ -146,11 +146,67 @@ namespace DevExpress.XtraEditors
 
         internal override Control CreatePopupContent(out Size size)
         {
-            var cal = new MonthCalendar { MaxSelectionCount = 1 };
-            if (EditValue is DateTime d) cal.SetDate(d);
-            cal.DateSelected += (s, e) => { EditValue = e.Start.Date; ClosePopup(); };
+            var cal = new DayPicker(EditValue is DateTime d ? d : DateTime.Today) { Font = Font };
+            cal.Picked += day => { EditValue = day; ClosePopup(); };
             size = cal.Size;
             return cal;
+        }
+    }
+
+    /// <summary>A month of days to click, with arrows to the months before and after.</summary>
+    internal class DayPicker : Control
+    {
+        const int W = 28, H = 20;
+        DateTime month;
+        readonly DateTime selected;
+        internal event Action<DateTime> Picked;
+
+        internal DayPicker(DateTime selected)
+        {
+            this.selected = selected.Date;
+            month = new DateTime(selected.Year, selected.Month, 1);
+            Size = new Size(7 * W, 8 * H);
+            BackColor = SystemColors.Window;
+            SetStyle(ControlStyles.ResizeRedraw, true);
+        }
+
+        DateTime FirstCell()
+        {
+            int back = ((int)month.DayOfWeek - (int)CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek + 7) % 7;
+            return month.AddDays(-back);
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            var g = e.Graphics;
+            var fmt = CultureInfo.CurrentCulture.DateTimeFormat;
+            var flags = TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter;
+            g.FillRectangle(SystemBrushes.Highlight, 0, 0, Width, H);
+            TextRenderer.DrawText(g, "<", Font, new Rectangle(0, 0, W, H), SystemColors.HighlightText, flags);
+            TextRenderer.DrawText(g, ">", Font, new Rectangle(Width - W, 0, W, H), SystemColors.HighlightText, flags);
+            TextRenderer.DrawText(g, fmt.GetMonthName(month.Month) + " " + month.Year, Font, new Rectangle(W, 0, Width - 2 * W, H), SystemColors.HighlightText, flags);
+            DateTime day = FirstCell();
+            for (int i = 0; i < 7; i++)
+                TextRenderer.DrawText(g, fmt.GetShortestDayName(day.AddDays(i).DayOfWeek), Font, new Rectangle(i * W, H, W, H), SystemColors.GrayText, flags);
+            for (int i = 0; i < 42; i++, day = day.AddDays(1))
+            {
+                var r = new Rectangle(i % 7 * W, (2 + i / 7) * H, W, H);
+                if (day == selected) g.FillRectangle(SystemBrushes.Highlight, r);
+                Color c = day == selected ? SystemColors.HighlightText : day.Month == month.Month ? ForeColor : SystemColors.GrayText;
+                TextRenderer.DrawText(g, day.Day.ToString(), Font, r, c, flags);
+            }
+        }
+
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            if (e.Y < H)
+            {
+                if (e.X < W) month = month.AddMonths(-1);
+                else if (e.X >= Width - W) month = month.AddMonths(1);
+                Invalidate();
+            }
+            else if (e.Y >= 2 * H) Picked?.Invoke(FirstCell().AddDays((e.Y / H - 2) * 7 + e.X / W));
         }
     }
 

@@ -357,9 +357,13 @@ namespace DevExpress.XtraGrid
             grid.CurrentCellChanged += (s, e) =>
             {
                 if (syncing || View == null || grid.CurrentCell == null || grid.Creating) return;
-                View.SetFocused(grid.CurrentCell.RowIndex, false);
+                // Only the user moves the focus through the table; a reset of the table's own
+                // current cell is undone.
+                if (grid.ContainsFocus) View.SetFocused(grid.CurrentCell.RowIndex, false);
+                else if (grid.CurrentCell.RowIndex != View.FocusedRowHandle && IsHandleCreated) BeginInvoke((Action)ShowFocusedRow);
             };
             grid.HandleCreated += (s, e) => ShowFocusedRow();
+            grid.Rebound += (s, e) => OnRowsChanged();
             grid.SelectionChanged += (s, e) =>
             {
                 if (syncing || View == null || !grid.MultiSelect) return;
@@ -476,11 +480,22 @@ namespace DevExpress.XtraGrid
         {
             internal bool Creating;
 
+            internal event EventHandler Rebound;
+
             protected override void OnHandleCreated(EventArgs e)
             {
                 Creating = true;
                 try { base.OnHandleCreated(e); }
                 finally { Creating = false; }
+            }
+
+            /// <summary>Mono moves the current cell to the first row when the binding context changes.</summary>
+            protected override void OnBindingContextChanged(EventArgs e)
+            {
+                Creating = true;
+                try { base.OnBindingContextChanged(e); }
+                finally { Creating = false; }
+                Rebound?.Invoke(this, EventArgs.Empty);
             }
 
             public Table()
