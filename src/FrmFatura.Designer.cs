@@ -22,6 +22,7 @@ namespace DrameRex
             this.colStokKodu = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colStokIsim = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colDepo = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colGC = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colMiktar = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colBirim = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colFiyat = new DevExpress.XtraGrid.Columns.GridColumn();
@@ -61,7 +62,7 @@ namespace DrameRex
             // gvKalemler
             // 
             this.gvKalemler.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] {
-            this.colStokKodu, this.colStokIsim, this.colDepo, this.colMiktar, this.colBirim, this.colFiyat,
+            this.colStokKodu, this.colStokIsim, this.colDepo, this.colGC, this.colMiktar, this.colBirim, this.colFiyat,
             this.colKdv, this.colKdvDurumu, this.colTutar, this.colKdvTutari, this.colAciklama});
             this.gvKalemler.GridControl = this.grKalemler;
             this.gvKalemler.Name = "gvKalemler";
@@ -72,14 +73,15 @@ namespace DrameRex
             Kolon(this.colStokKodu, "Stok Kodu", "StokKod", "colStokKodu", 0, 90);
             Kolon(this.colStokIsim, "Stok Adı", "StokIsim", "colStokIsim", 1, 180);
             Kolon(this.colDepo, "Depo", "DepoIsim", "colDepo", 2, 90);
-            Kolon(this.colMiktar, "Miktar", "Miktar", "colMiktar", 3, 70);
-            Kolon(this.colBirim, "Birim", "Birim", "colBirim", 4, 50);
-            Kolon(this.colFiyat, "Fiyat", "Fiyat", "colFiyat", 5, 80);
-            Kolon(this.colKdv, "KDV %", "Kdv", "colKdv", 6, 50);
-            Kolon(this.colKdvDurumu, "KDV Durumu", "KdvDahil", "colKdvDurumu", 7, 70);
-            Kolon(this.colTutar, "Tutar", "Tutar", "colTutar", 8, 90);
-            Kolon(this.colKdvTutari, "KDV Tutarı", "KdvTutari", "colKdvTutari", 9, 80);
-            Kolon(this.colAciklama, "Açıklama", "Aciklama", "colAciklama", 10, 150);
+            Kolon(this.colGC, "G/Ç", "GC", "colGC", 3, 35);
+            Kolon(this.colMiktar, "Miktar", "Miktar", "colMiktar", 4, 70);
+            Kolon(this.colBirim, "Birim", "Birim", "colBirim", 5, 50);
+            Kolon(this.colFiyat, "Fiyat", "Fiyat", "colFiyat", 6, 80);
+            Kolon(this.colKdv, "KDV %", "Kdv", "colKdv", 7, 50);
+            Kolon(this.colKdvDurumu, "KDV Durumu", "KdvDahil", "colKdvDurumu", 8, 70);
+            Kolon(this.colTutar, "Tutar", "Tutar", "colTutar", 9, 90);
+            Kolon(this.colKdvTutari, "KDV Tutarı", "KdvTutari", "colKdvTutari", 10, 80);
+            Kolon(this.colAciklama, "Açıklama", "Aciklama", "colAciklama", 11, 150);
             this.colTutar.SummaryItem.FieldName = "Tutar";
             this.colTutar.SummaryItem.DisplayFormat = "{0:N2}";
             this.colTutar.SummaryItem.SummaryType = DevExpress.Data.SummaryItemType.Sum;
@@ -174,6 +176,7 @@ namespace DrameRex
         private DevExpress.XtraGrid.Columns.GridColumn colStokKodu;
         private DevExpress.XtraGrid.Columns.GridColumn colStokIsim;
         private DevExpress.XtraGrid.Columns.GridColumn colDepo;
+        private DevExpress.XtraGrid.Columns.GridColumn colGC;
         private DevExpress.XtraGrid.Columns.GridColumn colMiktar;
         private DevExpress.XtraGrid.Columns.GridColumn colBirim;
         public DevExpress.XtraGrid.Columns.GridColumn colFiyat;

@@ -67,6 +67,11 @@ namespace DrameRex
             }
             Ondalik = Convert.ToInt32(ParametreOku("Ondalik"));
             OndalikFiyat = Convert.ToInt32(ParametreOku("OndalikFiyat"));
+            foreach (DevExpress.XtraGrid.Columns.GridColumn kolon in new[] { colMiktar, colFiyat, colTutar, colKdvTutari })
+            {
+                kolon.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
+                kolon.DisplayFormat.FormatString = "N" + (kolon == colFiyat ? OndalikFiyat : Ondalik);
+            }
         }
 
         /// <summary>
@@ -262,7 +267,10 @@ namespace DrameRex
                     frm.txtSonSatis.EditValue = SonFiyat(stokID, "SF", "SI", "C", -1);
                     frm.txtSonAlisCari.EditValue = CariID == -1 ? 0m : SonFiyat(stokID, "AF", "AI", "G", CariID);
                     frm.txtSonSatisCari.EditValue = CariID == -1 ? 0m : SonFiyat(stokID, "SF", "SI", "C", CariID);
-                    frm.ShowDialog(this);
+                    // ShowDialog(this) would give the dialog the main window as owner when this form
+                    // is an MDI child, and the dialog needs this form as its Owner.
+                    frm.Owner = this;
+                    frm.ShowDialog();
                 }
             }
             catch (Exception ex)
