@@ -81,10 +81,11 @@ namespace SqlServerStandIn
                 int len = (h[2] << 8) | h[3];
                 byte[] body = new byte[len - 8];
                 if (!ReadExactly(body, body.Length)) return false;
-                if (h[0] == 0x06 && type != 0x06) continue; // attention inside another message: ignore
+                if (h[0] == 0x06) { type = 0x06; break; } // an attention ends a message the client gave up sending
                 ms.Write(body, 0, body.Length);
                 if ((h[1] & 0x01) != 0) break;
             }
+            if ((h[1] & 0x02) != 0) return ReadMessage(out type, out status, out payload); // the client dropped the message (IGNORE)
             payload = ms.ToArray();
             return true;
         }
@@ -174,7 +175,7 @@ namespace SqlServerStandIn
                 return false;
             }
             _session = _engine.Open(database);
-            _loginDatabase = _session.Database;
+            _loginDatabase = string.IsNullOrEmpty(_session.Database) ? database : _session.Database;
             _w.EnvChange(1, _loginDatabase, "master");
             _w.Message(false, 5701, 2, 0, $"Changed database context to '{_loginDatabase}'.", "", 1);
             _w.EnvChangeBytes(7, TdsWriter.Collation, new byte[0]);
@@ -273,7 +274,18 @@ namespace SqlServerStandIn
                         long n = 0;
                         foreach (object[] row in rs.Rows)
                         {
-                            _w.Row(rs.Columns, row);
+                            long mark = _w.Mark;
+                            try { _w.Row(rs.Columns, row); }
+                            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException || e is ArgumentException)
+                            {
+                                // a value that does not fit its column's type: the client gets the rows so far and an error
+                                _w.Truncate(mark);
+                                Console.WriteLine($"spid {_spid}: row {n + 1}: {e.Message}");
+                                _w.Message(true, 245, 1, 16, "Conversion failed: " + e.Message, "", 1);
+                                _w.Done(final, ERROR | more, 0, 0);
+                                if (lastInMessage) _w.EndMessage(); else _w.FlushFull();
+                                return true;
+                            }
                             n++;
                             if ((n & 63) == 0)
                             {

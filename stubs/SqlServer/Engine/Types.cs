@@ -66,7 +66,6 @@ namespace SqlServerStandIn
             MaxLength = Type == SqlType.NVarChar || Type == SqlType.VarChar || Type == SqlType.VarBinary ? Len : 0,
         };
 
-        public static TType FromColumn(ColumnInfo c) => new TType(c.Type, c.Precision, c.Scale, c.MaxLength);
         public static TType FromParam(ParamValue p) => new TType(p.Type, p.Precision, p.Scale, p.MaxLength);
 
         /// <summary>Reads a type written in T-SQL (int, decimal(18,4), nvarchar(max), ...).</summary>
@@ -191,7 +190,7 @@ namespace SqlServerStandIn
                     return Convert.ToDouble(v is bool fb ? (fb ? 1 : 0) : v, Inv);
                 case SqlType.NVarChar:
                 case SqlType.VarChar:
-                    string s = ToText(v);
+                    string s = v is byte[] bytes ? (t.Type == SqlType.VarChar ? System.Text.Encoding.UTF8 : System.Text.Encoding.Unicode).GetString(bytes) : ToText(v);
                     return t.Len > 0 && s.Length > t.Len ? s.Substring(0, t.Len) : s;
                 case SqlType.DateTime:
                 case SqlType.Date:
