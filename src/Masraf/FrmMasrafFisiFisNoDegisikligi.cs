@@ -99,6 +99,7 @@ namespace DrameRex.Masraf
                             "UPDATE Fatura SET FaturaNo = @Yeni WHERE FaturaID = @ID",
                             "UPDATE StokHareketleri SET BelgeNo = @Yeni WHERE UstID = @ID AND Tip = 'MF'",
                             "UPDATE CariHareketleri SET FisNo = @Yeni WHERE UstID = @ID AND Baglanti = 'MasrafFisi'",
+                            "UPDATE CariHareketleri SET FisNo = @Yeni WHERE Baglanti = 'MasrafFisiKapali' AND UstID IN (SELECT ID FROM FaturaKapali WHERE UstID = @ID)",
                             "UPDATE KasaHareketleri SET BelgeNo = @Yeni WHERE UstID IN (SELECT ID FROM FaturaKapali WHERE UstID = @ID)",
                             "UPDATE BankaHareketleri SET BelgeNo = @Yeni WHERE UstID IN (SELECT ID FROM FaturaKapali WHERE UstID = @ID)"
                         };
