@@ -5,7 +5,6 @@ set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build DrameRex.sln -v q -nologo
-dotnet build src/IDGecis/IDGecis.csproj -v q -nologo
 SQL="dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll"
 mkdir -p data
 if ! (exec 3<>/dev/tcp/127.0.0.1/14330) 2>/dev/null; then
