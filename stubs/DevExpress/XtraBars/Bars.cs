@@ -48,6 +48,14 @@ namespace DevExpress.XtraBars
             return Track(t);
         }
 
+        /// <summary>The item as an entry of a drop-down menu.</summary>
+        internal virtual ToolStripItem CreateMenuItem()
+        {
+            var m = new ToolStripMenuItem(caption);
+            m.Click += (s, e) => PerformClick();
+            return Track(m);
+        }
+
         internal ToolStripItem Track(ToolStripItem t)
         {
             t.Name = Name;
@@ -74,25 +82,18 @@ namespace DevExpress.XtraBars
         public LinksInfo LinksPersistInfo { get; }
         public void AddItem(BarItem item) { LinksPersistInfo.Add(new LinkPersistInfo(item)); }
 
-        internal override ToolStripItem CreateToolStripItem()
+        internal override ToolStripItem CreateToolStripItem() => Track(Fill(new ToolStripDropDownButton(Caption)));
+
+        internal override ToolStripItem CreateMenuItem() => Track(Fill(new ToolStripMenuItem(Caption)));
+
+        ToolStripDropDownItem Fill(ToolStripDropDownItem d)
         {
-            var d = new ToolStripDropDownButton(Caption);
             foreach (var l in LinksPersistInfo)
             {
                 if (l.BeginGroup) d.DropDownItems.Add(new ToolStripSeparator());
-                var t = l.Item.CreateToolStripItem();
-                if (t is ToolStripButton b)
-                {
-                    var m = new ToolStripMenuItem(b.Text) { Name = b.Name, Visible = b.Visible };
-                    var item = l.Item;
-                    m.Click += (s, e) => item.PerformClick();
-                    item.Shown.Remove(t);
-                    item.Shown.Add(m);
-                    t = m;
-                }
-                d.DropDownItems.Add(t);
+                d.DropDownItems.Add(l.Item.CreateMenuItem());
             }
-            return Track(d);
+            return d;
         }
     }
 

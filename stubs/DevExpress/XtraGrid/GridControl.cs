@@ -359,7 +359,7 @@ namespace DevExpress.XtraGrid
                 if (syncing || View == null || grid.CurrentCell == null || grid.Creating) return;
                 // Only the user moves the focus through the table; a reset of the table's own
                 // current cell is undone.
-                if (grid.ContainsFocus) View.SetFocused(grid.CurrentCell.RowIndex, false);
+                if (grid.ContainsFocus || grid.UserInput) View.SetFocused(grid.CurrentCell.RowIndex, false);
                 else if (grid.CurrentCell.RowIndex != View.FocusedRowHandle && IsHandleCreated) BeginInvoke((Action)ShowFocusedRow);
             };
             grid.HandleCreated += (s, e) => ShowFocusedRow();
@@ -478,7 +478,15 @@ namespace DevExpress.XtraGrid
         /// <summary>The DataGridView the rows are shown in.</summary>
         class Table : DataGridView
         {
-            internal bool Creating;
+            internal bool Creating, UserInput;
+
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                UserInput = true;
+                if (!Focused) Focus();
+                try { base.OnMouseDown(e); }
+                finally { UserInput = false; }
+            }
 
             internal event EventHandler Rebound;
 
