@@ -85,7 +85,7 @@ namespace DevExpress.XtraEditors
         protected virtual void OnPropertiesChanged()
         {
             ReadOnly = TextReadOnly;
-            if (ReadOnly) BackColor = properties.ReadOnly ? SystemColors.Control : SystemColors.Window;
+            BackColor = properties.ReadOnly ? SystemColors.Control : SystemColors.Window;
             TextAlign = properties.Appearance.TextOptions.HAlignment == HorzAlignment.Far ? HorizontalAlignment.Right
                 : properties.Appearance.TextOptions.HAlignment == HorzAlignment.Center ? HorizontalAlignment.Center : HorizontalAlignment.Left;
             if (properties.Appearance.HasFont) Font = properties.Appearance.Font;

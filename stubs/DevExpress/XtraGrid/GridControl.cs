@@ -170,7 +170,7 @@ namespace DevExpress.XtraGrid
 
         static bool IsNumber(Type t) => t == typeof(decimal) || t == typeof(double) || t == typeof(float) || t == typeof(int) || t == typeof(long) || t == typeof(short) || t == typeof(byte);
 
-        internal void ApplyAppearance() { if (!structureDirty) ApplyAppearanceCore(); }
+        internal void ApplyAppearance() { OnStructureChanged(); }
 
         void ApplyAppearanceCore()
         {
@@ -188,7 +188,7 @@ namespace DevExpress.XtraGrid
         {
             foreach (var b in filterBoxes.Values) { filterRow.Controls.Remove(b); b.Dispose(); }
             filterBoxes.Clear();
-            if (!filterRow.Visible) return;
+            if (View == null || !View.OptionsView.ShowAutoFilterRow) return;
             foreach (DataGridViewColumn col in grid.Columns)
             {
                 if (!(col.Tag is GridColumn c)) continue;
@@ -199,11 +199,12 @@ namespace DevExpress.XtraGrid
                 filterRow.Controls.Add(box);
             }
             PlaceFilterBoxes();
+            if (IsHandleCreated) BeginInvoke((Action)PlaceFilterBoxes);
         }
 
         void PlaceFilterBoxes()
         {
-            if (!filterRow.Visible) return;
+            if (filterBoxes.Count == 0) return;
             foreach (DataGridViewColumn col in grid.Columns)
             {
                 if (!(col.Tag is GridColumn c) || !filterBoxes.TryGetValue(c, out TextBox box)) continue;

@@ -239,7 +239,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (e.Action == DataRowAction.Add)
             {
-                if (SortColumn == null) { if (Passes(e.Row)) { rows.Add(e.Row); RowsChanged(focused); } }
+                bool last = table.Rows.Count > 0 && table.Rows[table.Rows.Count - 1] == e.Row;
+                if (SortColumn == null && last) { if (Passes(e.Row)) { rows.Add(e.Row); RowsChanged(focused); } }
                 else ApplyFilter();
             }
             else if (e.Action == DataRowAction.Rollback) ApplyFilter();
