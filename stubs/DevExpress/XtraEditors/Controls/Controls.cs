@@ -83,7 +83,6 @@ namespace DevExpress.XtraEditors.Controls
         readonly List<object> list = new List<object>();
         public int Count => list.Count;
         public object this[int index] => list[index];
-        public int IndexOf(object item) => list.IndexOf(item);
         public int Add(object item) { list.Add(item); return list.Count - 1; }
         public void AddRange(object[] items) { list.AddRange(items); }
         public void Clear() { list.Clear(); }
