@@ -118,7 +118,7 @@ BEGIN
                 GETDATE(), @Kullanici, 0, @ID, 0)
     END
 
-    IF @CariID IS NULL
+    IF ISNULL(@CariID, 0) = 0
         UPDATE dbo.CariHareketleri SET Silindi = 1, SilenKullanici = @Kullanici, SilinenTarih = GETDATE()
         WHERE UstID = @ID AND Baglanti = 'MasrafFisiKapali' AND Silindi = 0
     ELSE IF EXISTS (SELECT 1 FROM dbo.CariHareketleri WHERE UstID = @ID AND Baglanti = 'MasrafFisiKapali' AND Silindi = 0)
