@@ -205,6 +205,21 @@ namespace DrameRex.Tests
         }
 
         [Fact]
+        public void TedarikcisizOdemeCariyeIslenmez()
+        {
+            FrmMasrafFisi frm = Ac();
+            frm.YeniSatirEkle(StokID("H001"), 1);
+            Alan<DevExpress.XtraEditors.ComboBoxEdit>(frm, "txtKapaliIslemTuru").SelectedIndex = 3;
+            Cagir(frm, "btnKapaliKayitIsle_Click", null, EventArgs.Empty);
+
+            Cagir(frm, "btnKaydet_Click", null, EventArgs.Empty);
+
+            int id = Convert.ToInt32(frm.Tag);
+            Assert.Equal(1, Deger<int>("SELECT COUNT(*) FROM KasaHareketleri WHERE UstID IN (SELECT ID FROM FaturaKapali WHERE UstID = " + id + ")"));
+            Assert.Equal(0, Deger<int>("SELECT COUNT(*) FROM CariHareketleri WHERE (UstID = " + id + " AND Baglanti = 'MasrafFisi') OR (Baglanti = 'MasrafFisiKapali' AND UstID IN (SELECT ID FROM FaturaKapali WHERE UstID = " + id + "))"));
+        }
+
+        [Fact]
         public void SilinenSatirVeOdemeKayittaSilinir()
         {
             int id = IkiSatirTedarikciVeKasaIleKaydet(Ac());
