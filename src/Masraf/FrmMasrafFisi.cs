@@ -149,12 +149,11 @@ namespace DrameRex.Masraf
                                 {
                                     if (i < 1)
                                     {
-                                        // A number is drawn only when the box is empty. An edited
-                                        // receipt keeps its number on the first pass, and later
-                                        // passes start with an empty box after the reset below, so
-                                        // each copy gets its own number. p_fat_FaturaNoOlustur is
-                                        // called with ID -1 and type MF, the same type the header
-                                        // is saved with.
+                                        // The first pass writes the receipt on screen. A number is
+                                        // drawn only when the box is empty, so an edited receipt
+                                        // keeps its number. p_fat_FaturaNoOlustur is called with
+                                        // ID -1 and type MF, the same type the header is saved with.
+                                        // The later passes are the dated copies of the else branch.
                                         if (txtFisNo.Text.Trim().Length == 0)
                                         {
                                             Sorgu.Parameters.Clear();
@@ -473,13 +472,9 @@ namespace DrameRex.Masraf
                                             Sorgu.Parameters.AddWithValue("@Kullanici", _Sirket.KullaniciAdi);
                                             Sorgu.ExecuteNonQuery();
                                         }
-                                        // Before every copy except the last, the number, the
-                                        // header ID and every line ID are reset. The next pass
-                                        // then draws a new number at 101, inserts a new header
-                                        // with FaturaID -1, and inserts new lines instead of
-                                        // updating the ones just written. With a count of 3 the
-                                        // reset happens after passes 0 and 1 only, so the form is
-                                        // left showing the third receipt's number and ID.
+                                        // The copies write their own headers and lines with ID -1,
+                                        // so the receipt on screen is not reset and the form is
+                                        // left showing it.
                                         if (i < 0)
                                         {
                                             txtFisNo.Text = "";
