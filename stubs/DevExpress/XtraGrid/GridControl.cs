@@ -170,7 +170,7 @@ namespace DevExpress.XtraGrid
 
         static bool IsNumber(Type t) => t == typeof(decimal) || t == typeof(double) || t == typeof(float) || t == typeof(int) || t == typeof(long) || t == typeof(short) || t == typeof(byte);
 
-        internal void ApplyAppearance() { if (!structureDirty) ApplyAppearanceCore(); }
+        internal void ApplyAppearance() { OnStructureChanged(); }
 
         void ApplyAppearanceCore()
         {
@@ -188,7 +188,7 @@ namespace DevExpress.XtraGrid
         {
             foreach (var b in filterBoxes.Values) { filterRow.Controls.Remove(b); b.Dispose(); }
             filterBoxes.Clear();
-            if (!filterRow.Visible) return;
+            if (View == null || !View.OptionsView.ShowAutoFilterRow) return;
             foreach (DataGridViewColumn col in grid.Columns)
             {
                 if (!(col.Tag is GridColumn c)) continue;
@@ -199,11 +199,12 @@ namespace DevExpress.XtraGrid
                 filterRow.Controls.Add(box);
             }
             PlaceFilterBoxes();
+            if (IsHandleCreated) BeginInvoke((Action)PlaceFilterBoxes);
         }
 
         void PlaceFilterBoxes()
         {
-            if (!filterRow.Visible) return;
+            if (filterBoxes.Count == 0) return;
             foreach (DataGridViewColumn col in grid.Columns)
             {
                 if (!(col.Tag is GridColumn c) || !filterBoxes.TryGetValue(c, out TextBox box)) continue;
@@ -357,9 +358,13 @@ namespace DevExpress.XtraGrid
             grid.CurrentCellChanged += (s, e) =>
             {
                 if (syncing || View == null || grid.CurrentCell == null || grid.Creating) return;
-                View.SetFocused(grid.CurrentCell.RowIndex, false);
+                // Only the user moves the focus through the table; a reset of the table's own
+                // current cell is undone.
+                if (grid.ContainsFocus || grid.UserInput) View.SetFocused(grid.CurrentCell.RowIndex, false);
+                else if (grid.CurrentCell.RowIndex != View.FocusedRowHandle && IsHandleCreated) BeginInvoke((Action)ShowFocusedRow);
             };
             grid.HandleCreated += (s, e) => ShowFocusedRow();
+            grid.Rebound += (s, e) => OnRowsChanged();
             grid.SelectionChanged += (s, e) =>
             {
                 if (syncing || View == null || !grid.MultiSelect) return;
@@ -474,13 +479,32 @@ namespace DevExpress.XtraGrid
         /// <summary>The DataGridView the rows are shown in.</summary>
         class Table : DataGridView
         {
-            internal bool Creating;
+            internal bool Creating, UserInput;
+
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                UserInput = true;
+                if (!Focused) Focus();
+                try { base.OnMouseDown(e); }
+                finally { UserInput = false; }
+            }
+
+            internal event EventHandler Rebound;
 
             protected override void OnHandleCreated(EventArgs e)
             {
                 Creating = true;
                 try { base.OnHandleCreated(e); }
                 finally { Creating = false; }
+            }
+
+            /// <summary>Mono moves the current cell to the first row when the binding context changes.</summary>
+            protected override void OnBindingContextChanged(EventArgs e)
+            {
+                Creating = true;
+                try { base.OnBindingContextChanged(e); }
+                finally { Creating = false; }
+                Rebound?.Invoke(this, EventArgs.Empty);
             }
 
             public Table()
