@@ -11,6 +11,6 @@ if ! (exec 3<>/dev/tcp/127.0.0.1/14330) 2>/dev/null; then
   $SQL serve --port 14330 --data data --instance DRAMEREX > data/sqlserver.log 2>&1 &
   for i in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/14330) 2>/dev/null && break; sleep 0.2; done
 fi
-$SQL setup --data data --instance DRAMEREX --company "${1:-DRAMEREX}" --scripts db
+$SQL setup --data data --instance DRAMEREX --company DRAMEREX --scripts db
 cd src/bin/Debug
 exec mono DrameRex.exe
