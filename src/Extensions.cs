@@ -15,9 +15,10 @@ namespace DrameRex
         {
             if (edit == null) return 0;
             if (edit.EditValue is decimal) return (decimal)edit.EditValue;
-            // Text is a string, so Convert.ToDecimal parses it with the current culture and throws
-            // on empty or non-numeric text.
-            return edit.Text.ToDecimal();
+            // Text is parsed with the current culture; empty or non-numeric text gives 0, as a
+            // missing value does.
+            decimal deger;
+            return decimal.TryParse(edit.Text, out deger) ? deger : 0;
         }
     }
 }

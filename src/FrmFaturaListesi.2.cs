@@ -236,7 +236,8 @@ namespace DrameRex
                             txtTur.Properties.Items[2].Value = "MF";
                             // Only the FAT, IRS, SIPS, TLT and AMBGC cases read the list font,
                             // each from its own module key. In the other cases ParametreYaziFontu
-                            // keeps its current value, null unless something set it before Load.
+                            // keeps its current value, the field's default "9" unless something set
+                            // it before Load.
                             Sorgu.Parameters.Clear();
                             Sorgu.CommandType = CommandType.Text;
                             Sorgu.CommandText = "Select Deger From Parametreler Where ParametreAdi = 'ListeYaziFontu' and Modul = @Modul ";

@@ -264,29 +264,33 @@ namespace DrameRex
                         VadeTarihi = x.VadeTarihi,
                         EBelge = x.EBelge
                     }).Where(x => !x.FaturaNo.Contains(guid));
+                // The filter boxes are read once here, so a later paging or sorting of the grid
+                // runs the same query until the list is refreshed.
+                string cariKod = txtCariKod.Text, cariKod2 = txtCariKod2.Text, cariIsim = txtCariIsim.Text, belgeNo = txtBelgeNo.Text;
+                DateTime tarih1 = txtTarih1.DateTime, tarih2 = txtTarih2.DateTime, kayitTarihi1 = txtKayitTarihi1.DateTime, kayitTarihi2 = txtKayitTarihi2.DateTime;
                 // The two customer code boxes form an inclusive range compared as ordinal strings,
                 // not numbers. For example, with 100 to 200, the code "1500" lies inside the range
                 // because "15" sorts between "10" and "20". Either end may be left blank to leave
                 // the range open on that side.
                 if (txtCariKod.Text != "")
-                    src = src.Where(x => string.Compare(x.CariKod, txtCariKod.Text) >= 0);
+                    src = src.Where(x => string.Compare(x.CariKod, cariKod) >= 0);
                 if (txtCariKod2.Text != "")
-                    src = src.Where(x => string.Compare(x.CariKod, txtCariKod2.Text) <= 0);
+                    src = src.Where(x => string.Compare(x.CariKod, cariKod2) <= 0);
                 if (txtCariIsim.Text != "")
-                    src = src.Where(x => x.CariIsim.Contains(txtCariIsim.Text));
+                    src = src.Where(x => x.CariIsim.Contains(cariIsim));
                 // The document number must match exactly. The name filter above matches any part
                 // of the name.
                 if (txtBelgeNo.Text != "")
-                    src = src.Where(x => x.FaturaNo == txtBelgeNo.Text);
+                    src = src.Where(x => x.FaturaNo == belgeNo);
                 if (turus.Count != 0)
                     src = src.Where(x => turus.Contains(x.FaturaTuru));
                 // The date filters compare against the DateTime of each editor. If an editor
                 // carries a time of midnight, documents later on the end date itself fall outside
                 // the range.
                 if (txtTarih1.Text != "")
-                    src = src.Where(x => x.FaturaTarihi >= txtTarih1.DateTime);
+                    src = src.Where(x => x.FaturaTarihi >= tarih1);
                 if (txtTarih2.Text != "")
-                    src = src.Where(x => x.FaturaTarihi <= txtTarih2.DateTime);
+                    src = src.Where(x => x.FaturaTarihi <= tarih2);
                 if (tipis.Count != 0)
                     src = src.Where(x => tipis.Contains(x.FaturaTipi));
                 // FaturasiIptal.Value assumes the column is not null whenever this filter is
@@ -294,9 +298,9 @@ namespace DrameRex
                 if (iptals.Count != 0)
                     src = src.Where(x => iptals.Contains(x.FaturasiIptal.Value));
                 if (txtKayitTarihi1.Text != "")
-                    src = src.Where(x => x.KayitTarihi >= txtKayitTarihi1.DateTime);
+                    src = src.Where(x => x.KayitTarihi >= kayitTarihi1);
                 if (txtKayitTarihi2.Text != "")
-                    src = src.Where(x => x.KayitTarihi <= txtKayitTarihi2.DateTime);
+                    src = src.Where(x => x.KayitTarihi <= kayitTarihi2);
                 if (dkuls.Count != 0)
                     src = src.Where(x => dkuls.Contains(x.DuzenlemeYapanKullanici));
                 if (kkuls.Count != 0)

@@ -138,8 +138,9 @@ namespace DrameRex
                 }
                 catch (Exception Ex)
                 {
-                    // Errors are logged rather than shown, so a failed load leaves the previous
-                    // detail data on screen.
+                    // Errors are logged rather than shown; the detail grid is emptied, so the
+                    // previous invoice's lines are not left under the new one.
+                    grFaturaDetay.DataSource = null;
                     YKHata.Kaydet(Sorgu, DateTime.Now.ToString(), this.ToString(), MethodBase.GetCurrentMethod().Name, Application.ProductVersion, Ex.Message, Ex.ToString());
                 }
             }
@@ -386,10 +387,11 @@ namespace DrameRex
                         string fatTur = "";
                         Sorgu.Parameters.Clear();
                         Sorgu.CommandType = CommandType.Text;
-                        // Takes the invoice with the highest FaturaID in the whole table as the
-                        // one just created. If another user inserts an invoice at the same time,
-                        // that other invoice can be opened instead.
-                        Sorgu.CommandText = @"select top 1 FaturaID,FaturaTuru from Fatura order by FaturaID Desc";
+                        // Takes the invoice with the highest FaturaID saved by this user as the
+                        // one just created, so another user's invoice saved meanwhile is not
+                        // opened instead.
+                        Sorgu.CommandText = @"select top 1 FaturaID,FaturaTuru from Fatura where KayitYapanKullanici = @KayitYapanKullanici order by FaturaID Desc";
+                        Sorgu.Parameters.AddWithValue("@KayitYapanKullanici", _Sirket.KullaniciAdi);
                         SqlDataReader dr = Sorgu.ExecuteReader();
                         while (dr.Read())
                         {

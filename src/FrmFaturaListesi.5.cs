@@ -263,18 +263,11 @@ namespace DrameRex
                         }
                         else
                         {
-                            // This lookup matches on barcode, stock code, unit, price and the
-                            // optional depot, then takes the first hit. Only its quantity grows,
-                            // and the source delivery note number is appended to BaglantiBelgeNo,
-                            // for example "IR-1,IR-2". Amount columns keep the values of the first
-                            // line and are left to the detail calculation.
-                            DataRow row = dtBosBirTablo.Select(
-                                    " ISNULL(Barkod,'') = '" + Convert.ToString(drKalem["Barkod"]).Replace("'", "''") + "' " +
-                                    "and StokKod ='" + Convert.ToString(drKalem["StokKod"]).Replace("'", "''") + "' " +
-                                    "and Birim = '" + Convert.ToString(drKalem["Birim"]).Replace("'", "''") + "' " +
-                                    "and Fiyat = '" + Convert.ToString(drKalem["Fiyat"]) + "' " +
-                                    (depoKullan ? "and DepoID = '" + Convert.ToString(drKalem["DepoID"]) + "' " : "")
-                                    )[0];
+                            // The line GetRows matched, with the same discounts, takes the
+                            // quantity, and the source delivery note number is appended to
+                            // BaglantiBelgeNo, for example "IR-1,IR-2". Amount columns keep the
+                            // values of the first line and are left to the detail calculation.
+                            DataRow row = rows[0];
                             if (row != null)
                             {
                                 row["Miktar"] = Convert.ToDecimal(row["Miktar"]) + Convert.ToDecimal(drKalem["Miktar"]);

@@ -17,7 +17,7 @@ namespace DrameRex.Tests
         }
 
         [Fact]
-        public void DecimalValue_KeepsDecimalAndParsesTextWithCurrentCulture()
+        public void DecimalValue_KeepsDecimalParsesTextWithCurrentCultureAndEmptyOrNonNumericTextIsZero()
         {
             var eski = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
@@ -30,7 +30,9 @@ namespace DrameRex.Tests
                     edit.Text = "1.234,5";
                     Assert.Equal(1234.5m, edit.DecimalValue());
                     edit.Text = "";
-                    Assert.Throws<FormatException>(() => edit.DecimalValue());
+                    Assert.Equal(0m, edit.DecimalValue());
+                    edit.Text = "abc";
+                    Assert.Equal(0m, edit.DecimalValue());
                 }
             }
             finally { Thread.CurrentThread.CurrentCulture = eski; }

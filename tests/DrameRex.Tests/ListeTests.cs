@@ -136,6 +136,10 @@ namespace DrameRex.Tests
                 Alan<YKTarih>(frm, "txtTarih1").DateTime = new DateTime(2026, 2, 1);
                 Assert.Equal(new[] { "F002" }, Belgeler(frm));
 
+                // A box edited after listing leaves the listed query as it is until the next listing.
+                Alan<ButtonEdit>(frm, "txtCariKod2").Text = "150";
+                Assert.Single(((DevExpress.Data.Linq.EntityServerModeSource)Alan<DevExpress.XtraGrid.GridControl>(frm, "grFaturalar").DataSource).QueryableSource.Cast<object>());
+
                 Alan<TextEdit>(frm, "txtBelgeNo").Text = "F001";
                 Assert.Empty(Belgeler(frm));
             }
