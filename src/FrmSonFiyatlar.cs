@@ -242,6 +242,7 @@ namespace DrameRex
 		            On F.FaturaID = SH.UstID
 		            Where SH.Silindi = 0
 		            and SH.GC = 'G'
+                    and SH.Islenmis = 1
 		            and SH.Tip IN ('TL','SO')
 		            and F.FaturaTuru IN ('TL','SO')
 		            and SH.StokID = (Select S.StokID From Stoklar S(NOLOCK) Where S.Silindi = 0 and S.Hizmet = 0 and S.StokKod = @StokKodu)

@@ -215,7 +215,7 @@ namespace DrameRex.Fatura
             0,
             0});
             this.txtSatirAtla.Properties.MinValue = new decimal(new int[] {
-            1,
+            0,
             0,
             0,
             0});

@@ -51,7 +51,7 @@ namespace DrameRex.Fatura
         {
             string BenzersizID = Guid.NewGuid().ToString();
             // Every row goes in one transaction on the shared connection, so a failure keeps none
-            // of them. The GUID is still returned after a rollback.
+            // of them. After a rollback the error is thrown on, so no empty batch is printed.
             using (var transaction = Baglanti.BeginTransaction())
             {
                 Sorgu.Transaction = transaction;
@@ -105,6 +105,7 @@ namespace DrameRex.Fatura
                 {
                     transaction.Rollback();
                     Hata.YKHata.Kaydet(Sorgu, DateTime.Now.ToString(), this.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, Application.ProductVersion, ex.Message, ex.ToString());
+                    throw;
                 }
                 finally
                 {

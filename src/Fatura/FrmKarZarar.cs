@@ -177,6 +177,8 @@ namespace DrameRex.Fatura
             gvKarZarar.GroupFooterShowMode = DevExpress.XtraGrid.Views.Grid.GroupFooterShowMode.VisibleAlways;
 
             #region SATIR GRUP TOPLAMLARI         
+            // Each run adds the three group sums anew, so the ones of an earlier run go first.
+            gvKarZarar.GroupSummary.Clear();
             DevExpress.XtraGrid.GridGroupSummaryItem AlisTutari = new DevExpress.XtraGrid.GridGroupSummaryItem();
             AlisTutari.FieldName = "AlisTutari";
             AlisTutari.SummaryType = DevExpress.Data.SummaryItemType.Sum;

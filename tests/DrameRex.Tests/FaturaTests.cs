@@ -157,6 +157,17 @@ namespace DrameRex.Tests
         }
 
         [Fact]
+        public void KarZarar_YontemDegisinceGrupToplamlariYenidenKurulur()
+        {
+            using (FrmKarZarar frm = new FrmKarZarar(v.Sorgu, v.Baglanti, v.Yetki, v.Sirket, "SF002", "2026-12-01") { islem = FatIslem.SatisFaturasi })
+            {
+                frm.KarZarar("Son Alış");
+                frm.KarZarar("FIFO");
+                Assert.Equal(new[] { "AlisTutari", "SatisTutari", "Kar" }, Alan<GridView>(frm, "gvKarZarar").GroupSummary.Select(s => s.FieldName));
+            }
+        }
+
+        [Fact]
         public void SonFiyatlar_SonAlisFiyatiFaturaSatirinaYazilirVeSatirHesaplanir()
         {
             using (FrmFatura fatura = FaturaAc())
@@ -218,6 +229,11 @@ namespace DrameRex.Tests
                 Form onizleme = Application.OpenForms["FrmOnizleme"];
                 Assert.NotNull(onizleme);
                 onizleme.Close();
+
+                // A failed insert is rolled back and no empty label batch is shown.
+                Alan<DevExpress.XtraEditors.SpinEdit>(frm, "txtSatirAtla").EditValue = "x";
+                Cagir(frm, "btnOnizleme_Click");
+                Assert.Null(Application.OpenForms["FrmOnizleme"]);
             }
         }
 
