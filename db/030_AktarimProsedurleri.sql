@@ -224,16 +224,14 @@ BEGIN
 END
 GO
 
--- The depot with code @DepoKod. Returns NO result set at all when there is none (the caller
--- tests the reader's FieldCount).
+-- The depot with code @DepoKod; no row when there is none.
 CREATE PROCEDURE dbo.p_DepoGetirKod
     @ID int = -1,
     @DepoKod nvarchar(50) = NULL
 AS
 BEGIN
     SET NOCOUNT ON
-    IF EXISTS (SELECT 1 FROM dbo.Depolar WHERE DepoKod = @DepoKod)
-        SELECT * FROM dbo.Depolar WHERE DepoKod = @DepoKod
+    SELECT * FROM dbo.Depolar WHERE DepoKod = @DepoKod
 END
 GO
 

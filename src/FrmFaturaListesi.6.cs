@@ -31,7 +31,7 @@ namespace DrameRex
             ctempStok.Parameters.Clear();
             ctempStok.CommandType = CommandType.Text;
             // TRUNCATE fails on a table referenced by a foreign key. It also resets any identity
-            // seed, and the bulk copy below does not use KeepIdentity.
+            // seed, so the bulk copies below use KeepIdentity.
             ctempStok.CommandText = "TRUNCATE TABLE StokBoyutlar";
             ctempStok.ExecuteNonQuery();
             atempCon.Close();
@@ -51,10 +51,10 @@ namespace DrameRex
             tempCall.CommandText = "select * from StokBoyutlar";
             tempCall.ExecuteNonQuery();
             SqlDataReader dr45 = tempCall.ExecuteReader();
-            // With default options SqlBulkCopy maps columns by position, so source and target
-            // tables must have the same column order. Identity values are regenerated in the
-            // target rather than copied.
-            SqlBulkCopy copy44 = new SqlBulkCopy(KarsiBaglanti);
+            // SqlBulkCopy maps columns by position, so source and target tables must have the
+            // same column order. KeepIdentity copies the source IDs, so the invoices' references
+            // to these rows stay right in the target.
+            SqlBulkCopy copy44 = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
             // The destination name is the same as the source table, so the copy targets the
             // same-named table in the other database.
             copy44.DestinationTableName = "StokBoyutlar"; //Verinin akcağı tablo   
@@ -88,7 +88,7 @@ namespace DrameRex
             tempCall2.CommandText = "select * from StokBoyutlarGrup";
             tempCall2.ExecuteNonQuery();
             SqlDataReader dr452 = tempCall2.ExecuteReader();
-            SqlBulkCopy copy442 = new SqlBulkCopy(KarsiBaglanti);
+            SqlBulkCopy copy442 = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
             copy442.DestinationTableName = "StokBoyutlarGrup"; //Verinin akcağı tablo   
             copy442.WriteToServer(dr452);
             tempCallabc2.Close();
@@ -124,7 +124,7 @@ namespace DrameRex
             tempCall3.CommandText = "select * from StokBoyutlarDetay";
             tempCall3.ExecuteNonQuery();
             SqlDataReader dr3 = tempCall3.ExecuteReader();
-            SqlBulkCopy copy333 = new SqlBulkCopy(KarsiBaglanti);
+            SqlBulkCopy copy333 = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
             copy333.DestinationTableName = "StokBoyutlarDetay"; //Verinin akcağı tablo   
             copy333.WriteToServer(dr3);
             dr3.Close();
@@ -161,7 +161,7 @@ namespace DrameRex
             tempCall61.CommandText = "select * from GrupKodlari";
             tempCall61.ExecuteNonQuery();
             SqlDataReader dr461 = tempCall61.ExecuteReader();
-            SqlBulkCopy copy4461 = new SqlBulkCopy(KarsiBaglanti);
+            SqlBulkCopy copy4461 = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
             copy4461.DestinationTableName = "GrupKodlari"; //Verinin akcağı tablo   
             copy4461.WriteToServer(dr461);
             copy4461.Close();
@@ -196,7 +196,7 @@ namespace DrameRex
             tempCall6.CommandText = "select * from Birimler";
             tempCall6.ExecuteNonQuery();
             SqlDataReader dr46 = tempCall6.ExecuteReader();
-            SqlBulkCopy copy446 = new SqlBulkCopy(KarsiBaglanti);
+            SqlBulkCopy copy446 = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
             copy446.DestinationTableName = "Birimler"; //Verinin akcağı tablo   
             copy446.WriteToServer(dr46);
             copy446.Close();
@@ -230,7 +230,7 @@ namespace DrameRex
             tempCall7.CommandText = "select * from Bankalar";
             tempCall7.ExecuteNonQuery();
             SqlDataReader dr47 = tempCall7.ExecuteReader();
-            SqlBulkCopy copy447 = new SqlBulkCopy(KarsiBaglanti);
+            SqlBulkCopy copy447 = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
             copy447.DestinationTableName = "Bankalar"; //Verinin akcağı tablo   
             copy447.WriteToServer(dr47);
             copy447.Close();
@@ -257,7 +257,7 @@ namespace DrameRex
             BankaCom2LD.CommandText = "select * from BankaSubeler";
             BankaCon3LD.Open();
             SqlDataReader drFirma2LD = BankaCom2LD.ExecuteReader();
-            SqlBulkCopy copyFirma2LD = new SqlBulkCopy(KarsiBaglanti);
+            SqlBulkCopy copyFirma2LD = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
             copyFirma2LD.DestinationTableName = "BankaSubeler"; //Verinin akcağı tablo  
             copyFirma2LD.WriteToServer(drFirma2LD);
             copyFirma2LD.Close();
@@ -279,7 +279,7 @@ namespace DrameRex
             BankaCom1LD.CommandText = "select * from BankaHesaplar";
             BankaCon2L.Open();
             SqlDataReader drFirma2 = BankaCom1LD.ExecuteReader();
-            SqlBulkCopy copyFirma = new SqlBulkCopy(KarsiBaglanti);
+            SqlBulkCopy copyFirma = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
             copyFirma.DestinationTableName = "BankaHesaplar"; //Verinin akcağı tablo  
             copyFirma.WriteToServer(drFirma2);
             copyFirma.Close();
@@ -308,7 +308,7 @@ namespace DrameRex
             FirmaCom1LDD.CommandText = "select * from Dovizler";
             FirmaCon2LDD.Open();
             SqlDataReader drFirma2LDD = FirmaCom1LDD.ExecuteReader();
-            SqlBulkCopy copyFirmaLDD = new SqlBulkCopy(KarsiBaglanti);
+            SqlBulkCopy copyFirmaLDD = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
             copyFirmaLDD.DestinationTableName = "Dovizler"; //Verinin akcağı tablo  
             copyFirmaLDD.WriteToServer(drFirma2LDD);
             copyFirmaLDD.Close();
@@ -487,13 +487,13 @@ namespace DrameRex
                         ctemp.Parameters.AddWithValue("@G_IskontoTutari4", gvFaturalar.GetRowCellValue(i5, "G_IskontoTutari4"));
                         ctemp.Parameters.AddWithValue("@G_IskontoTutari5", gvFaturalar.GetRowCellValue(i5, "G_IskontoTutari5"));
                         ctemp.Parameters.AddWithValue("@G_IskontoTutari6", gvFaturalar.GetRowCellValue(i5, "G_IskontoTutari6"));
-                        ctemp.Parameters.AddWithValue("@G_OzelIskonto", gvFaturalar.GetRowCellValue(i5, "@G_OzelIskonto"));
-                        ctemp.Parameters.AddWithValue("@G_OzelIskontoTutar", gvFaturalar.GetRowCellValue(i5, "@G_OzelIskontoTutar"));
-                        ctemp.Parameters.AddWithValue("@EBelge", gvFaturalar.GetRowCellValue(i5, "@EBelge"));
-                        ctemp.Parameters.AddWithValue("@Dovizli", gvFaturalar.GetRowCellValue(i5, "@Dovizli"));
+                        ctemp.Parameters.AddWithValue("@G_OzelIskonto", gvFaturalar.GetRowCellValue(i5, "G_OzelIskonto"));
+                        ctemp.Parameters.AddWithValue("@G_OzelIskontoTutar", gvFaturalar.GetRowCellValue(i5, "G_OzelIskontoTutar"));
+                        ctemp.Parameters.AddWithValue("@EBelge", gvFaturalar.GetRowCellValue(i5, "EBelge"));
+                        ctemp.Parameters.AddWithValue("@Dovizli", gvFaturalar.GetRowCellValue(i5, "Dovizli"));
                         //ctemp.Parameters.AddWithValue("@DovizVarsayilanID", gvFaturalar.GetRowCellValue(i5, "@DovizVarsayilanID"));
-                        ctemp.Parameters.AddWithValue("@DovizVarsayilanKur", gvFaturalar.GetRowCellValue(i5, "@DovizVarsayilanKur"));
-                        ctemp.Parameters.AddWithValue("@UlkeKod", gvFaturalar.GetRowCellValue(i5, "@UlkeKod"));
+                        ctemp.Parameters.AddWithValue("@DovizVarsayilanKur", gvFaturalar.GetRowCellValue(i5, "DovizVarsayilanKur"));
+                        ctemp.Parameters.AddWithValue("@UlkeKod", gvFaturalar.GetRowCellValue(i5, "UlkeKod"));
                         ctemp.ExecuteNonQuery();
                         // faturaTuru_oku is stored in a field after each save, so after the loop
                         // it holds the type of the last invoice written.
@@ -509,11 +509,14 @@ namespace DrameRex
                         ctemp41.Connection = atemp41;
                         ctemp41.Parameters.Clear();
                         ctemp41.CommandType = CommandType.Text;
-                        ctemp41.CommandText = " SELECT * FROM Fatura ORDER BY FaturaID DESC";
+                        ctemp41.CommandText = " SELECT * FROM Fatura WHERE FaturaNo = @FaturaNo AND FaturaTuru = @FaturaTuru ORDER BY FaturaID DESC";
+                        ctemp41.Parameters.AddWithValue("@FaturaNo", FaturaNo);
+                        ctemp41.Parameters.AddWithValue("@FaturaTuru", gvFaturalar.GetRowCellValue(i5, "FaturaTuru"));
                         string SonFaturaID = "";
                         // ExecuteScalar returns the first column of the first row. With the
-                        // descending order, that is taken as the FaturaID of the row just written
-                        // by p_fat_FaturaKaydet. The stock, account, closed-invoice and VAT
+                        // number and type just saved and the descending order, that is the
+                        // FaturaID of the row written by p_fat_FaturaKaydet, even if another
+                        // invoice was saved meanwhile. The stock, account, closed-invoice and VAT
                         // transfers below key their rows to this ID in the target database.
                         SonFaturaID = System.Convert.ToString(ctemp41.ExecuteScalar());
                         atemp41.Close();

@@ -65,6 +65,7 @@ namespace DrameRex
             // This runs after the try/catch, so it also runs when the switch step has logged an
             // error.
             FaturaNo = Convert.ToString(Sorgu.ExecuteScalar());
+            AktarilanBaglanti.Close();
             return FaturaNo;
         }
         /// <summary>
@@ -132,6 +133,7 @@ namespace DrameRex
                 // p_StokKayitKontrol is asked with @ID -1 whether the code already exists in the
                 // target. The result "0" starts the create path below.
                 Kontrol2 = Convert.ToString(Sorgu3.ExecuteScalar());
+                AktarilanBaglanti3.Close();
                 if (Kontrol2 == "0")
                 {
                     string YeniStokID = "";
@@ -143,7 +145,7 @@ namespace DrameRex
                     SorguBuPr.Parameters.Clear();
                     SorguBuPr.CommandType = CommandType.Text;
                     AktarilanBaglantiBuPr.Open();
-                    SorguBuPr.CommandText = "select * from Stoklar Where StokID = @ID";
+                    SorguBuPr.CommandText = "select *, (select D.DepoKod from Depolar D where D.DepoID = Stoklar.DepoID) DepoKodu from Stoklar Where StokID = @ID";
                     SorguBuPr.Parameters.AddWithValue("@ID", StokID);
                     // This reads the full source stock card, which has at most one row for the ID.
                     // The card is then written to the target with @ID -1 through p_StokKaydet.
@@ -167,9 +169,9 @@ namespace DrameRex
                         SorguPr.Parameters.AddWithValue("@StokIsim", DurBuPr["StokIsim"]);
                         SorguPr.Parameters.AddWithValue("@Barkod", DurBuPr["Barkod"]);
                         SorguPr.Parameters.AddWithValue("@OlcuBirimi", DurBuPr["OlcuBirimi"]);
-                        // The source DepoID is passed as @DepoKodu without being mapped to the
-                        // target.
-                        SorguPr.Parameters.AddWithValue("@DepoKodu", DurBuPr["DepoID"]);
+                        // The source depot's code is passed, since DepoID differs between the
+                        // databases.
+                        SorguPr.Parameters.AddWithValue("@DepoKodu", DurBuPr["DepoKodu"]);
                         SorguPr.Parameters.AddWithValue("@KdvAlis", DurBuPr["KdvAlis"]);
                         SorguPr.Parameters.AddWithValue("@KdvSatis", DurBuPr["KdvSatis"]);
                         SorguPr.Parameters.AddWithValue("@Otv", DurBuPr["Otv"]);
@@ -232,10 +234,10 @@ namespace DrameRex
                         SorguPr2.Connection = AktarilanBaglantiPr2;
                         SorguPr2.Parameters.Clear();
                         SorguPr2.CommandType = CommandType.Text;
-                        // The newest target StokID is taken as the ID of the card just saved. This
-                        // depends on IDs growing, and on no other insert happening between the
-                        // save and this read.
-                        SorguPr2.CommandText = "SELECT StokID FROM Stoklar ORDER BY StokID DESC";
+                        // The card just saved is found by its code, so a card another user
+                        // saves meanwhile is not taken for it.
+                        SorguPr2.CommandText = "SELECT StokID FROM Stoklar WHERE StokKod = @StokKod ORDER BY StokID DESC";
+                        SorguPr2.Parameters.AddWithValue("@StokKod", StokKod);
                         AktarilanBaglantiPr2.Open();
                         YeniStokID = Convert.ToString(SorguPr2.ExecuteScalar());
                         AktarilanBaglantiPr2.Close();
@@ -328,6 +330,9 @@ namespace DrameRex
 
 
                     }
+                    DurBuPr.Close();
+                    AktarilanBaglantiBuPr.Close();
+                    AktarilanBaglantiPr.Close();
                     // @StokID receives the stock code, not an ID, whether the card was just
                     // created or already existed. p_fat_StokHareketiKaydet therefore gets a code
                     // in this parameter.
@@ -339,9 +344,9 @@ namespace DrameRex
                 }
                 //Depo Eğer Yoksa Yöntemi
                 string DepoKod = "";
-                // An indexer on an open reader returns DBNull.Value for a NULL column, not null,
-                // so this branch is taken for every row.
-                if (DurBu["DepoID"] != null)
+                // An indexer on an open reader returns DBNull.Value for a NULL column, so a
+                // movement without a depot takes the else branch.
+                if (!(DurBu["DepoID"] is DBNull))
                 {
                     string DepoID = DurBu["DepoID"].ToString();
                     string BaglantiBDu1 = BuBaglanti;
@@ -365,9 +370,15 @@ namespace DrameRex
                     SorguPrDP.Parameters.AddWithValue("@ID", -1);
                     SorguPrDP.Parameters.AddWithValue("@DepoKod", DepoKod);
                     AktarilanBaglantiPrDP.Open();
-                    // The reader opened here is never closed. Its connection is used only for this
-                    // check.
-                    if (SorguPrDP.ExecuteReader().FieldCount == 0)
+                    // A row means the target has the depot, and its DepoID goes with the movement.
+                    // The reader and its connection are used only for this check.
+                    SqlDataReader DurPrDP = SorguPrDP.ExecuteReader();
+                    bool DepoVar = DurPrDP.Read();
+                    if (DepoVar)
+                        Sorgu.Parameters.AddWithValue("@DepoID", DurPrDP["DepoID"]);
+                    DurPrDP.Close();
+                    AktarilanBaglantiPrDP.Close();
+                    if (!DepoVar)
                     {
                         string BaglantiPrDPK = BuBaglanti;
                         SqlConnection AktarilanBaglantiPrDPK = new SqlConnection(BaglantiPrDPK);
@@ -421,14 +432,13 @@ namespace DrameRex
                         SorguPrDPK3.Connection = AktarilanBaglantiPrDPK3;
                         SorguPrDPK3.Parameters.Clear();
                         SorguPrDPK3.CommandType = CommandType.Text;
-                        // As with stock cards, the newest target DepoID is taken as the ID of the
-                        // warehouse just inserted.
-                        SorguPrDPK3.CommandText = "SELECT DepoID FROM Depolar ORDER BY DepoID DESC";
+                        // As with stock cards, the warehouse just inserted is found by its code.
+                        SorguPrDPK3.CommandText = "SELECT DepoID FROM Depolar WHERE DepoKod = @DepoKod ORDER BY DepoID DESC";
+                        SorguPrDPK3.Parameters.AddWithValue("@DepoKod", DepoKod);
                         AktarilanBaglantiPrDPK3.Open();
                         YeniDepoID = Convert.ToString(SorguPrDPK3.ExecuteScalar());
                         AktarilanBaglantiPrDPK3.Close();
-                        // @DepoID is added only when the warehouse was created. When the warehouse
-                        // already exists in the target, no @DepoID is added on this path.
+                        // @DepoID of the warehouse just created; an existing one was added above.
                         Sorgu.Parameters.AddWithValue("@DepoID", YeniDepoID);
                     }
                 }
@@ -441,10 +451,11 @@ namespace DrameRex
                     SorguPrDPK3.Connection = AktarilanBaglantiPrDPK3;
                     SorguPrDPK3.Parameters.Clear();
                     SorguPrDPK3.CommandType = CommandType.Text;
-                    SorguPrDPK3.CommandText = "SELECT DepoID FROM Depolar WHERE DepoKod = @DeoKod";
+                    SorguPrDPK3.CommandText = "SELECT DepoID FROM Depolar WHERE DepoKod = @DepoKod";
                     SorguPrDPK3.Parameters.AddWithValue("@DepoKod", DepoKod);
                     AktarilanBaglantiPrDPK3.Open();
                     YeniDepoID = Convert.ToString(SorguPrDPK3.ExecuteScalar());
+                    AktarilanBaglantiPrDPK3.Close();
                     // This branch passes the source DepoID unchanged.
                     Sorgu.Parameters.AddWithValue("@DepoID", DurBu["DepoID"]);
                 }
@@ -594,6 +605,9 @@ namespace DrameRex
                 Sorgu.Parameters.AddWithValue("@EkDurum", DurBu["EkDurum"]);
                 Sorgu.ExecuteNonQuery();
             }
+            DurBu.Close();
+            AktarilanBaglantiBu.Close();
+            AktarilanBaglanti.Close();
         }
 
         #endregion

@@ -214,10 +214,11 @@ namespace DrameRex
                     SqlConnection KarsiCariConnectionGetir = new SqlConnection(KarsiBaglanti);
                     SqlCommand KarsiCariCommandGetir = new SqlCommand();
                     KarsiCariCommandGetir.Connection = KarsiCariConnectionGetir;
-                    // The highest CariID on the target is taken to be the row p_CariKaydet just
-                    // inserted. Notes, instalments, the movement and the invoice below are all
-                    // linked to this ID, so the whole chain depends on that row being the newest.
-                    KarsiCariCommandGetir.CommandText = "SELECT CariID FROM Cariler ORDER BY CariID DESC";
+                    // The row p_CariKaydet just inserted is found by its CariKod, so a customer
+                    // another user saves meanwhile is not taken for it. Notes, instalments, the
+                    // movement and the invoice below are all linked to this ID.
+                    KarsiCariCommandGetir.CommandText = "SELECT CariID FROM Cariler WHERE CariKod = @CariKod ORDER BY CariID DESC";
+                    KarsiCariCommandGetir.Parameters.AddWithValue("@CariKod", CariKod);
                     KarsiCariConnectionGetir.Open();
                     KarsiSonCariID = Convert.ToString(KarsiCariCommandGetir.ExecuteScalar());
                     KarsiCariConnectionGetir.Close();
@@ -302,10 +303,10 @@ namespace DrameRex
                         SqlConnection KarsiCariTaksitConnectionGetir = new SqlConnection(KarsiBaglanti);
                         SqlCommand KarsiCariTaksitCommandGetir = new SqlCommand();
                         KarsiCariTaksitCommandGetir.Connection = KarsiCariTaksitConnectionGetir;
-                        // The same newest-row rule applies here. The highest CariTaksitler Id is
-                        // taken to be the instalment header just saved, and its items are attached
-                        // to it.
-                        KarsiCariTaksitCommandGetir.CommandText = "SELECT Id FROM CariTaksitler ORDER BY Id DESC";
+                        // The newest instalment header of the copied invoice is the one just
+                        // saved, and its items are attached to it.
+                        KarsiCariTaksitCommandGetir.CommandText = "SELECT Id FROM CariTaksitler WHERE FaturaID = @FaturaID ORDER BY Id DESC";
+                        KarsiCariTaksitCommandGetir.Parameters.AddWithValue("@FaturaID", SonFaturaID);
                         KarsiCariTaksitConnectionGetir.Open();
                         KarsiSonCariTaksitID = Convert.ToString(KarsiCariTaksitCommandGetir.ExecuteScalar());
                         KarsiCariTaksitConnectionGetir.Close();
@@ -433,12 +434,12 @@ namespace DrameRex
         }
 
         /// <summary>
-        /// Copies the cash-box movements of the source box KasaID to the target. The target box is
-        /// found by KasaKod. If it is missing, it is created from the source box first. Each
-        /// movement is inserted with the target box ID, the invoice number as BelgeNo and
-        /// SonKapaliFaturaID as UstID.
+        /// Copies the cash-box movements of the source payment row EskiKapaliFaturaID in the source
+        /// box KasaID to the target. The target box is found by KasaKod. If it is missing, it is
+        /// created from the source box first. Each movement is inserted with the target box ID,
+        /// the invoice number as BelgeNo and SonKapaliFaturaID as UstID.
         /// </summary>
-        private void KasaHareketleriAktar(string KasaKod, string KasaID, string FaturaNo, string SonKapaliFaturaID)
+        private void KasaHareketleriAktar(string KasaKod, string KasaID, string FaturaNo, string SonKapaliFaturaID, string EskiKapaliFaturaID)
         {
 
             SqlConnection KarsiConnection00 = new SqlConnection(KarsiBaglanti);
@@ -502,22 +503,26 @@ namespace DrameRex
                     SqlCommand KasaCommand = new SqlCommand();
                     KasaCommand.Connection = KasaConnection;
                     KasaCommand.CommandType = CommandType.Text;
-                    // The highest KasaID on the target is taken to be the box just saved by
-                    // p_KasaKaydet. Movements below use this ID.
-                    KasaCommand.CommandText = " SELECT KasaID FROM Kasalar ORDER BY KasaID DESC";
+                    // The box just saved by p_KasaKaydet is found by its code. Movements below
+                    // use this ID.
+                    KasaCommand.CommandText = " SELECT KasaID FROM Kasalar WHERE KasaKod = @KasaKod ORDER BY KasaID DESC";
+                    KasaCommand.Parameters.AddWithValue("@KasaKod", KasaKod);
                     KasaConnection.Open();
                     KasaIDGetir = Convert.ToString(KasaCommand.ExecuteScalar());
                     KasaConnection.Close();
                 }
                 reader.Close();
+                BuConnection.Close();
+                KarsiConnection.Close();
                 #region KasaHareketleri
                 SqlConnection BuConnection1 = new SqlConnection(BuBaglanti);
                 SqlCommand Bucommand = new SqlCommand();
                 Bucommand.Connection = BuConnection1;
-                // Movements are selected by the source KasaID, while line 473 writes them under
-                // the target's ID. The two IDs differ in general.
-                Bucommand.CommandText = "Select * from KasaHareketleri where KasaID= @KasaID and Silindi = 0";
+                // Movements are selected by the source KasaID and payment row, while the insert
+                // below writes them under the target's ID. The two IDs differ in general.
+                Bucommand.CommandText = "Select * from KasaHareketleri where KasaID= @KasaID and UstID = @EskiUstID and Silindi = 0";
                 Bucommand.Parameters.AddWithValue("@KasaID", KasaID);
+                Bucommand.Parameters.AddWithValue("@EskiUstID", EskiKapaliFaturaID);
 
                 BuConnection1.Open();
 
@@ -597,8 +602,9 @@ namespace DrameRex
                 Bucommand.Connection = BuConnection1;
                 // This is the same copy as in the branch above. Changes to the column list or
                 // parameters must be made in both places.
-                Bucommand.CommandText = "Select * from KasaHareketleri where KasaID= @KasaID and Silindi = 0";
+                Bucommand.CommandText = "Select * from KasaHareketleri where KasaID= @KasaID and UstID = @EskiUstID and Silindi = 0";
                 Bucommand.Parameters.AddWithValue("@KasaID", KasaID);
+                Bucommand.Parameters.AddWithValue("@EskiUstID", EskiKapaliFaturaID);
 
                 BuConnection1.Open();
 

@@ -97,9 +97,10 @@ namespace DrameRex
                 string faturaKapaliID;
                 KarsiAsorgu.Parameters.Clear();
                 KarsiAsorgu.CommandType = CommandType.Text;
-                // The newest ID in the target FaturaKapali table is taken as the row just inserted
-                // above, and it links the cash or bank movement copied below to that row.
-                KarsiAsorgu.CommandText = "SELECT ID FROM FaturaKapali ORDER BY ID DESC";
+                // The newest payment row of the copied invoice is the row just inserted above,
+                // and it links the cash or bank movement copied below to that row.
+                KarsiAsorgu.CommandText = "SELECT ID FROM FaturaKapali WHERE UstID = @UstID ORDER BY ID DESC";
+                KarsiAsorgu.Parameters.AddWithValue("@UstID", SonFaturaID);
                 faturaKapaliID = "";
                 // Convert.ToString turns a null scalar into an empty string.
                 faturaKapaliID = Convert.ToString(KarsiAsorgu.ExecuteScalar());
@@ -111,7 +112,7 @@ namespace DrameRex
                 switch (Oku2["Tur"].ToString())
                 {
                     case "Kasa":
-                        KasaHareketleriAktar(kasaKod, kasaKodID, FaturaNo, faturaKapaliID);
+                        KasaHareketleriAktar(kasaKod, kasaKodID, FaturaNo, faturaKapaliID, id);
                         break;
                     case "Kredi Kartı":
 

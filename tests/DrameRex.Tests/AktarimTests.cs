@@ -72,6 +72,12 @@ namespace DrameRex.Tests
             using (IslemDiyaloglar diyaloglar = new IslemDiyaloglar())
             {
                 hedef.Open();
+                Yaz(kaynak, "UPDATE Fatura SET EBelge = 1 WHERE FaturaNo = 'SF1'");
+                // SF2 is paid in cash from the same box as SF1.
+                Yaz(kaynak, "UPDATE Fatura SET AK = 'K' WHERE FaturaNo = 'SF2'");
+                Yaz(kaynak, "INSERT INTO FaturaKapali (UstID, KodID, Kod, Isim, Tutar, Tur, Silindi) VALUES (2, 1, 'K01', 'Merkez Kasa', 24, 'Kasa', 0)");
+                Yaz(kaynak, "INSERT INTO KasaHareketleri (SubeID, KasaID, IslemTarihi, HareketTipi, BelgeNo, Tutar, UstID, Silindi) VALUES (1, 1, '2026-12-01', 'G', 'SF2', 24, 2, 0)");
+                Yaz(kaynak, "INSERT INTO StokHareketleri (UstID, Sira, SubeID, Tip, GC, StokID, StokIsim, BelgeNo, Miktar, Birim, TemelMiktar, TemelBirim, Fiyat, Tutar, Kdv, KdvTutari, KdvDahil, Islenmis, Silindi) VALUES (2, 2, 1, 'SF', 'C', 1, 'Kalem', 'SF2', 1, 'ADET', 1, 'ADET', 10, 10, 20, 2, N'Hariç', 1, 0)");
                 diyaloglar.Ozel = f =>
                 {
                     frmFtrAktarDialog d = f as frmFtrAktarDialog;
@@ -97,21 +103,22 @@ namespace DrameRex.Tests
                 Assert.Equal(new[] { "C001" }, Oku(hedef, "SELECT CariKod FROM Cariler").Rows.Cast<DataRow>().Select(r => (string)r["CariKod"]));
                 Assert.Equal(new[] { "S001", "S002" }, Oku(hedef, "SELECT StokKod FROM Stoklar ORDER BY StokKod").Rows.Cast<DataRow>().Select(r => (string)r["StokKod"]));
                 Assert.Equal(1, Oku(hedef, "SELECT COUNT(*) FROM StokBirim B JOIN Stoklar S ON S.StokID = B.StokID WHERE S.StokKod = 'S001' AND B.BirimKodu = 'KOLI'").Rows[0][0]);
-                DataTable kalem = Oku(hedef, "SELECT H.UstID, S.StokKod, H.Miktar, H.BelgeNo, D.DepoKod FROM StokHareketleri H JOIN Stoklar S ON S.StokID = H.StokID LEFT JOIN Depolar D ON D.DepoID = H.DepoID ORDER BY H.UstID");
-                Assert.Equal(2, kalem.Rows.Count);
-                Assert.Equal(new[] { "S001", "S002" }, kalem.Rows.Cast<DataRow>().Select(r => (string)r["StokKod"]));
-                // The depot the target lacked is made for the first line that needs it.
-                Assert.Equal("D01", kalem.Rows[0]["DepoKod"]);
+                DataTable kalem = Oku(hedef, "SELECT H.UstID, S.StokKod, H.Miktar, H.BelgeNo, D.DepoKod FROM StokHareketleri H JOIN Stoklar S ON S.StokID = H.StokID LEFT JOIN Depolar D ON D.DepoID = H.DepoID ORDER BY H.UstID, H.Sira");
+                Assert.Equal(new[] { "S001", "S002", "S001" }, kalem.Rows.Cast<DataRow>().Select(r => (string)r["StokKod"]));
+                // The depot the target lacked is made for the first line that needs it, found for
+                // the next one, and a line without a depot stays without one.
+                Assert.Equal(new object[] { "D01", "D01", DBNull.Value }, kalem.Rows.Cast<DataRow>().Select(r => r["DepoKod"]));
+                Assert.Equal(1, Oku(hedef, "SELECT COUNT(*) FROM Depolar").Rows[0][0]);
+                Assert.Equal(true, Oku(hedef, "SELECT EBelge FROM Fatura WHERE FaturaID = " + fatura.Rows[0]["FaturaID"]).Rows[0][0]);
                 Assert.Equal(fatura.Rows[0]["FaturaNo"], kalem.Rows[0]["BelgeNo"]);
                 Assert.Equal(2, Oku(hedef, "SELECT COUNT(*) FROM CariHareketleri WHERE Borc = 24 AND CariID = (SELECT CariID FROM Cariler WHERE CariKod = 'C001')").Rows[0][0]);
-                // Only the paid invoice (AK 'K') brings its payment, cash row and VAT row.
+                // The paid invoices (AK 'K') bring their payment, VAT row and cash row, each cash
+                // row once, under its own payment.
                 object ilkID = fatura.Rows[0]["FaturaID"];
-                DataTable kapali = Oku(hedef, "SELECT ID, Tur, Tutar FROM FaturaKapali WHERE UstID = " + ilkID);
-                Assert.Single(kapali.Rows);
-                DataTable kasa = Oku(hedef, "SELECT K.KasaKod, H.Tutar, H.UstID FROM KasaHareketleri H JOIN Kasalar K ON K.KasaID = H.KasaID");
-                Assert.Single(kasa.Rows);
-                Assert.Equal("K01", kasa.Rows[0]["KasaKod"]);
-                Assert.Equal(kapali.Rows[0]["ID"], kasa.Rows[0]["UstID"]);
+                Assert.Single(Oku(hedef, "SELECT ID FROM FaturaKapali WHERE UstID = " + ilkID).Rows);
+                DataTable kasa = Oku(hedef, "SELECT K.KasaKod, H.UstID FROM KasaHareketleri H JOIN Kasalar K ON K.KasaID = H.KasaID ORDER BY H.UstID");
+                Assert.Equal(new[] { "K01", "K01" }, kasa.Rows.Cast<DataRow>().Select(r => (string)r["KasaKod"]));
+                Assert.Equal(Oku(hedef, "SELECT ID FROM FaturaKapali ORDER BY ID").Rows.Cast<DataRow>().Select(r => r[0]), kasa.Rows.Cast<DataRow>().Select(r => r["UstID"]));
                 Assert.Equal(4m, Oku(hedef, "SELECT KdvTutari FROM FaturaKdv WHERE UstID = " + ilkID).Rows[0][0]);
                 Assert.Equal(1, Oku(hedef, "SELECT COUNT(*) FROM FaturaKdv").Rows[0][0]);
             }
