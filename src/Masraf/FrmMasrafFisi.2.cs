@@ -105,6 +105,8 @@ namespace DrameRex.Masraf
                 Type t = o.GetType();
                 t.InvokeMember("HizmetKartiAc", System.Reflection.BindingFlags.InvokeMethod, null, o, new object[] { -1, Sorgu, Baglanti, _Sirket, yetki });
             }
+            else
+                frm.Dispose();
         }
 
         public void btnHizmetRehber_FormClosing(object sender, FormClosingEventArgs e)
@@ -470,6 +472,7 @@ namespace DrameRex.Masraf
             frm.FormClosed += new FormClosedEventHandler(frm_FormClosed);
             frm.KullaniciID = _Sirket.KullaniciID;
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void frm_FormClosed(object sender, FormClosedEventArgs e)

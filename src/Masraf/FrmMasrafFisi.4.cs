@@ -51,6 +51,7 @@ namespace DrameRex.Masraf
                 f.txtYeniFisNo.Text = txtFisNo.Text;
                 f.Owner = this;
                 f.ShowDialog();
+                f.Dispose();
             }
             else
             {

@@ -954,6 +954,9 @@ namespace DrameRex.Masraf
                                     btnFaturaSil.Enabled = false;
                                     break;
                                 case KayitIslemi.KasaHareketleri:
+                                    // The save is committed before the form is cleared for a
+                                    // new receipt, as after a delete.
+                                    tr.Commit();
                                     Temizle();
                                     btnYeniFatura.Enabled = false;
                                     btnFaturaSil.Enabled = false;

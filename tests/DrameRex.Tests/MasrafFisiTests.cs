@@ -124,6 +124,8 @@ namespace DrameRex.Tests
             Alan<DevExpress.XtraEditors.CheckEdit>(frm, "chCokluMasrafUret").Checked = true;
             Alan<NumericUpDown>(frm, "nmUpDownMasrafFaturaAdet").Value = 3;
             Alan<ComboBox>(frm, "cBoxAyGun").SelectedItem = "Ay";
+            Alan<DevExpress.XtraEditors.ComboBoxEdit>(frm, "txtKapaliIslemTuru").SelectedIndex = 3;
+            Cagir(frm, "btnKapaliKayitIsle_Click", null, EventArgs.Empty);
 
             Cagir(frm, "btnKaydet_Click", null, EventArgs.Empty);
 
@@ -132,6 +134,21 @@ namespace DrameRex.Tests
             Assert.Equal(new[] { "2026-01-31", "2026-02-28", "2026-03-31" }, fisler.Rows.Cast<DataRow>().Select(r => Convert.ToDateTime(r["FaturaTarihi"]).ToString("yyyy-MM-dd")));
             Assert.Equal(3, fisler.Rows.Cast<DataRow>().Select(r => r["FaturaNo"]).Distinct().Count());
             Assert.Equal(3, Deger<int>("SELECT COUNT(*) FROM StokHareketleri WHERE Silindi = 0 AND UstID >= " + id));
+            // The cash payment stays with the first receipt; the copies do not take it over.
+            Assert.Equal(id, Deger<int>("SELECT UstID FROM FaturaKapali WHERE Silindi = 0 AND UstID >= " + id));
+        }
+
+        [Fact]
+        public void KasaHareketleriIslemiKaydedipFormuTemizler()
+        {
+            FrmMasrafFisi frm = Ac();
+            int once = Deger<int>("SELECT COUNT(*) FROM Fatura WHERE FaturaTuru = 'MF' AND Silindi = 0");
+            frm.YeniSatirEkle(StokID("H001"), 1);
+
+            Cagir(frm, "Kaydet", Alan<object>(frm, "btnKaydet"), IDUtils.Fatura.KayitIslemi.KasaHareketleri);
+
+            Assert.Equal(once + 1, Deger<int>("SELECT COUNT(*) FROM Fatura WHERE FaturaTuru = 'MF' AND Silindi = 0"));
+            Assert.Equal(-1, Convert.ToInt32(frm.Tag));
         }
 
         [Fact]
