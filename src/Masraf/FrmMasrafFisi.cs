@@ -19,8 +19,8 @@ namespace DrameRex.Masraf
         /// </summary>
         void Kaydet(object sender, KayitIslemi islem)
         {
-            // Every write below runs inside this one transaction. Only the delete path and the end
-            // of a save call Commit. Any return before that leaves the transaction uncommitted,
+            // Every write below runs inside this one transaction. Only the delete path, the
+            // cash-movements case and the end of a save call Commit. Any return before that leaves the transaction uncommitted,
             // and disposing it at the end of the using block rolls back whatever was written. So
             // the early returns for the date, lock and line checks leave the database as it was.
             using (SqlTransaction tr = Baglanti.BeginTransaction())
