@@ -23,7 +23,7 @@ namespace DrameRex
 {
     public partial class FrmFaturaListesi : Form
     {
-        private void FrmCariRehber_Load(object sender, EventArgs e)
+        private void FrmFaturaListesi_Load(object sender, EventArgs e)
         {
             #region RaporlardaTarihKriteri
             // A timeout of 3000000 seconds lets this shared command wait on slow report queries.

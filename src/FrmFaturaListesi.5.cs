@@ -478,7 +478,7 @@ namespace DrameRex
             tamam.ShowDialog();
         }
 
-        private void btnFaturaAktar_ItemClick_1(object sender, ItemClickEventArgs e)
+        private void btnFaturaAktar_ItemClick(object sender, ItemClickEventArgs e)
         {
             string flp = "";
             #region Ayar Baglantisi
@@ -487,8 +487,8 @@ namespace DrameRex
             {
                 // Server details come from the KendiServerim table. If it has several rows, the
                 // last row read wins. If it has none, the fields keep the values of a new
-                // ServerBilgilerics.
-                KendiServerim = new ServerBilgilerics();
+                // ServerBilgileri.
+                KendiServerim = new ServerBilgileri();
                 SqlCommand komut = new SqlCommand();
                 komut.Connection = Baglanti;
                 komut.CommandText = "SELECT * FROM  KendiServerim";
@@ -534,11 +534,11 @@ namespace DrameRex
                 // hedefSirket. Enter confirms and Esc cancels through AcceptButton and
                 // CancelButton.
                 frmFaturaAktarDialog = new frmFtrAktarDialog(flp);
-                frmFaturaAktarDialog.button1.DialogResult = DialogResult.OK;
-                frmFaturaAktarDialog.button2.DialogResult = DialogResult.Cancel;
+                frmFaturaAktarDialog.btnAktar.DialogResult = DialogResult.OK;
+                frmFaturaAktarDialog.btnVazgec.DialogResult = DialogResult.Cancel;
                 frmFaturaAktarDialog.FormBorderStyle = FormBorderStyle.FixedDialog;
-                frmFaturaAktarDialog.AcceptButton = frmFaturaAktarDialog.button1;
-                frmFaturaAktarDialog.CancelButton = frmFaturaAktarDialog.button2;
+                frmFaturaAktarDialog.AcceptButton = frmFaturaAktarDialog.btnAktar;
+                frmFaturaAktarDialog.CancelButton = frmFaturaAktarDialog.btnVazgec;
                 frmFaturaAktarDialog.StartPosition = FormStartPosition.CenterScreen;
 
                 frmFaturaAktarDialog.ShowDialog();

@@ -252,7 +252,7 @@ namespace DrameRex
             // 
             this.btnFaturaAktar.Caption = "Şirkete Aktar";
             this.btnFaturaAktar.Name = "btnFaturaAktar";
-            this.btnFaturaAktar.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnFaturaAktar_ItemClick_1);
+            this.btnFaturaAktar.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnFaturaAktar_ItemClick);
             // 
             // btnKapat
             // 
@@ -906,7 +906,7 @@ namespace DrameRex
             this.Controls.Add(this.barDockControlTop);
             this.Name = "FrmFaturaListesi";
             this.Text = "Fatura Listesi";
-            this.Load += new System.EventHandler(this.FrmCariRehber_Load);
+            this.Load += new System.EventHandler(this.FrmFaturaListesi_Load);
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.panelControl1)).EndInit();
             this.panelControl1.ResumeLayout(false);

@@ -20,7 +20,7 @@ namespace DrameRex
         string Not5 = "";
         string Not6 = "";
 
-        FLPSubeAktarim.ServerBilgilerics KendiServerim;
+        FLPSubeAktarim.ServerBilgileri KendiServerim;
         string BuBaglanti;
         string KarsiBaglanti;
         /// <summary>

@@ -13,8 +13,8 @@ namespace FLPSubeAktarim
     /// </summary>
     public class frmFtrAktarDialog : Form
     {
-        public Button button1;
-        public Button button2;
+        public Button btnAktar;
+        public Button btnVazgec;
         public Label lblSirket, lblFtrNo, lblFtrTarih;
         public ComboBox cmbSirketler;
         public GroupBox grpFtrNo, grpFtrTarih;
@@ -48,10 +48,10 @@ namespace FLPSubeAktarim
             ftrTarihDegistirEvt = new RadioButton { Name = "ftrTarihDegistirEvt", Text = "Evet", Location = new Point(15, 20), AutoSize = true };
             ftrTarihDegistirHyr = new RadioButton { Name = "ftrTarihDegistirHyr", Text = "Hayır", Location = new Point(120, 20), AutoSize = true, Checked = true };
             grpFtrTarih.Controls.AddRange(new Control[] { ftrTarihDegistirEvt, ftrTarihDegistirHyr });
-            button1 = new Button { Name = "button1", Text = "Aktar", Location = new Point(174, 162), Size = new Size(75, 27) };
-            button2 = new Button { Name = "button2", Text = "Vazgeç", Location = new Point(255, 162), Size = new Size(75, 27) };
-            button1.Click += button1_Click;
-            Controls.AddRange(new Control[] { lblSirket, cmbSirketler, grpFtrNo, grpFtrTarih, button1, button2 });
+            btnAktar = new Button { Name = "btnAktar", Text = "Aktar", Location = new Point(174, 162), Size = new Size(75, 27) };
+            btnVazgec = new Button { Name = "btnVazgec", Text = "Vazgeç", Location = new Point(255, 162), Size = new Size(75, 27) };
+            btnAktar.Click += btnAktar_Click;
+            Controls.AddRange(new Control[] { lblSirket, cmbSirketler, grpFtrNo, grpFtrTarih, btnAktar, btnVazgec });
             ClientSize = new Size(344, 200);
             MaximizeBox = false;
             MinimizeBox = false;
@@ -90,7 +90,7 @@ namespace FLPSubeAktarim
         /// <summary>
         /// Keeps the dialog open when no company is chosen.
         /// </summary>
-        void button1_Click(object sender, EventArgs e)
+        void btnAktar_Click(object sender, EventArgs e)
         {
             if (hedefSirket.Length == 0)
             {

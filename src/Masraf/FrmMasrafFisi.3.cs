@@ -416,7 +416,7 @@ namespace DrameRex.Masraf
             IDUtils.Genel.GridAyari.GridAyarKaydet(gvKalemler, this.ToString(), this.ToString(), Sorgu, _Sirket.KullaniciID);
         }
 
-        private void barLargeButtonItem4_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void btnYeniOlarakKopyala_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             try
             {

@@ -13,7 +13,7 @@ namespace DrameRex.Tests
 {
     /// <summary>
     /// Transfer of the listed invoices to another company's database (FrmFaturaListesi.5
-    /// btnFaturaAktar_ItemClick_1, .6 to .9), through the dialog of FLPSubeAktarim.
+    /// btnFaturaAktar_ItemClick, .6 to .9), through the dialog of FLPSubeAktarim.
     /// </summary>
     [Collection("SqlServer")]
     public class AktarimTests
@@ -85,13 +85,13 @@ namespace DrameRex.Tests
                     d.cmbSirketler.SelectedValue = "TAKTARIMHEDEF";
                     d.ftrNoDegistirEvt.Checked = true;
                     d.ftrTarihDegistirEvt.Checked = true;
-                    d.button1.PerformClick();
+                    d.btnAktar.PerformClick();
                     return true;
                 };
                 FrmFaturaListesi liste = Liste(kaynak, "TAKTARIMKAYNAK");
                 ((DevExpress.XtraGrid.Views.Grid.GridView)Ozel(liste, "gvFaturalar")).ActiveFilterString = "[CariKod] = 'C001'";
 
-                Calistir(liste, "btnFaturaAktar_ItemClick_1");
+                Calistir(liste, "btnFaturaAktar_ItemClick");
                 liste.Close();
 
                 Assert.Equal(new[] { "Faturalar Başarı İle Aktarıldı" }, diyaloglar.Mesajlar);
@@ -133,7 +133,7 @@ namespace DrameRex.Tests
                 Yaz(kaynak, "UPDATE KendiServerim SET ServerAdi = 'YOKBOYLEBIRSUNUCU'");
                 FrmFaturaListesi liste = Liste(kaynak, "TAKTARIMRET");
 
-                Calistir(liste, "btnFaturaAktar_ItemClick_1");
+                Calistir(liste, "btnFaturaAktar_ItemClick");
                 liste.Close();
 
                 Assert.Equal(new[] { "VeriTabanı Bağlantı Hatası Ayarlar Kısmından Kendi Server Ayarlarınız Kontrol Ediniz" }, diyaloglar.Mesajlar);
