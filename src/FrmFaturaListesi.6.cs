@@ -21,221 +21,203 @@ namespace DrameRex
             // Each reference table in the target (KarsiBaglanti) is emptied and then refilled with
             // a full copy from the current database (BuBaglanti). Target rows that are not in the
             // source are lost.
-            string strTemizlStok = KarsiBaglanti;
-            SqlConnection atempCon = new SqlConnection(strTemizlStok);
-            SqlCommand ctempStok = new SqlCommand();
+            SqlConnection stokBoyutHedefBaglanti = new SqlConnection(KarsiBaglanti);
+            SqlCommand stokBoyutTemizleKomut = new SqlCommand();
 
 
-            atempCon.Open();
-            ctempStok.Connection = atempCon;
-            ctempStok.Parameters.Clear();
-            ctempStok.CommandType = CommandType.Text;
+            stokBoyutHedefBaglanti.Open();
+            stokBoyutTemizleKomut.Connection = stokBoyutHedefBaglanti;
+            stokBoyutTemizleKomut.Parameters.Clear();
+            stokBoyutTemizleKomut.CommandType = CommandType.Text;
             // TRUNCATE fails on a table referenced by a foreign key. It also resets any identity
             // seed, so the bulk copies below use KeepIdentity.
-            ctempStok.CommandText = "TRUNCATE TABLE StokBoyutlar";
-            ctempStok.ExecuteNonQuery();
-            atempCon.Close();
+            stokBoyutTemizleKomut.CommandText = "TRUNCATE TABLE StokBoyutlar";
+            stokBoyutTemizleKomut.ExecuteNonQuery();
+            stokBoyutHedefBaglanti.Close();
 
 
 
-            string strTemizl2 = BuBaglanti;
-            SqlConnection tempCallabc = new SqlConnection(strTemizl2);
-            SqlCommand tempCall = new SqlCommand();
+            SqlConnection stokBoyutKaynakBaglanti = new SqlConnection(BuBaglanti);
+            SqlCommand stokBoyutOkuKomut = new SqlCommand();
 
 
 
-            tempCallabc.Open();
-            tempCall.Connection = tempCallabc;
-            tempCall.Parameters.Clear();
-            tempCall.CommandType = CommandType.Text;
-            tempCall.CommandText = "select * from StokBoyutlar";
-            tempCall.ExecuteNonQuery();
-            SqlDataReader dr45 = tempCall.ExecuteReader();
+            stokBoyutKaynakBaglanti.Open();
+            stokBoyutOkuKomut.Connection = stokBoyutKaynakBaglanti;
+            stokBoyutOkuKomut.Parameters.Clear();
+            stokBoyutOkuKomut.CommandType = CommandType.Text;
+            stokBoyutOkuKomut.CommandText = "select * from StokBoyutlar";
+            SqlDataReader stokBoyutOkuyucu = stokBoyutOkuKomut.ExecuteReader();
             // SqlBulkCopy maps columns by position, so source and target tables must have the
             // same column order. KeepIdentity copies the source IDs, so the invoices' references
             // to these rows stay right in the target.
-            SqlBulkCopy copy44 = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
+            SqlBulkCopy stokBoyutKopya = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
             // The destination name is the same as the source table, so the copy targets the
             // same-named table in the other database.
-            copy44.DestinationTableName = "StokBoyutlar"; //Verinin akcağı tablo   
-            copy44.WriteToServer(dr45);
-            copy44.Close();
-            dr45.Close();
-            tempCallabc.Close();
+            stokBoyutKopya.DestinationTableName = "StokBoyutlar"; //Verinin akcağı tablo   
+            stokBoyutKopya.WriteToServer(stokBoyutOkuyucu);
+            stokBoyutKopya.Close();
+            stokBoyutOkuyucu.Close();
+            stokBoyutKaynakBaglanti.Close();
 
             #endregion
             #region Stok Boyutlar Grup
-            string strTemizlabc2 = KarsiBaglanti;
-            SqlConnection atemp2 = new SqlConnection(strTemizlabc2);
-            SqlCommand ctemp2 = new SqlCommand();
-            atemp2.Open();
-            ctemp2.Connection = atemp2;
-            ctemp2.Parameters.Clear();
-            ctemp2.CommandType = CommandType.Text;
-            ctemp2.CommandText = "TRUNCATE TABLE StokBoyutlarGrup";
-            ctemp2.ExecuteNonQuery();
-            atemp2.Close();
+            SqlConnection boyutGrupHedefBaglanti = new SqlConnection(KarsiBaglanti);
+            SqlCommand boyutGrupTemizleKomut = new SqlCommand();
+            boyutGrupHedefBaglanti.Open();
+            boyutGrupTemizleKomut.Connection = boyutGrupHedefBaglanti;
+            boyutGrupTemizleKomut.Parameters.Clear();
+            boyutGrupTemizleKomut.CommandType = CommandType.Text;
+            boyutGrupTemizleKomut.CommandText = "TRUNCATE TABLE StokBoyutlarGrup";
+            boyutGrupTemizleKomut.ExecuteNonQuery();
+            boyutGrupHedefBaglanti.Close();
 
-            string strTemizl2abc = BuBaglanti;
-            SqlConnection tempCallabc2 = new SqlConnection(strTemizl2abc);
-            SqlCommand tempCall2 = new SqlCommand();
+            SqlConnection boyutGrupKaynakBaglanti = new SqlConnection(BuBaglanti);
+            SqlCommand boyutGrupOkuKomut = new SqlCommand();
 
 
-            tempCallabc2.Open();
-            tempCall2.Connection = tempCallabc2;
-            tempCall2.Parameters.Clear();
-            tempCall2.CommandType = CommandType.Text;
-            tempCall2.CommandText = "select * from StokBoyutlarGrup";
-            tempCall2.ExecuteNonQuery();
-            SqlDataReader dr452 = tempCall2.ExecuteReader();
-            SqlBulkCopy copy442 = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
-            copy442.DestinationTableName = "StokBoyutlarGrup"; //Verinin akcağı tablo   
-            copy442.WriteToServer(dr452);
-            tempCallabc2.Close();
-            dr452.Close();
-            copy442.Close();
+            boyutGrupKaynakBaglanti.Open();
+            boyutGrupOkuKomut.Connection = boyutGrupKaynakBaglanti;
+            boyutGrupOkuKomut.Parameters.Clear();
+            boyutGrupOkuKomut.CommandType = CommandType.Text;
+            boyutGrupOkuKomut.CommandText = "select * from StokBoyutlarGrup";
+            SqlDataReader boyutGrupOkuyucu = boyutGrupOkuKomut.ExecuteReader();
+            SqlBulkCopy boyutGrupKopya = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
+            boyutGrupKopya.DestinationTableName = "StokBoyutlarGrup"; //Verinin akcağı tablo   
+            boyutGrupKopya.WriteToServer(boyutGrupOkuyucu);
+            boyutGrupKaynakBaglanti.Close();
+            boyutGrupOkuyucu.Close();
+            boyutGrupKopya.Close();
 
             #endregion
             #region Stok Boyutlar Detay
-            string strTemizlabc3 = KarsiBaglanti;
-            SqlConnection atemp3 = new SqlConnection(strTemizlabc3);
-            SqlCommand ctemp3 = new SqlCommand();
+            SqlConnection boyutDetayHedefBaglanti = new SqlConnection(KarsiBaglanti);
+            SqlCommand boyutDetayTemizleKomut = new SqlCommand();
 
 
 
-            atemp3.Open();
-            ctemp3.Connection = atemp3;
-            ctemp3.Parameters.Clear();
-            ctemp3.CommandType = CommandType.Text;
-            ctemp3.CommandText = "TRUNCATE TABLE StokBoyutlarDetay";
-            ctemp3.ExecuteNonQuery();
-            atemp3.Close();
+            boyutDetayHedefBaglanti.Open();
+            boyutDetayTemizleKomut.Connection = boyutDetayHedefBaglanti;
+            boyutDetayTemizleKomut.Parameters.Clear();
+            boyutDetayTemizleKomut.CommandType = CommandType.Text;
+            boyutDetayTemizleKomut.CommandText = "TRUNCATE TABLE StokBoyutlarDetay";
+            boyutDetayTemizleKomut.ExecuteNonQuery();
+            boyutDetayHedefBaglanti.Close();
 
 
 
-            string strTemizl2abc2 = BuBaglanti;
-            SqlConnection tempCallabc3 = new SqlConnection(strTemizl2abc2);
-            SqlCommand tempCall3 = new SqlCommand();
+            SqlConnection boyutDetayKaynakBaglanti = new SqlConnection(BuBaglanti);
+            SqlCommand boyutDetayOkuKomut = new SqlCommand();
 
-            tempCallabc3.Open();
-            tempCall3.Connection = tempCallabc3;
-            tempCall3.Parameters.Clear();
-            tempCall3.CommandType = CommandType.Text;
-            tempCall3.CommandText = "select * from StokBoyutlarDetay";
-            tempCall3.ExecuteNonQuery();
-            SqlDataReader dr3 = tempCall3.ExecuteReader();
-            SqlBulkCopy copy333 = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
-            copy333.DestinationTableName = "StokBoyutlarDetay"; //Verinin akcağı tablo   
-            copy333.WriteToServer(dr3);
-            dr3.Close();
-            copy333.Close();
-            tempCallabc3.Close();
+            boyutDetayKaynakBaglanti.Open();
+            boyutDetayOkuKomut.Connection = boyutDetayKaynakBaglanti;
+            boyutDetayOkuKomut.Parameters.Clear();
+            boyutDetayOkuKomut.CommandType = CommandType.Text;
+            boyutDetayOkuKomut.CommandText = "select * from StokBoyutlarDetay";
+            SqlDataReader boyutDetayOkuyucu = boyutDetayOkuKomut.ExecuteReader();
+            SqlBulkCopy boyutDetayKopya = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
+            boyutDetayKopya.DestinationTableName = "StokBoyutlarDetay"; //Verinin akcağı tablo   
+            boyutDetayKopya.WriteToServer(boyutDetayOkuyucu);
+            boyutDetayOkuyucu.Close();
+            boyutDetayKopya.Close();
+            boyutDetayKaynakBaglanti.Close();
 
             #endregion
 
             #region Grup Kodları
-            string strTemizlabc61 = KarsiBaglanti;
-            SqlConnection atemp61 = new SqlConnection(strTemizlabc61);
-            SqlCommand ctemp61 = new SqlCommand();
+            SqlConnection grupKodHedefBaglanti = new SqlConnection(KarsiBaglanti);
+            SqlCommand grupKodTemizleKomut = new SqlCommand();
 
-            atemp61.Open();
-            ctemp61.Connection = atemp61;
-            ctemp61.Parameters.Clear();
-            ctemp61.CommandType = CommandType.Text;
-            ctemp61.CommandText = "TRUNCATE TABLE GrupKodlari";
-            ctemp61.ExecuteNonQuery();
-            atemp61.Close();
-
+            grupKodHedefBaglanti.Open();
+            grupKodTemizleKomut.Connection = grupKodHedefBaglanti;
+            grupKodTemizleKomut.Parameters.Clear();
+            grupKodTemizleKomut.CommandType = CommandType.Text;
+            grupKodTemizleKomut.CommandText = "TRUNCATE TABLE GrupKodlari";
+            grupKodTemizleKomut.ExecuteNonQuery();
+            grupKodHedefBaglanti.Close();
 
 
 
-            string strTemizl261 = BuBaglanti;
-            SqlConnection tempCallabc61 = new SqlConnection(strTemizl261);
-            SqlCommand tempCall61 = new SqlCommand();
 
-            tempCallabc61.Open();
+            SqlConnection grupKodKaynakBaglanti = new SqlConnection(BuBaglanti);
+            SqlCommand grupKodOkuKomut = new SqlCommand();
 
-            tempCall61.Connection = tempCallabc61;
-            tempCall61.Parameters.Clear();
-            tempCall61.CommandType = CommandType.Text;
-            tempCall61.CommandText = "select * from GrupKodlari";
-            tempCall61.ExecuteNonQuery();
-            SqlDataReader dr461 = tempCall61.ExecuteReader();
-            SqlBulkCopy copy4461 = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
-            copy4461.DestinationTableName = "GrupKodlari"; //Verinin akcağı tablo   
-            copy4461.WriteToServer(dr461);
-            copy4461.Close();
-            dr461.Close();
-            tempCallabc61.Close();
+            grupKodKaynakBaglanti.Open();
+
+            grupKodOkuKomut.Connection = grupKodKaynakBaglanti;
+            grupKodOkuKomut.Parameters.Clear();
+            grupKodOkuKomut.CommandType = CommandType.Text;
+            grupKodOkuKomut.CommandText = "select * from GrupKodlari";
+            SqlDataReader grupKodOkuyucu = grupKodOkuKomut.ExecuteReader();
+            SqlBulkCopy grupKodKopya = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
+            grupKodKopya.DestinationTableName = "GrupKodlari"; //Verinin akcağı tablo   
+            grupKodKopya.WriteToServer(grupKodOkuyucu);
+            grupKodKopya.Close();
+            grupKodOkuyucu.Close();
+            grupKodKaynakBaglanti.Close();
 
             #endregion
             #region Birimler
-            string strTemizlabc6 = KarsiBaglanti;
-            SqlConnection atemp6 = new SqlConnection(strTemizlabc6);
-            SqlCommand ctemp6 = new SqlCommand();
+            SqlConnection birimHedefBaglanti = new SqlConnection(KarsiBaglanti);
+            SqlCommand birimTemizleKomut = new SqlCommand();
 
-            atemp6.Open();
-            ctemp6.Connection = atemp6;
-            ctemp6.Parameters.Clear();
-            ctemp6.CommandType = CommandType.Text;
-            ctemp6.CommandText = "TRUNCATE TABLE Birimler";
-            ctemp6.ExecuteNonQuery();
-            atemp6.Close();
-
+            birimHedefBaglanti.Open();
+            birimTemizleKomut.Connection = birimHedefBaglanti;
+            birimTemizleKomut.Parameters.Clear();
+            birimTemizleKomut.CommandType = CommandType.Text;
+            birimTemizleKomut.CommandText = "TRUNCATE TABLE Birimler";
+            birimTemizleKomut.ExecuteNonQuery();
+            birimHedefBaglanti.Close();
 
 
-            string strTemizl26 = BuBaglanti;
-            SqlConnection tempCallabc6 = new SqlConnection(strTemizl26);
-            SqlCommand tempCall6 = new SqlCommand();
+
+            SqlConnection birimKaynakBaglanti = new SqlConnection(BuBaglanti);
+            SqlCommand birimOkuKomut = new SqlCommand();
 
 
-            tempCallabc6.Open();
-            tempCall6.Connection = tempCallabc6;
-            tempCall6.Parameters.Clear();
-            tempCall6.CommandType = CommandType.Text;
-            tempCall6.CommandText = "select * from Birimler";
-            tempCall6.ExecuteNonQuery();
-            SqlDataReader dr46 = tempCall6.ExecuteReader();
-            SqlBulkCopy copy446 = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
-            copy446.DestinationTableName = "Birimler"; //Verinin akcağı tablo   
-            copy446.WriteToServer(dr46);
-            copy446.Close();
-            dr46.Close();
-            tempCallabc6.Close();
+            birimKaynakBaglanti.Open();
+            birimOkuKomut.Connection = birimKaynakBaglanti;
+            birimOkuKomut.Parameters.Clear();
+            birimOkuKomut.CommandType = CommandType.Text;
+            birimOkuKomut.CommandText = "select * from Birimler";
+            SqlDataReader birimOkuyucu = birimOkuKomut.ExecuteReader();
+            SqlBulkCopy birimKopya = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
+            birimKopya.DestinationTableName = "Birimler"; //Verinin akcağı tablo   
+            birimKopya.WriteToServer(birimOkuyucu);
+            birimKopya.Close();
+            birimOkuyucu.Close();
+            birimKaynakBaglanti.Close();
 
             #endregion
             #region Bankalar
-            string strTemizlabc7 = KarsiBaglanti;
-            SqlConnection atemp7 = new SqlConnection(strTemizlabc7);
-            SqlCommand ctemp7 = new SqlCommand();
+            SqlConnection bankaHedefBaglanti = new SqlConnection(KarsiBaglanti);
+            SqlCommand bankaTemizleKomut = new SqlCommand();
 
-            atemp7.Open();
-            ctemp7.Connection = atemp7;
-            ctemp7.Parameters.Clear();
-            ctemp7.CommandType = CommandType.Text;
-            ctemp7.CommandText = "TRUNCATE TABLE Bankalar";
-            ctemp7.ExecuteNonQuery();
-            atemp7.Close();
-
-
-            string strTemizl27 = BuBaglanti;
-            SqlConnection tempCallabc7 = new SqlConnection(strTemizl27);
-            SqlCommand tempCall7 = new SqlCommand();
+            bankaHedefBaglanti.Open();
+            bankaTemizleKomut.Connection = bankaHedefBaglanti;
+            bankaTemizleKomut.Parameters.Clear();
+            bankaTemizleKomut.CommandType = CommandType.Text;
+            bankaTemizleKomut.CommandText = "TRUNCATE TABLE Bankalar";
+            bankaTemizleKomut.ExecuteNonQuery();
+            bankaHedefBaglanti.Close();
 
 
-            tempCallabc7.Open();
-            tempCall7.Connection = tempCallabc7;
-            tempCall7.Parameters.Clear();
-            tempCall7.CommandType = CommandType.Text;
-            tempCall7.CommandText = "select * from Bankalar";
-            tempCall7.ExecuteNonQuery();
-            SqlDataReader dr47 = tempCall7.ExecuteReader();
-            SqlBulkCopy copy447 = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
-            copy447.DestinationTableName = "Bankalar"; //Verinin akcağı tablo   
-            copy447.WriteToServer(dr47);
-            copy447.Close();
-            dr47.Close();
-            tempCallabc7.Close();
+            SqlConnection bankaKaynakBaglanti = new SqlConnection(BuBaglanti);
+            SqlCommand bankaOkuKomut = new SqlCommand();
+
+
+            bankaKaynakBaglanti.Open();
+            bankaOkuKomut.Connection = bankaKaynakBaglanti;
+            bankaOkuKomut.Parameters.Clear();
+            bankaOkuKomut.CommandType = CommandType.Text;
+            bankaOkuKomut.CommandText = "select * from Bankalar";
+            SqlDataReader bankaOkuyucu = bankaOkuKomut.ExecuteReader();
+            SqlBulkCopy bankaKopya = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
+            bankaKopya.DestinationTableName = "Bankalar"; //Verinin akcağı tablo   
+            bankaKopya.WriteToServer(bankaOkuyucu);
+            bankaKopya.Close();
+            bankaOkuyucu.Close();
+            bankaKaynakBaglanti.Close();
 
 
             #endregion
@@ -243,84 +225,83 @@ namespace DrameRex
             // The bank tables are copied in this order: banks, then branches, then accounts. The
             // reference tables are loaded before any invoice so the copied invoice rows can point
             // at them.
-            SqlConnection BankaTemizCon2LD = new SqlConnection(KarsiBaglanti);
-            SqlCommand BankaTemizCom2LD = new SqlCommand();
-            BankaTemizCom2LD.Connection = BankaTemizCon2LD;
-            BankaTemizCom2LD.CommandText = "TRUNCATE TABLE BankaSubeler";
-            BankaTemizCon2LD.Open();
-            BankaTemizCom2LD.ExecuteNonQuery();
-            BankaTemizCon2LD.Close();
+            SqlConnection bankaSubeHedefBaglanti = new SqlConnection(KarsiBaglanti);
+            SqlCommand bankaSubeTemizleKomut = new SqlCommand();
+            bankaSubeTemizleKomut.Connection = bankaSubeHedefBaglanti;
+            bankaSubeTemizleKomut.CommandText = "TRUNCATE TABLE BankaSubeler";
+            bankaSubeHedefBaglanti.Open();
+            bankaSubeTemizleKomut.ExecuteNonQuery();
+            bankaSubeHedefBaglanti.Close();
 
-            SqlConnection BankaCon3LD = new SqlConnection(BuBaglanti);
-            SqlCommand BankaCom2LD = new SqlCommand();
-            BankaCom2LD.Connection = BankaCon3LD;
-            BankaCom2LD.CommandText = "select * from BankaSubeler";
-            BankaCon3LD.Open();
-            SqlDataReader drFirma2LD = BankaCom2LD.ExecuteReader();
-            SqlBulkCopy copyFirma2LD = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
-            copyFirma2LD.DestinationTableName = "BankaSubeler"; //Verinin akcağı tablo  
-            copyFirma2LD.WriteToServer(drFirma2LD);
-            copyFirma2LD.Close();
-            drFirma2LD.Close();
-            BankaCon3LD.Close();
+            SqlConnection bankaSubeKaynakBaglanti = new SqlConnection(BuBaglanti);
+            SqlCommand bankaSubeOkuKomut = new SqlCommand();
+            bankaSubeOkuKomut.Connection = bankaSubeKaynakBaglanti;
+            bankaSubeOkuKomut.CommandText = "select * from BankaSubeler";
+            bankaSubeKaynakBaglanti.Open();
+            SqlDataReader bankaSubeOkuyucu = bankaSubeOkuKomut.ExecuteReader();
+            SqlBulkCopy bankaSubeKopya = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
+            bankaSubeKopya.DestinationTableName = "BankaSubeler"; //Verinin akcağı tablo  
+            bankaSubeKopya.WriteToServer(bankaSubeOkuyucu);
+            bankaSubeKopya.Close();
+            bankaSubeOkuyucu.Close();
+            bankaSubeKaynakBaglanti.Close();
             #endregion
             #region Banka Hesaplar
-            SqlConnection BankaTemizCon1LD = new SqlConnection(KarsiBaglanti);
-            SqlCommand BankaTemizCom1LD = new SqlCommand();
-            BankaTemizCom1LD.Connection = BankaTemizCon1LD;
-            BankaTemizCom1LD.CommandText = "TRUNCATE TABLE BankaHesaplar";
-            BankaTemizCon1LD.Open();
-            BankaTemizCom1LD.ExecuteNonQuery();
-            BankaTemizCon1LD.Close();
+            SqlConnection bankaHesapHedefBaglanti = new SqlConnection(KarsiBaglanti);
+            SqlCommand bankaHesapTemizleKomut = new SqlCommand();
+            bankaHesapTemizleKomut.Connection = bankaHesapHedefBaglanti;
+            bankaHesapTemizleKomut.CommandText = "TRUNCATE TABLE BankaHesaplar";
+            bankaHesapHedefBaglanti.Open();
+            bankaHesapTemizleKomut.ExecuteNonQuery();
+            bankaHesapHedefBaglanti.Close();
 
-            SqlConnection BankaCon2L = new SqlConnection(BuBaglanti);
-            SqlCommand BankaCom1LD = new SqlCommand();
-            BankaCom1LD.Connection = BankaCon2L;
-            BankaCom1LD.CommandText = "select * from BankaHesaplar";
-            BankaCon2L.Open();
-            SqlDataReader drFirma2 = BankaCom1LD.ExecuteReader();
-            SqlBulkCopy copyFirma = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
-            copyFirma.DestinationTableName = "BankaHesaplar"; //Verinin akcağı tablo  
-            copyFirma.WriteToServer(drFirma2);
-            copyFirma.Close();
-            drFirma2.Close();
-            BankaCon2L.Close();
+            SqlConnection bankaHesapKaynakBaglanti = new SqlConnection(BuBaglanti);
+            SqlCommand bankaHesapOkuKomut = new SqlCommand();
+            bankaHesapOkuKomut.Connection = bankaHesapKaynakBaglanti;
+            bankaHesapOkuKomut.CommandText = "select * from BankaHesaplar";
+            bankaHesapKaynakBaglanti.Open();
+            SqlDataReader bankaHesapOkuyucu = bankaHesapOkuKomut.ExecuteReader();
+            SqlBulkCopy bankaHesapKopya = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
+            bankaHesapKopya.DestinationTableName = "BankaHesaplar"; //Verinin akcağı tablo  
+            bankaHesapKopya.WriteToServer(bankaHesapOkuyucu);
+            bankaHesapKopya.Close();
+            bankaHesapOkuyucu.Close();
+            bankaHesapKaynakBaglanti.Close();
             #endregion
             #region Dovizler
             // Currencies are copied last among the reference tables, just before invoices that
             // carry DovizVarsayilanID.
-            SqlConnection strTemizlabc71 = new SqlConnection(KarsiBaglanti);
-            SqlCommand ctemp71 = new SqlCommand();
+            SqlConnection dovizHedefBaglanti = new SqlConnection(KarsiBaglanti);
+            SqlCommand dovizTemizleKomut = new SqlCommand();
 
-            strTemizlabc71.Open();
-            ctemp71.Connection = strTemizlabc71;
-            ctemp71.Parameters.Clear();
-            ctemp71.CommandType = CommandType.Text;
-            ctemp71.CommandText = "TRUNCATE TABLE Dovizler";
-            ctemp71.ExecuteNonQuery();
-            strTemizlabc71.Close();
+            dovizHedefBaglanti.Open();
+            dovizTemizleKomut.Connection = dovizHedefBaglanti;
+            dovizTemizleKomut.Parameters.Clear();
+            dovizTemizleKomut.CommandType = CommandType.Text;
+            dovizTemizleKomut.CommandText = "TRUNCATE TABLE Dovizler";
+            dovizTemizleKomut.ExecuteNonQuery();
+            dovizHedefBaglanti.Close();
 
 
 
-            SqlConnection FirmaCon2LDD = new SqlConnection(BuBaglanti);
-            SqlCommand FirmaCom1LDD = new SqlCommand();
-            FirmaCom1LDD.Connection = FirmaCon2LDD;
-            FirmaCom1LDD.CommandText = "select * from Dovizler";
-            FirmaCon2LDD.Open();
-            SqlDataReader drFirma2LDD = FirmaCom1LDD.ExecuteReader();
-            SqlBulkCopy copyFirmaLDD = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
-            copyFirmaLDD.DestinationTableName = "Dovizler"; //Verinin akcağı tablo  
-            copyFirmaLDD.WriteToServer(drFirma2LDD);
-            copyFirmaLDD.Close();
-            drFirma2LDD.Close();
-            FirmaCon2LDD.Close();
+            SqlConnection dovizKaynakBaglanti = new SqlConnection(BuBaglanti);
+            SqlCommand dovizOkuKomut = new SqlCommand();
+            dovizOkuKomut.Connection = dovizKaynakBaglanti;
+            dovizOkuKomut.CommandText = "select * from Dovizler";
+            dovizKaynakBaglanti.Open();
+            SqlDataReader dovizOkuyucu = dovizOkuKomut.ExecuteReader();
+            SqlBulkCopy dovizKopya = new SqlBulkCopy(KarsiBaglanti, SqlBulkCopyOptions.KeepIdentity);
+            dovizKopya.DestinationTableName = "Dovizler"; //Verinin akcağı tablo  
+            dovizKopya.WriteToServer(dovizOkuyucu);
+            dovizKopya.Close();
+            dovizOkuyucu.Close();
+            dovizKaynakBaglanti.Close();
             #endregion
 
-            String strTemizlabc = KarsiBaglanti;
             // This one connection and command are reused for every p_fat_FaturaKaydet call in the
             // loop. Parameters are cleared per row so values from the previous invoice do not
             // carry over.
-            SqlConnection atemp = new SqlConnection(strTemizlabc);
+            SqlConnection atemp = new SqlConnection(KarsiBaglanti);
             SqlCommand ctemp = new SqlCommand();
             atemp.Open();
             ctemp.Connection = atemp;
@@ -336,45 +317,44 @@ namespace DrameRex
                 for (int i5 = 0; i5 < gvFaturalar.RowCount; i5++)
                 {
 
-                    String strTemizlabcd = KarsiBaglanti;
-                    SqlConnection atempd = new SqlConnection(strTemizlabcd);
-                    SqlCommand ctempd = new SqlCommand();
-                    atempd.Open();
-                    ctempd.Connection = atempd;
-                    ctempd.Parameters.Clear();
-                    ctempd.CommandType = CommandType.StoredProcedure;
-                    ctempd.CommandText = "p_fat_FaturaNoKayitKontrol";
+                    SqlConnection kontrolBaglanti = new SqlConnection(KarsiBaglanti);
+                    SqlCommand kontrolKomut = new SqlCommand();
+                    kontrolBaglanti.Open();
+                    kontrolKomut.Connection = kontrolBaglanti;
+                    kontrolKomut.Parameters.Clear();
+                    kontrolKomut.CommandType = CommandType.StoredProcedure;
+                    kontrolKomut.CommandText = "p_fat_FaturaNoKayitKontrol";
 
-                    int fatmaa = 0;
+                    int kayitAdet = 0;
 
-                    ctempd.Parameters.Clear();
+                    kontrolKomut.Parameters.Clear();
                     string FaturaNoyeni = "";
                     if (frmFaturaAktarDialog.ftrNoDegistirEvt.Checked)
                     {
-                        // Sayac is called here for the duplicate check and again at 365 for the
+                        // Sayac is called here for the duplicate check and again below for the
                         // actual save. The number checked and the number saved match only if both
                         // calls return the same value for this FaturaTuru.
                         FaturaNoyeni = "AKT" + Sayac(gvFaturalar.GetRowCellValue(i5, "FaturaTuru").ToString());
-                        ctempd.Parameters.AddWithValue("@FaturaNo", FaturaNoyeni);
+                        kontrolKomut.Parameters.AddWithValue("@FaturaNo", FaturaNoyeni);
                     }
                     else
                     {
                         // The check uses the same "AKT" prefix as the saved number. The lookup
                         // therefore finds invoices that were already transferred under that
                         // number, not the source invoice itself.
-                        ctempd.Parameters.AddWithValue("@FaturaNo", "AKT" + gvFaturalar.GetRowCellValue(i5, "FaturaNo")?.ToString());
+                        kontrolKomut.Parameters.AddWithValue("@FaturaNo", "AKT" + gvFaturalar.GetRowCellValue(i5, "FaturaNo")?.ToString());
                     }
-                    ctempd.Parameters.AddWithValue("@Tur", gvFaturalar.GetRowCellValue(i5, "FaturaTuru"));
+                    kontrolKomut.Parameters.AddWithValue("@Tur", gvFaturalar.GetRowCellValue(i5, "FaturaTuru"));
                     // An ID of -1 is passed as the record ID for the check. The same -1 is passed
                     // as @FaturaID to p_fat_FaturaKaydet below, where the new invoice is saved.
-                    ctempd.Parameters.AddWithValue("@ID", -1);
+                    kontrolKomut.Parameters.AddWithValue("@ID", -1);
                     // A result of 0 lets the invoice be written. Any other value skips the whole
                     // row, including its stock, account, closed-invoice and VAT records. The loop
                     // then moves on without a message.
-                    fatmaa = Convert.ToInt32(ctempd.ExecuteScalar());
-                    atempd.Close();
+                    kayitAdet = Convert.ToInt32(kontrolKomut.ExecuteScalar());
+                    kontrolBaglanti.Close();
 
-                    if (fatmaa == 0)
+                    if (kayitAdet == 0)
                     {
 
                         ctemp.Parameters.Clear();
@@ -502,24 +482,22 @@ namespace DrameRex
                         // This lookup must run after ctemp.ExecuteNonQuery has committed the new
                         // invoice. Run before it, it would return the previous invoice's ID and
                         // the child records would attach to the wrong invoice.
-                        string strTemizleme = KarsiBaglanti;
-                        SqlConnection atemp41 = new SqlConnection(strTemizleme);
-                        SqlCommand ctemp41 = new SqlCommand();
-                        atemp41.Open();
-                        ctemp41.Connection = atemp41;
-                        ctemp41.Parameters.Clear();
-                        ctemp41.CommandType = CommandType.Text;
-                        ctemp41.CommandText = " SELECT * FROM Fatura WHERE FaturaNo = @FaturaNo AND FaturaTuru = @FaturaTuru ORDER BY FaturaID DESC";
-                        ctemp41.Parameters.AddWithValue("@FaturaNo", FaturaNo);
-                        ctemp41.Parameters.AddWithValue("@FaturaTuru", gvFaturalar.GetRowCellValue(i5, "FaturaTuru"));
-                        string SonFaturaID = "";
+                        SqlConnection sonFaturaBaglanti = new SqlConnection(KarsiBaglanti);
+                        SqlCommand sonFaturaKomut = new SqlCommand();
+                        sonFaturaBaglanti.Open();
+                        sonFaturaKomut.Connection = sonFaturaBaglanti;
+                        sonFaturaKomut.Parameters.Clear();
+                        sonFaturaKomut.CommandType = CommandType.Text;
+                        sonFaturaKomut.CommandText = " SELECT * FROM Fatura WHERE FaturaNo = @FaturaNo AND FaturaTuru = @FaturaTuru ORDER BY FaturaID DESC";
+                        sonFaturaKomut.Parameters.AddWithValue("@FaturaNo", FaturaNo);
+                        sonFaturaKomut.Parameters.AddWithValue("@FaturaTuru", gvFaturalar.GetRowCellValue(i5, "FaturaTuru"));
                         // ExecuteScalar returns the first column of the first row. With the
                         // number and type just saved and the descending order, that is the
                         // FaturaID of the row written by p_fat_FaturaKaydet, even if another
                         // invoice was saved meanwhile. The stock, account, closed-invoice and VAT
                         // transfers below key their rows to this ID in the target database.
-                        SonFaturaID = System.Convert.ToString(ctemp41.ExecuteScalar());
-                        atemp41.Close();
+                        string SonFaturaID = Convert.ToString(sonFaturaKomut.ExecuteScalar());
+                        sonFaturaBaglanti.Close();
                         #endregion
                         #region Stok Hareketi
                         // Stock and account movements run on their own threads in parallel. Both
@@ -610,8 +588,8 @@ namespace DrameRex
             else
             {
                 MessageBox.Show("Listede Fatura Yok Lütfen Faturaları Listeleyiniz");
-                // The connection opened at 315 is closed on both branches. An exception anywhere
-                // above leaves it and the other connections open.
+                // The connection opened before the loop is closed on both branches. An exception
+                // anywhere above leaves it and the other connections open.
                 atemp.Close();
             }
         }
