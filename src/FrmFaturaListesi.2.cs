@@ -35,13 +35,12 @@ namespace DrameRex
             Sorgu.CommandText = "Select Deger from Parametreler where ParametreAdi='RaporlardaTarihKriteri' and Modul = 'Genel'";
             // Only the exact value "E" turns on date filtering. A missing row gives null, which
             // Convert.ToString makes an empty string, so the flag stays false.
-            RapordaTarihKriteri = Convert.ToString(Sorgu.ExecuteScalar()) == "E" ? true : false;
+            RapordaTarihKriteri = Convert.ToString(Sorgu.ExecuteScalar()) == "E";
             if (RapordaTarihKriteri)
             {
-                // The format-and-parse round trip drops the time of day, so both date boxes start
-                // at midnight today.
-                txtTarih1.DateTime = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd"));
-                txtTarih2.DateTime = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd"));
+                // Both date boxes start at midnight today.
+                txtTarih1.DateTime = DateTime.Today;
+                txtTarih2.DateTime = DateTime.Today;
             }
             #endregion
 

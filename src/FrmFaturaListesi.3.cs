@@ -343,13 +343,11 @@ namespace DrameRex
                 {
                     try
                     {
-                        List<IDDAL.FuncClass.Fatura> lll = src.ToList();
-                        System.Diagnostics.Debug.WriteLine(lll.Count.ToString());
+                        System.Diagnostics.Debug.WriteLine(src.ToList().Count.ToString());
                     }
                     catch (Exception ex)
                     {
-                        string s = src.Expression.ToString();
-                        System.Diagnostics.Debug.WriteLine(s);
+                        System.Diagnostics.Debug.WriteLine(src.Expression.ToString());
                         System.Diagnostics.Debug.WriteLine(ex.Message);
                         if (ex.InnerException != null)
                             System.Diagnostics.Debug.WriteLine(ex.InnerException.Message);
@@ -420,7 +418,7 @@ namespace DrameRex
             }
             catch (Exception ex)
             {
-                YKHata.Kaydet(Sorgu, System.DateTime.Now.ToString(), "" + this, System.Reflection.MethodInfo.GetCurrentMethod().Name, System.Windows.Forms.Application.ProductVersion, ex.Message, ex.ToString());
+                YKHata.Kaydet(Sorgu, DateTime.Now.ToString(), this.ToString(), System.Reflection.MethodInfo.GetCurrentMethod().Name, Application.ProductVersion, ex.Message, ex.ToString());
             }
             finally
             {

@@ -31,7 +31,7 @@ namespace DrameRex
         /// </summary>
         void FaturaDetay()
         {
-            if (btnListele.Enabled==true)
+            if (btnListele.Enabled)
             {
                 try
                 {
@@ -43,7 +43,7 @@ namespace DrameRex
                     // Purchase dispatch notes also get the direction (GC) and the warehouse name.
                     // The column set then differs by screen type, but the columns formatted below
                     // appear in both queries.
-                    if (fatTru == FatIslem.SatinalmaIrsaliyesi) //SatinalmaIrsaliyesi
+                    if (fatTru == FatIslem.SatinalmaIrsaliyesi)
                     {
                         // SR lines are excluded. The subquery matches on both FaturaNo and
                         // FaturaTuru because the same number may be used by different invoice
@@ -176,8 +176,8 @@ namespace DrameRex
             if (gvFaturalar.RowCount == 0 ) return;
             // The default is SatisIrsaliyesi, so any checked value other than "SI" or "AI" goes on
             // as a sales note.
-            if (Convert.ToString(selectedTurler[0]) == "SI") islemTur = FatIslem.SatisIrsaliyesi;
-            else if (Convert.ToString(selectedTurler[0]) == "AI") islemTur = FatIslem.AlisIrsaliyesi;
+            if (selectedTurler[0] == "SI") islemTur = FatIslem.SatisIrsaliyesi;
+            else if (selectedTurler[0] == "AI") islemTur = FatIslem.AlisIrsaliyesi;
            
            
             

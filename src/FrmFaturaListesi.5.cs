@@ -62,7 +62,7 @@ namespace DrameRex
                 // Each note column of every delivery note is collected into the matching
                 // Not1..Not6 field, whose running value is reused below as the invoice note.
                 string[] listValue = dr["FaturaID"].ToString().Split(',');
-                for (int i = 0; i < listValue.Count(); i++)
+                for (int i = 0; i < listValue.Length; i++)
                 {
                     Sorgu.Parameters.Clear();
                     Sorgu.CommandType = CommandType.Text;
@@ -159,8 +159,8 @@ namespace DrameRex
                 Sorgu.Parameters.Clear();
                 Sorgu.CommandText = "p_fat_BosSatir";
                 Sorgu.CommandType = CommandType.StoredProcedure;
-                SqlDataAdapter daTOfPerformance = new SqlDataAdapter(Sorgu);
-                daTOfPerformance.Fill(dtBosBirTablo);
+                SqlDataAdapter daBosSatir = new SqlDataAdapter(Sorgu);
+                daBosSatir.Fill(dtBosBirTablo);
 
                 foreach (DataRow drKalem in dtKalemler.Rows)
                 {
@@ -172,7 +172,7 @@ namespace DrameRex
                     if (txtStoklariKumuleEt.Checked)
                     {
                         DataRow[] rows = GetRows(dtBosBirTablo, drKalem);
-                        if (rows.Count() == 0)
+                        if (rows.Length == 0)
                         {
                             DataRow newFrow = dtBosBirTablo.NewRow();
 
@@ -271,8 +271,7 @@ namespace DrameRex
                             if (row != null)
                             {
                                 row["Miktar"] = Convert.ToDecimal(row["Miktar"]) + Convert.ToDecimal(drKalem["Miktar"]);
-                                DataRow row2 = row;
-                                row2["BaglantiBelgeNo"] = row2["BaglantiBelgeNo"]?.ToString() + "," + drKalem["BelgeNo"]?.ToString();
+                                row["BaglantiBelgeNo"] = row["BaglantiBelgeNo"]?.ToString() + "," + drKalem["BelgeNo"]?.ToString();
                             }
                         }
                     }
@@ -339,7 +338,6 @@ namespace DrameRex
                         newFrow["Aciklama2"] = drKalem["Aciklama2"];
                         newFrow["Aciklama3"] = drKalem["Aciklama3"];
                         newFrow["Aciklama4"] = drKalem["Aciklama4"];
-                        var aciklama = drKalem["Aciklama5"].ToString();
                         newFrow["Aciklama5"] = drKalem["Aciklama5"];
                         newFrow["Aciklama6"] = drKalem["Aciklama6"];
                         newFrow["IndirimTutari"] = drKalem["IndirimTutari"];
@@ -375,7 +373,7 @@ namespace DrameRex
                 // "'12','15',". Split always returns at least one element, so the trailing-comma
                 // cut below never runs on an empty string.
                 string KISIT = "";
-                for (int i = 0; i < listValue2.Count(); i++)
+                for (int i = 0; i < listValue2.Length; i++)
                 {
                     KISIT += "'" + listValue2[i] + "',";
                 }
@@ -384,8 +382,7 @@ namespace DrameRex
                 // before the invoice is saved.
                 if (txtStoklariKumuleEt.Checked && txtStokHareketineFaturadaIsle.Checked)
                 {
-                    string duzeltKisit = KISIT;
-                    duzeltKisit = duzeltKisit.Substring(0, duzeltKisit.Length - 1);
+                    string duzeltKisit = KISIT.Substring(0, KISIT.Length - 1);
                     Sorgu.Parameters.Clear();
                     Sorgu.CommandType = CommandType.StoredProcedure;
                     Sorgu.CommandText = "p_fat_IrsaliyeFaturaDuzelt";
@@ -405,7 +402,7 @@ namespace DrameRex
 
                 // The two check boxes decide whether the invoice writes current account movements
                 // and stock movements of its own.
-                bool _result = IDDAL.IDIslemler.FaturaKaydet(Sorgu,
+                IDDAL.IDIslemler.FaturaKaydet(Sorgu,
                     _Sirket,
                     Baglanti,
                     GenParam,
@@ -454,7 +451,7 @@ namespace DrameRex
             // Checking the option only shows an informational message. Clearing it shows nothing.
             if (txtCariBazliGrupla.Checked)
             {
-                var result = MessageBox.Show("Faturalaştırılacak irsaliyeler carileri bazında gruplanarak tek fatura oluşturulacaktır!..", "Faturalaştırma Biçimi", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show("Faturalaştırılacak irsaliyeler carileri bazında gruplanarak tek fatura oluşturulacaktır!..", "Faturalaştırma Biçimi", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
 

@@ -18,8 +18,6 @@ namespace DrameRex
         /// </summary>
         public string Sayac(string FaturaTuru)
         {
-            string KontrolSanal = "";
-            string Mesaj = "";
             string FaturaNo = "";
             SqlCommand Sorgu = new SqlCommand();
             string Baglanti = KarsiBaglanti;
@@ -41,18 +39,12 @@ namespace DrameRex
                 switch (FaturaTuru)
                 {
                     case "SF":
-                        Mesaj = "Satış Faturası";
-                        KontrolSanal = "FATURANO_SF";
                         Sorgu.Parameters.AddWithValue("@TIP", "SF");
                         break;
                     case "AF":
-                        Mesaj = "Alış Faturası";
-                        KontrolSanal = "FATURANO_AF";
                         Sorgu.Parameters.AddWithValue("@TIP", "AF");
                         break;
                     case "MF":
-                        Mesaj = "Masraf Faturası";
-                        KontrolSanal = "FATURANO_AF";
                         Sorgu.Parameters.AddWithValue("@TIP", "MF");
                         break;
                 }
@@ -444,18 +436,6 @@ namespace DrameRex
                 }
                 else
                 {
-                    string YeniDepoID = "";
-                    string BaglantiPrDPK3 = KarsiBaglanti;
-                    SqlConnection AktarilanBaglantiPrDPK3 = new SqlConnection(BaglantiPrDPK3);
-                    SqlCommand SorguPrDPK3 = new SqlCommand();
-                    SorguPrDPK3.Connection = AktarilanBaglantiPrDPK3;
-                    SorguPrDPK3.Parameters.Clear();
-                    SorguPrDPK3.CommandType = CommandType.Text;
-                    SorguPrDPK3.CommandText = "SELECT DepoID FROM Depolar WHERE DepoKod = @DepoKod";
-                    SorguPrDPK3.Parameters.AddWithValue("@DepoKod", DepoKod);
-                    AktarilanBaglantiPrDPK3.Open();
-                    YeniDepoID = Convert.ToString(SorguPrDPK3.ExecuteScalar());
-                    AktarilanBaglantiPrDPK3.Close();
                     // This branch passes the source DepoID unchanged.
                     Sorgu.Parameters.AddWithValue("@DepoID", DurBu["DepoID"]);
                 }

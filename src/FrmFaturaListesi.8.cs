@@ -128,8 +128,8 @@ namespace DrameRex
                         // by CariID yields at most one row.
                         CustomerId = customerReader["CariID"].ToString();
                         KarsiCariCommandCustomer.Parameters.Clear();
-                        // A value of -1 is passed as the ID, the same convention used at lines 78,
-                        // 220, 393 and 424, where the procedure is not given an existing key.
+                        // A value of -1 is passed as the ID, as with the other save procedures of
+                        // the transfer, so the procedure is not given an existing key.
                         KarsiCariCommandCustomer.Parameters.AddWithValue("@CariID", -1);
                         KarsiCariCommandCustomer.Parameters.AddWithValue("@Durum", customerReader["Durum"]);
                         KarsiCariCommandCustomer.Parameters.AddWithValue("@SubelerID", customerReader["SubelerID"]);
@@ -228,7 +228,7 @@ namespace DrameRex
                     CariNotlarGetirCommand.Connection = CariNotlarGetirConnection;
                     CariNotlarGetirCommand.CommandType = CommandType.Text;
                     CariNotlarGetirCommand.CommandText = "SELECT * FROM CariNotlar WHERE CariID = @CariEskiID";
-                    // Notes are read by the source CustomerId, the last CariID read at line 108.
+                    // Notes are read by the source CustomerId, the last CariID read above.
                     // They are saved under KarsiSonCariID, so the notes move from the source ID to
                     // the target ID.
                     CariNotlarGetirCommand.Parameters.AddWithValue("@CariEskiID", CustomerId);
@@ -382,7 +382,7 @@ namespace DrameRex
                 }
                 else
                 {
-                    string KarsiBaglantiAraBaglantiCustomer = "";
+                    string KarsidakiCariID = "";
 
                     SqlConnection KarsiCariAraBaglantiCustomer = new SqlConnection(KarsiBaglanti);
                     SqlCommand KarsiCariAraCommandCustomer = new SqlCommand();
@@ -393,12 +393,12 @@ namespace DrameRex
                     KarsiCariAraBaglantiCustomer.Open();
                     // Convert.ToString gives "" when no customer has this CariKod. That empty
                     // value then goes into both @CariID and the invoice update.
-                    KarsiBaglantiAraBaglantiCustomer = Convert.ToString(KarsiCariAraCommandCustomer.ExecuteScalar());
+                    KarsidakiCariID = Convert.ToString(KarsiCariAraCommandCustomer.ExecuteScalar());
                     KarsiCariAraBaglantiCustomer.Close();
 
-                    // This is the second of the two places that add @CariID for this movement. See
-                    // line 374.
-                    Karsicommand.Parameters.AddWithValue("@CariID", KarsiBaglantiAraBaglantiCustomer);
+                    // This is the second of the two places that add @CariID for this movement; the
+                    // first is in the branch above.
+                    Karsicommand.Parameters.AddWithValue("@CariID", KarsidakiCariID);
 
                     SqlConnection KarsiCariFaturaUpdateConnection = new SqlConnection(KarsiBaglanti);
                     SqlCommand KarsiCariFaturaUpdateCommand = new SqlCommand();
@@ -406,7 +406,7 @@ namespace DrameRex
                     KarsiCariFaturaUpdateCommand.Connection = KarsiCariFaturaUpdateConnection;
                     KarsiCariFaturaUpdateCommand.CommandText = "UPDATE Fatura SET CariID = @KarsidakiCariID  WHERE  FaturaID = @SonFaturaID";
 
-                    KarsiCariFaturaUpdateCommand.Parameters.AddWithValue("@KarsidakiCariID", KarsiBaglantiAraBaglantiCustomer);
+                    KarsiCariFaturaUpdateCommand.Parameters.AddWithValue("@KarsidakiCariID", KarsidakiCariID);
                     KarsiCariFaturaUpdateCommand.Parameters.AddWithValue("@SonFaturaID", SonFaturaID);
 
                     KarsiCariFaturaUpdateConnection.Open();
@@ -442,19 +442,19 @@ namespace DrameRex
         private void KasaHareketleriAktar(string KasaKod, string KasaID, string FaturaNo, string SonKapaliFaturaID, string EskiKapaliFaturaID)
         {
 
-            SqlConnection KarsiConnection00 = new SqlConnection(KarsiBaglanti);
-            SqlCommand Karsicommand00 = new SqlCommand();
-            Karsicommand00.Connection = KarsiConnection00;
-            Karsicommand00.Parameters.Clear();
-            Karsicommand00.CommandType = CommandType.StoredProcedure;
-            Karsicommand00.CommandText = "p_KasaGetirKod";
-            Karsicommand00.Parameters.AddWithValue("@ID", -1);
-            Karsicommand00.Parameters.AddWithValue("@KasaKod", KasaKod);
-            KarsiConnection00.Open();
+            SqlConnection KasaKontrolBaglanti = new SqlConnection(KarsiBaglanti);
+            SqlCommand KasaKontrolKomut = new SqlCommand();
+            KasaKontrolKomut.Connection = KasaKontrolBaglanti;
+            KasaKontrolKomut.Parameters.Clear();
+            KasaKontrolKomut.CommandType = CommandType.StoredProcedure;
+            KasaKontrolKomut.CommandText = "p_KasaGetirKod";
+            KasaKontrolKomut.Parameters.AddWithValue("@ID", -1);
+            KasaKontrolKomut.Parameters.AddWithValue("@KasaKod", KasaKod);
+            KasaKontrolBaglanti.Open();
             // The scalar is compared as a string, so the procedure's "not found" result must
             // convert to exactly "0".
-            string KasaIDTest = Convert.ToString(Karsicommand00.ExecuteScalar());
-            KarsiConnection00.Close();
+            string KasaIDTest = Convert.ToString(KasaKontrolKomut.ExecuteScalar());
+            KasaKontrolBaglanti.Close();
 
             string KasaIDGetir = "";
 
