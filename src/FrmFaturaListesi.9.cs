@@ -101,7 +101,6 @@ namespace DrameRex
                 // and it links the cash or bank movement copied below to that row.
                 KarsiAsorgu.CommandText = "SELECT ID FROM FaturaKapali WHERE UstID = @UstID ORDER BY ID DESC";
                 KarsiAsorgu.Parameters.AddWithValue("@UstID", SonFaturaID);
-                faturaKapaliID = "";
                 // Convert.ToString turns a null scalar into an empty string.
                 faturaKapaliID = Convert.ToString(KarsiAsorgu.ExecuteScalar());
                 KarsiAbaglanti.Close();
@@ -151,16 +150,16 @@ namespace DrameRex
                         string[] DonusturulmusBelgeID = gvFaturalar.GetRowCellValue(e.HitInfo.RowInfo.RowHandle, "DonusturulmusBelgeID").ToString().Split(',');
                         if (DonusturulmusBelgeID != null)
                         {
-                            for (int i = 0; i < DonusturulmusBelgeID.Count<string>(); i++)
+                            for (int i = 0; i < DonusturulmusBelgeID.Length; i++)
                             {
-                                DevExpress.Utils.Menu.DXMenuItem itemPrice1 = new DevExpress.Utils.Menu.DXMenuItem();
-                                itemPrice1.Caption = DonusturulmusBelgeNo[i] + " Belge Numaralı Kaydı Aç";
+                                DevExpress.Utils.Menu.DXMenuItem belgeMenuItem = new DevExpress.Utils.Menu.DXMenuItem();
+                                belgeMenuItem.Caption = DonusturulmusBelgeNo[i] + " Belge Numaralı Kaydı Aç";
 
                                 // The tag carries "ID|type code", which Menu_ItemClick splits on
                                 // '|'. Every entry of a row gets the same DonusturulmusBelgeTuru.
-                                itemPrice1.Tag = DonusturulmusBelgeID[i] + "|" + gvFaturalar.GetRowCellValue(e.HitInfo.RowInfo.RowHandle, "DonusturulmusBelgeTuru").ToString();
+                                belgeMenuItem.Tag = DonusturulmusBelgeID[i] + "|" + gvFaturalar.GetRowCellValue(e.HitInfo.RowInfo.RowHandle, "DonusturulmusBelgeTuru").ToString();
 
-                                e.Menu.Items.Add(itemPrice1);
+                                e.Menu.Items.Add(belgeMenuItem);
 
                             }
 
@@ -202,129 +201,129 @@ namespace DrameRex
                 switch (islem[1])
                 {
                     case "SF":
-                        FrmFatura d;
+                        FrmFatura satisFaturasi;
                         if (Application.OpenForms["SatisFaturasi"] != null)
-                            d = (FrmFatura)Application.OpenForms["SatisFaturasi"];
+                            satisFaturasi = (FrmFatura)Application.OpenForms["SatisFaturasi"];
                         else
-                            d = new FrmFatura(FatIslem.SatisFaturasi, Sorgu, Baglanti, _Sirket, yetki);
+                            satisFaturasi = new FrmFatura(FatIslem.SatisFaturasi, Sorgu, Baglanti, _Sirket, yetki);
 
-                        WindowManager.Context.Show(d);
+                        WindowManager.Context.Show(satisFaturasi);
                         // Convert.ToInt32 throws when the ID part is not numeric.
-                        d.FaturaGetir(Convert.ToInt32(islem[0]));
+                        satisFaturasi.FaturaGetir(Convert.ToInt32(islem[0]));
                         break;
                     case "AF":
-                        FrmFatura d1;
+                        FrmFatura alisFaturasi;
                         if (Application.OpenForms["AlisFaturasi"] != null)
-                            d1 = (FrmFatura)Application.OpenForms["AlisFaturasi"];
+                            alisFaturasi = (FrmFatura)Application.OpenForms["AlisFaturasi"];
                         else
-                            d1 = new FrmFatura(FatIslem.AlisFaturasi, Sorgu, Baglanti, _Sirket, yetki);
+                            alisFaturasi = new FrmFatura(FatIslem.AlisFaturasi, Sorgu, Baglanti, _Sirket, yetki);
 
-                        WindowManager.Context.Show(d1);
-                        d1.FaturaGetir(Convert.ToInt32(islem[0]));
+                        WindowManager.Context.Show(alisFaturasi);
+                        alisFaturasi.FaturaGetir(Convert.ToInt32(islem[0]));
                         break;
                     case "MF":
-                        DrameRex.Masraf.FrmMasrafFisi d2;
+                        DrameRex.Masraf.FrmMasrafFisi masrafFisi;
                         if (Application.OpenForms["FrmMasrafFisi"] != null)
-                            d2 = (DrameRex.Masraf.FrmMasrafFisi)Application.OpenForms["FrmMasrafFisi"];
+                            masrafFisi = (DrameRex.Masraf.FrmMasrafFisi)Application.OpenForms["FrmMasrafFisi"];
                         else
-                            d2 = new DrameRex.Masraf.FrmMasrafFisi(Sorgu, Baglanti, _Sirket, yetki);
+                            masrafFisi = new DrameRex.Masraf.FrmMasrafFisi(Sorgu, Baglanti, _Sirket, yetki);
 
-                        WindowManager.Context.Show(d2);
-                        d2.MasrafFisiGetir(Convert.ToInt32(islem[0]));
+                        WindowManager.Context.Show(masrafFisi);
+                        masrafFisi.MasrafFisiGetir(Convert.ToInt32(islem[0]));
 
                         break;
                     case "SI":
-                        FrmFatura d3;
+                        FrmFatura satisIrsaliyesi;
                         if (Application.OpenForms["SatisIrsaliyesi"] != null)
-                            d3 = (FrmFatura)Application.OpenForms["SatisIrsaliyesi"];
+                            satisIrsaliyesi = (FrmFatura)Application.OpenForms["SatisIrsaliyesi"];
                         else
-                            d3 = new FrmFatura(FatIslem.SatisIrsaliyesi, Sorgu, Baglanti, _Sirket, yetki);
+                            satisIrsaliyesi = new FrmFatura(FatIslem.SatisIrsaliyesi, Sorgu, Baglanti, _Sirket, yetki);
 
-                        WindowManager.Context.Show(d3);
-                        d3.FaturaGetir(Convert.ToInt32(islem[0]));
+                        WindowManager.Context.Show(satisIrsaliyesi);
+                        satisIrsaliyesi.FaturaGetir(Convert.ToInt32(islem[0]));
                         break;
                     case "AI":
-                        FrmFatura d4;
+                        FrmFatura alisIrsaliyesi;
                         if (Application.OpenForms["AlisIrsaliyesi"] != null)
-                            d4 = (FrmFatura)Application.OpenForms["AlisIrsaliyesi"];
+                            alisIrsaliyesi = (FrmFatura)Application.OpenForms["AlisIrsaliyesi"];
                         else
-                            d4 = new FrmFatura(FatIslem.AlisIrsaliyesi, Sorgu, Baglanti, _Sirket, yetki);
+                            alisIrsaliyesi = new FrmFatura(FatIslem.AlisIrsaliyesi, Sorgu, Baglanti, _Sirket, yetki);
 
-                        WindowManager.Context.Show(d4);
-                        d4.FaturaGetir(Convert.ToInt32(islem[0]));
+                        WindowManager.Context.Show(alisIrsaliyesi);
+                        alisIrsaliyesi.FaturaGetir(Convert.ToInt32(islem[0]));
                         break;
                     case "MO":
-                        FrmFatura d5;
+                        FrmFatura alinanSiparis;
                         if (Application.OpenForms["AlinanSiparis"] != null)
-                            d5 = (FrmFatura)Application.OpenForms["AlinanSiparis"];
+                            alinanSiparis = (FrmFatura)Application.OpenForms["AlinanSiparis"];
                         else
-                            d5 = new FrmFatura(FatIslem.AlinanSiparis, Sorgu, Baglanti, _Sirket, yetki);
+                            alinanSiparis = new FrmFatura(FatIslem.AlinanSiparis, Sorgu, Baglanti, _Sirket, yetki);
 
-                        WindowManager.Context.Show(d5);
-                        d5.FaturaGetir(Convert.ToInt32(islem[0]));
+                        WindowManager.Context.Show(alinanSiparis);
+                        alinanSiparis.FaturaGetir(Convert.ToInt32(islem[0]));
                         break;
                     case "SO":
-                        FrmFatura d51;
+                        FrmFatura verilenSiparis;
                         if (Application.OpenForms["VerilenSiparis"] != null)
-                            d51 = (FrmFatura)Application.OpenForms["VerilenSiparis"];
+                            verilenSiparis = (FrmFatura)Application.OpenForms["VerilenSiparis"];
                         else
-                            d51 = new FrmFatura(FatIslem.VerilenSiparis, Sorgu, Baglanti, _Sirket, yetki);
+                            verilenSiparis = new FrmFatura(FatIslem.VerilenSiparis, Sorgu, Baglanti, _Sirket, yetki);
 
-                        WindowManager.Context.Show(d51);
-                        d51.FaturaGetir(Convert.ToInt32(islem[0]));
+                        WindowManager.Context.Show(verilenSiparis);
+                        verilenSiparis.FaturaGetir(Convert.ToInt32(islem[0]));
                         break;
                     case "TL":
-                        FrmFatura d1111;
+                        FrmFatura talep;
                         if (Application.OpenForms["Talep"] != null)
-                            d1111 = (FrmFatura)Application.OpenForms["Talep"];
+                            talep = (FrmFatura)Application.OpenForms["Talep"];
                         else
-                            d1111 = new FrmFatura(FatIslem.Talep, Sorgu, Baglanti, _Sirket, yetki);
+                            talep = new FrmFatura(FatIslem.Talep, Sorgu, Baglanti, _Sirket, yetki);
 
-                        WindowManager.Context.Show(d1111);
-                        d1111.FaturaGetir(Convert.ToInt32(islem[0]));
+                        WindowManager.Context.Show(talep);
+                        talep.FaturaGetir(Convert.ToInt32(islem[0]));
                         break;
                     case "TK":
-                        FrmFatura d1212;
+                        FrmFatura teklif;
                         if (Application.OpenForms["Teklif"] != null)
-                            d1212 = (FrmFatura)Application.OpenForms["Teklif"];
+                            teklif = (FrmFatura)Application.OpenForms["Teklif"];
                         else
-                            d1212 = new FrmFatura(FatIslem.Teklif, Sorgu, Baglanti, _Sirket, yetki);
+                            teklif = new FrmFatura(FatIslem.Teklif, Sorgu, Baglanti, _Sirket, yetki);
 
-                        WindowManager.Context.Show(d1212);
-                        d1212.FaturaGetir(Convert.ToInt32(islem[0]));
+                        WindowManager.Context.Show(teklif);
+                        teklif.FaturaGetir(Convert.ToInt32(islem[0]));
                         break;
                     case "AC":
-                        FrmFatura d6;
+                        FrmFatura ambarCikis;
                         if (Application.OpenForms["AmbarCikis"] != null)
-                            d6 = (FrmFatura)Application.OpenForms["AmbarCikis"];
+                            ambarCikis = (FrmFatura)Application.OpenForms["AmbarCikis"];
                         else
-                            d6 = new FrmFatura(FatIslem.AmbarCikis, Sorgu, Baglanti, _Sirket, yetki);
+                            ambarCikis = new FrmFatura(FatIslem.AmbarCikis, Sorgu, Baglanti, _Sirket, yetki);
 
-                        WindowManager.Context.Show(d6);
-                        d6.FaturaGetir(Convert.ToInt32(islem[0]));
+                        WindowManager.Context.Show(ambarCikis);
+                        ambarCikis.FaturaGetir(Convert.ToInt32(islem[0]));
                         break;
                     case "AG":
-                        FrmFatura d7;
+                        FrmFatura ambarGiris;
                         if (Application.OpenForms["AmbarGiris"] != null)
-                            d7 = (FrmFatura)Application.OpenForms["AmbarGiris"];
+                            ambarGiris = (FrmFatura)Application.OpenForms["AmbarGiris"];
                         else
-                            d7 = new FrmFatura(FatIslem.AmbarGiris, Sorgu, Baglanti, _Sirket, yetki);
+                            ambarGiris = new FrmFatura(FatIslem.AmbarGiris, Sorgu, Baglanti, _Sirket, yetki);
 
-                        WindowManager.Context.Show(d7);
-                        d7.FaturaGetir(Convert.ToInt32(islem[0]));
+                        WindowManager.Context.Show(ambarGiris);
+                        ambarGiris.FaturaGetir(Convert.ToInt32(islem[0]));
                         break;
                     case "DT":
-                        FrmDepoTransferi d9;
+                        FrmDepoTransferi depoTransferi;
                         if (Application.OpenForms["FrmDepoTransferi"] != null)
-                            d9 = (FrmDepoTransferi)Application.OpenForms["FrmDepoTransferi"];
+                            depoTransferi = (FrmDepoTransferi)Application.OpenForms["FrmDepoTransferi"];
                         else
-                            d9 = new FrmDepoTransferi(FatIslem.DepoTransferi, Sorgu, Baglanti, _Sirket, yetki);
+                            depoTransferi = new FrmDepoTransferi(FatIslem.DepoTransferi, Sorgu, Baglanti, _Sirket, yetki);
 
                         // Unlike the other cases, this form is shown directly, its lines grid gets
                         // focus, and this list form is closed.
-                        d9.Show();
-                        d9.FaturaGetir(Convert.ToInt32(islem[0]));
-                        d9.gvKalemler.Focus();
+                        depoTransferi.Show();
+                        depoTransferi.FaturaGetir(Convert.ToInt32(islem[0]));
+                        depoTransferi.gvKalemler.Focus();
                         Close();
                         break;
                 }

@@ -36,10 +36,10 @@ namespace DrameRex
 
         int SonXKayit;
         bool SiparisVeTalepleriDahilEt = false;
-        public FrmSonFiyatlar(StokIstatistikTipi tip, SqlCommand _Sorgu,GenelParametre _stokParemetreleri = null)
+        public FrmSonFiyatlar(StokIstatistikTipi tip, SqlCommand _Sorgu,GenelParametre _stokParametreleri = null)
         {
             Sorgu = _Sorgu;
-            stokParametre = _stokParemetreleri;
+            stokParametre = _stokParametreleri;
             InitializeComponent();
 
             // The Stok mode hides the last-price shortcuts and the per-account fields. Only the
@@ -68,14 +68,14 @@ namespace DrameRex
             // The N2 mask text can contain group separators, which Convert.ToDecimal(string)
             // accepts under the current culture. The price is written before SatirHesapla
             // recalculates the line, and the dialog closes last.
-            frm.gvKalemler.SetRowCellValue(frm.gvKalemler.FocusedRowHandle, frm.colFiyat, Convert.ToDecimal((txtSonAlis.Text)));
+            frm.gvKalemler.SetRowCellValue(frm.gvKalemler.FocusedRowHandle, frm.colFiyat, Convert.ToDecimal(txtSonAlis.Text));
             frm.SatirHesapla();
             Close();
         }
 
         private void btnSonSatis_Click(object sender, EventArgs e)
         {
-            frm.gvKalemler.SetRowCellValue(frm.gvKalemler.FocusedRowHandle, frm.colFiyat, Convert.ToDecimal((txtSonSatis.Text)));
+            frm.gvKalemler.SetRowCellValue(frm.gvKalemler.FocusedRowHandle, frm.colFiyat, Convert.ToDecimal(txtSonSatis.Text));
             frm.SatirHesapla();
             Close();
         }
@@ -111,7 +111,7 @@ namespace DrameRex
             Sorgu.CommandText = "SELECT Deger FROM Parametreler WHERE ParametreAdi = 'SiaprisveTalebiIstatistigeDahilEt' and Modul = 'Genel'";
             // Only the exact value "E" switches this on. A missing row reads as "" and gives
             // false.
-            SiparisVeTalepleriDahilEt = Convert.ToString(Sorgu.ExecuteScalar()) == "E" ? true : false;
+            SiparisVeTalepleriDahilEt = Convert.ToString(Sorgu.ExecuteScalar()) == "E";
 
             // The dialog must be shown with a FrmFatura as Owner. Any other owner makes this cast
             // throw, and a missing owner leaves frm null, so every copy-price handler would then
@@ -336,13 +336,11 @@ namespace DrameRex
             Sorgu.Parameters.AddWithValue("@SadeceBekleyenler", 1);
             using (DataSet Ds = new DataSet())
             {
-                DataTable Dt = new DataTable();
                 SqlDataAdapter Da = new SqlDataAdapter(Sorgu);
                 Da.Fill(Ds);
                 // p_BekleyenSiparisler must return at least one result set. Only the first one is
                 // shown.
-                DataTable Dt2 = Ds.Tables[0];
-                grAlinanSiparis.DataSource = Dt2;
+                grAlinanSiparis.DataSource = Ds.Tables[0];
             }
 
             // The KalanMiktar column is declared in the designer, so it exists before binding,
@@ -359,11 +357,9 @@ namespace DrameRex
             Sorgu.Parameters.AddWithValue("@SadeceBekleyenler", 1);
             using (DataSet Ds = new DataSet())
             {
-                DataTable Dt = new DataTable();
                 SqlDataAdapter Da = new SqlDataAdapter(Sorgu);
                 Da.Fill(Ds);
-                DataTable Dt2 = Ds.Tables[0];
-                grVerilenSiparis.DataSource = Dt2;
+                grVerilenSiparis.DataSource = Ds.Tables[0];
             }
 
             gvVerilenSiparis.Columns["KalanMiktar"].AppearanceCell.Font = new Font("Tahoma", 10, FontStyle.Bold);
@@ -402,7 +398,7 @@ namespace DrameRex
             }
             catch (Exception ex)
             {
-                YKHata.Kaydet(Sorgu, DateTime.Now.ToString(), (this).ToString(), MethodInfo.GetCurrentMethod().Name, Application.ProductVersion, ex.Message, ex.ToString());
+                YKHata.Kaydet(Sorgu, DateTime.Now.ToString(), this.ToString(), MethodInfo.GetCurrentMethod().Name, Application.ProductVersion, ex.Message, ex.ToString());
             }
         }
 
@@ -471,7 +467,7 @@ namespace DrameRex
             }
             catch (Exception ex)
             {
-                YKHata.Kaydet(Sorgu, DateTime.Now.ToString(), (this).ToString(), System.Reflection.MethodInfo.GetCurrentMethod().Name, Application.ProductVersion, ex.Message, ex.ToString());
+                YKHata.Kaydet(Sorgu, DateTime.Now.ToString(), this.ToString(), System.Reflection.MethodInfo.GetCurrentMethod().Name, Application.ProductVersion, ex.Message, ex.ToString());
             }
         }
 

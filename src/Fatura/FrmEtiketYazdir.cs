@@ -133,12 +133,9 @@ namespace DrameRex.Fatura
 
         private void FrmEtiketYazdir_Load(object sender, EventArgs e)
         {
-            DataTable dtKalem = new DataTable();
             // Work on a copy so adding Satis1 leaves the invoice's own table unchanged.
-            dtKalem = frm.dtKalemler.Tables[0].Copy();
+            DataTable dtKalem = frm.dtKalemler.Tables[0].Copy();
             dtKalem.Columns.Add("Satis1", typeof(decimal));
-            decimal Fiyat;
-            Fiyat = 0;
             foreach (DataRow item in dtKalem.Rows)
             {
                 Sorgu.Parameters.Clear();
@@ -147,8 +144,7 @@ namespace DrameRex.Fatura
                 // ExecuteScalar returns null and Convert.ToDecimal turns it into 0.
                 Sorgu.CommandText = "select top 1 CAST(ISNULL(Fiyat,0) AS DECIMAL(18,3)) from StokFiyatlar where Tip = 'S' and Sira = 1 and StokID = @StokID";
                 Sorgu.Parameters.AddWithValue("@StokID", item["StokID"].ToString());
-                Fiyat = Convert.ToDecimal(Sorgu.ExecuteScalar());
-                item["Satis1"] = Fiyat;
+                item["Satis1"] = Convert.ToDecimal(Sorgu.ExecuteScalar());
             }
             grEtiketYazdir.DataSource = null;
             grEtiketYazdir.DataSource = dtKalem;

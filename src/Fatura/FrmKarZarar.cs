@@ -131,10 +131,7 @@ namespace DrameRex.Fatura
                 }
                 else
                 {
-                    if (Convert.ToDecimal(dr["AlisTutari"]) < Convert.ToDecimal(dr["Kar"]))
-                        dr["Yuzde"] = Convert.ToString(string.Format("{0:N2}", (Convert.ToDecimal(dr["Kar"]) / Convert.ToDecimal(dr["AlisTutari"])) * 100)) + " %";
-                    else
-                        dr["Yuzde"] = Convert.ToString(string.Format("{0:N2}", (Convert.ToDecimal(dr["Kar"]) / Convert.ToDecimal(dr["AlisTutari"])) * 100)) + " %";
+                    dr["Yuzde"] = string.Format("{0:N2}", (Convert.ToDecimal(dr["Kar"]) / Convert.ToDecimal(dr["AlisTutari"])) * 100) + " %";
                 }
             }
 

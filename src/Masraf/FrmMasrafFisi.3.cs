@@ -40,7 +40,7 @@ namespace DrameRex.Masraf
             rhcariRehber.ShowDialog();
         }
 
-        private void txtOzelKod1_ButtonClick(object sender, ButtonPressedEventArgs e)
+        private void txtGrupKodu1_ButtonClick(object sender, ButtonPressedEventArgs e)
         {
             // Button 1 opens the dialog that defines a new expense group code, and the new code is
             // not written into the box. Any other button opens the picker.

@@ -205,7 +205,7 @@ namespace DrameRex.Masraf
                                         Sorgu.Parameters.AddWithValue("@Muhasebelestirilmis", null);
                                         Sorgu.Parameters.AddWithValue("@FaturasiKesilmis", null);
                                         Sorgu.Parameters.AddWithValue("@FaturasiIptal", null);
-                                        // The same checkbox decides at 249 whether the supplier
+                                        // The same checkbox decides below whether the supplier
                                         // entry is written or removed, so the stored flag and the
                                         // supplier entry agree.
                                         Sorgu.Parameters.AddWithValue("@CariHareketineIslensin", txtCariHareketineIslensin.Checked);
@@ -282,7 +282,7 @@ namespace DrameRex.Masraf
                                                 // -1 is the ID this form gives rows that have no
                                                 // database row yet (see the reset before the next
                                                 // copy); any other value names the stored row. The
-                                                // ID returned by the call is written back at 243, so
+                                                // ID returned by the call is written back below, so
                                                 // saving again updates these rows instead of adding
                                                 // new ones.
                                                 Sorgu.Parameters.AddWithValue("@StokHareketleriID", Convert.ToInt32(gvKalemler.GetRowCellValue(k, colID)));
@@ -409,7 +409,7 @@ namespace DrameRex.Masraf
                                         foreach (object id in silinenKayitlar)
                                         {
                                             Sorgu.Parameters.Clear();
-                                            Sorgu.CommandType = System.Data.CommandType.StoredProcedure;
+                                            Sorgu.CommandType = CommandType.StoredProcedure;
                                             Sorgu.CommandText = "p_MasrafFisi_KalemSil";
                                             Sorgu.Parameters.AddWithValue("@KalemID", id);
                                             Sorgu.Parameters.AddWithValue("@Kullanici", _Sirket.KullaniciAdi);
@@ -466,7 +466,7 @@ namespace DrameRex.Masraf
                                         foreach (object id in silinenKasaKayitlari)
                                         {
                                             Sorgu.Parameters.Clear();
-                                            Sorgu.CommandType = System.Data.CommandType.StoredProcedure;
+                                            Sorgu.CommandType = CommandType.StoredProcedure;
                                             Sorgu.CommandText = "p_MasrafFisi_KapaliKalemSil";
                                             Sorgu.Parameters.AddWithValue("@KalemID", id);
                                             Sorgu.Parameters.AddWithValue("@Kullanici", _Sirket.KullaniciAdi);
@@ -481,7 +481,7 @@ namespace DrameRex.Masraf
                                             this.Tag = -1;
                                             for (int k = 0; k < gvKalemler.RowCount; k++)
                                             {
-                                                gvKalemler.SetRowCellValue(k, colID, Convert.ToInt32(-1));
+                                                gvKalemler.SetRowCellValue(k, colID, -1);
                                             }
                                         }
                                     }
@@ -495,7 +495,7 @@ namespace DrameRex.Masraf
                                         Sorgu.Parameters.AddWithValue("@TIP", "MF");
                                         belgeSeriNo = Convert.ToString(Sorgu.ExecuteScalar());
                                         DateTime date = new DateTime();
-                                        switch (cBoxAyGun.Text.ToString())
+                                        switch (cBoxAyGun.Text)
                                         {
                                             case "Gün":
                                                 date = Convert.ToDateTime(txtTarih.EditValue);
@@ -890,7 +890,7 @@ namespace DrameRex.Masraf
                                 foreach (object id in silinenKayitlar)
                                 {
                                     Sorgu.Parameters.Clear();
-                                    Sorgu.CommandType = System.Data.CommandType.StoredProcedure;
+                                    Sorgu.CommandType = CommandType.StoredProcedure;
                                     Sorgu.CommandText = "p_MasrafFisi_KalemSil";
                                     Sorgu.Parameters.AddWithValue("@KalemID", id);
                                     Sorgu.Parameters.AddWithValue("@Kullanici", _Sirket.KullaniciAdi);
@@ -930,7 +930,7 @@ namespace DrameRex.Masraf
                                 foreach (object id in silinenKasaKayitlari)
                                 {
                                     Sorgu.Parameters.Clear();
-                                    Sorgu.CommandType = System.Data.CommandType.StoredProcedure;
+                                    Sorgu.CommandType = CommandType.StoredProcedure;
                                     Sorgu.CommandText = "p_MasrafFisi_KapaliKalemSil";
                                     Sorgu.Parameters.AddWithValue("@KalemID", id);
                                     Sorgu.Parameters.AddWithValue("@Kullanici", _Sirket.KullaniciAdi);
