@@ -12,8 +12,8 @@ using static DrameRex.Tests.IslemTopluFaturaTests;
 namespace DrameRex.Tests
 {
     /// <summary>
-    /// Transfer of the listed invoices to another company's database (FrmFaturaListesi.5
-    /// btnFaturaAktar_ItemClick, .6 to .9), through the dialog of FLPSubeAktarim.
+    /// Transfer of the listed invoices to another company's database (FrmFaturaListesi
+    /// btnFaturaAktar_ItemClick and FaturaAktarim), through the dialog of FLPSubeAktarim.
     /// </summary>
     [Collection("SqlServer")]
     public class AktarimTests
