@@ -2,7 +2,9 @@ using DevExpress.XtraEditors;
 using IDUtils;
 using IDUtils.Fatura;
 using IDUtils.Hata;
+using IDRehber;
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Reflection;
@@ -12,6 +14,234 @@ namespace DrameRex.Masraf
 {
     public partial class FrmMasrafFisi : Form
     {
+        SqlCommand Sorgu;
+        SqlConnection Baglanti;
+        IDUtils.Genel.SirketBilgileri _Sirket;
+        IDUtils.Yetki yetki;
+
+        DataTable dtKalemler;
+        DataTable dtKasaHareketleri;
+        List<int> silinenKayitlar = new List<int>();
+        List<int> silinenKasaKayitlari = new List<int>();
+        int GercekSirasi;
+        bool CVCCalis;
+        bool kayitIslemi;
+        /// <summary>VAT mode of new lines: "Hariç" adds the rate on top, anything else takes it out of the price.</summary>
+        string Kdv;
+        /// <summary>Report design printed for the slip.</summary>
+        string DizaynKodu;
+
+        /// <summary>
+        /// Opens an empty expense slip on the shared command and connection, for the company and the
+        /// rights of the logged-in user.
+        /// </summary>
+        public FrmMasrafFisi(SqlCommand sorgu, SqlConnection baglanti, IDUtils.Genel.SirketBilgileri sirket, IDUtils.Yetki yetki)
+        {
+            InitializeComponent();
+            Sorgu = sorgu;
+            Baglanti = baglanti;
+            _Sirket = sirket;
+            this.yetki = yetki;
+
+            dtKalemler = new DataTable("Kalemler");
+            dtKalemler.Columns.Add("ID", typeof(int));
+            dtKalemler.Columns.Add("Sira", typeof(int));
+            dtKalemler.Columns.Add("GercekSira", typeof(int));
+            dtKalemler.Columns.Add("StokKod", typeof(string));
+            dtKalemler.Columns.Add("StokIsim", typeof(string));
+            dtKalemler.Columns.Add("Miktar", typeof(decimal));
+            dtKalemler.Columns.Add("TemelMiktar", typeof(decimal));
+            dtKalemler.Columns.Add("Birim", typeof(string));
+            dtKalemler.Columns.Add("Fiyat", typeof(decimal));
+            dtKalemler.Columns.Add("Kdv", typeof(decimal));
+            dtKalemler.Columns.Add("KdvDahil", typeof(string));
+            dtKalemler.Columns.Add("KdvTutari", typeof(decimal));
+            dtKalemler.Columns.Add("Tutar", typeof(decimal));
+
+            dtKasaHareketleri = new DataTable("KasaHareketleri");
+            dtKasaHareketleri.Columns.Add("ID", typeof(int));
+            dtKasaHareketleri.Columns.Add("KodID", typeof(int));
+            dtKasaHareketleri.Columns.Add("Kod", typeof(string));
+            dtKasaHareketleri.Columns.Add("Isim", typeof(string));
+            dtKasaHareketleri.Columns.Add("Tutar", typeof(decimal));
+            dtKasaHareketleri.Columns.Add("Tur", typeof(string));
+            dtKasaHareketleri.Columns.Add("Sil", typeof(string));
+            dtKasaHareketleri.Columns.Add("IslemTarihi", typeof(DateTime));
+            grKapaliFatura.DataSource = dtKasaHareketleri;
+
+            CVCCalis = true;
+            kayitIslemi = true;
+            Kdv = "Dahil";
+            DizaynKodu = "MasrafFisi";
+
+            KasalariGetir();
+            Temizle();
+        }
+
+        /// <summary>
+        /// Fills the cash lookup with the active cash boxes of the branch, keyed by KasaID.
+        /// </summary>
+        void KasalariGetir()
+        {
+            try
+            {
+                Sorgu.Parameters.Clear();
+                Sorgu.CommandType = CommandType.Text;
+                Sorgu.CommandText = "SELECT KasaID, KasaKod, KasaIsim FROM Kasalar WHERE ISNULL(Aktif, 1) = 1 AND (SubeID IS NULL OR SubeID = @SubeID) ORDER BY KasaKod";
+                Sorgu.Parameters.AddWithValue("@SubeID", _Sirket.SubeID);
+                DataTable dt = new DataTable();
+                new SqlDataAdapter(Sorgu).Fill(dt);
+                txtKapaliKasa.Properties.DataSource = dt;
+            }
+            catch (Exception ex)
+            {
+                Hata.YKHata.Kaydet(Sorgu, DateTime.Now.ToString(), this.ToString(), System.Reflection.MethodInfo.GetCurrentMethod().Name, Application.ProductVersion, ex.Message, ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Loads a stored slip: the header into the boxes, its lines and its payments into the grids.
+        /// The slip's ID goes to Tag and its number can then only be changed through the number dialog.
+        /// </summary>
+        public void MasrafFisiGetir(int faturaID)
+        {
+            try
+            {
+                CVCCalis = false;
+                Temizle();
+
+                Sorgu.Parameters.Clear();
+                Sorgu.CommandType = CommandType.Text;
+                Sorgu.CommandText = "SELECT F.*, (SELECT GrupKod FROM GrupKodlari G WHERE G.GrupKodID = F.GrupKodu1ID) GrupKod, (SELECT CariKod FROM Cariler C WHERE C.CariID = F.CariID) CariKod FROM Fatura F WHERE F.FaturaID = @FaturaID AND F.FaturaTuru = 'MF'";
+                Sorgu.Parameters.AddWithValue("@FaturaID", faturaID);
+                DataTable dtFis = new DataTable();
+                new SqlDataAdapter(Sorgu).Fill(dtFis);
+                if (dtFis.Rows.Count == 0)
+                    return;
+                DataRow fis = dtFis.Rows[0];
+
+                Tag = faturaID;
+                txtFisNo.Text = Convert.ToString(fis["FaturaNo"]);
+                txtFisNo.Properties.ReadOnly = true;
+                txtTarih.DateTime = Convert.ToDateTime(fis["FaturaTarihi"]);
+                txtSaat.Text = Convert.ToString(fis["FaturaSaati"]);
+                txtAciklama.Text = Convert.ToString(fis["Aciklama1"]);
+                if (fis["GrupKodu1ID"] != DBNull.Value)
+                {
+                    txtGrupKodu1.Tag = Convert.ToInt32(fis["GrupKodu1ID"]);
+                    txtGrupKodu1.Text = Convert.ToString(fis["GrupKod"]);
+                }
+
+                if (fis["CariID"] != DBNull.Value && Convert.ToInt32(fis["CariID"]) > 0)
+                {
+                    panelCari.Visible = true;
+                    btnCariAc.Text = "Cari <<";
+                    txtCariKodu.Tag = Convert.ToInt32(fis["CariID"]);
+                    txtCariKodu.Text = Convert.ToString(fis["CariKod"]);
+                    txtCariIsmi.Text = Convert.ToString(fis["CariIsim"]);
+                    txtAdres.Text = Convert.ToString(fis["CariAdres"]);
+                    txtVergiDairesi.Text = Convert.ToString(fis["CariVergiDairesi"]);
+                    txtVergiNumarasi.Text = Convert.ToString(fis["CariVergiNumarasi"]);
+                    txtTelefon1.Text = Convert.ToString(fis["CariTelefon"]);
+                    txtCepTelefonu.Text = Convert.ToString(fis["CariCepTelefonu"]);
+                    txtIl.Text = Convert.ToString(fis["CariIl"]);
+                    txtIlce.Text = Convert.ToString(fis["CariIlce"]);
+                    txtUlke.Text = Convert.ToString(fis["CariUlke"]);
+                }
+                txtCariHareketineIslensin.Checked = fis["CariHareketineIslensin"] != DBNull.Value && Convert.ToBoolean(fis["CariHareketineIslensin"]);
+
+                Sorgu.Parameters.Clear();
+                Sorgu.CommandType = CommandType.Text;
+                Sorgu.CommandText = "SELECT SH.StokHareketleriID, SH.Sira, (SELECT StokKod FROM Stoklar S WHERE S.StokID = SH.StokID) StokKod, SH.StokIsim, SH.Miktar, SH.Birim, SH.Fiyat, SH.Kdv, SH.KdvDahil, SH.KdvTutari, SH.Tutar FROM StokHareketleri SH WHERE SH.UstID = @UstID AND SH.Tip = 'MF' AND SH.Silindi = 0 ORDER BY SH.Sira";
+                Sorgu.Parameters.AddWithValue("@UstID", faturaID);
+                DataTable dtSatirlar = new DataTable();
+                new SqlDataAdapter(Sorgu).Fill(dtSatirlar);
+
+                dtKalemler.Rows.Clear();
+                GercekSirasi = 0;
+                foreach (DataRow satir in dtSatirlar.Rows)
+                {
+                    DataRow dr = dtKalemler.NewRow();
+                    GercekSirasi++;
+                    dr["ID"] = satir["StokHareketleriID"];
+                    dr["Sira"] = GercekSirasi;
+                    dr["GercekSira"] = GercekSirasi;
+                    dr["StokKod"] = satir["StokKod"];
+                    dr["StokIsim"] = satir["StokIsim"];
+                    dr["Miktar"] = satir["Miktar"];
+                    dr["TemelMiktar"] = satir["Miktar"];
+                    dr["Birim"] = satir["Birim"];
+                    dr["Fiyat"] = satir["Fiyat"];
+                    dr["Kdv"] = satir["Kdv"];
+                    dr["KdvDahil"] = satir["KdvDahil"];
+                    dr["KdvTutari"] = satir["KdvTutari"];
+                    dr["Tutar"] = satir["Tutar"];
+                    dtKalemler.Rows.Add(dr);
+                }
+                dtKalemler.AcceptChanges();
+                grKalemler.DataSource = dtKalemler;
+
+                Sorgu.Parameters.Clear();
+                Sorgu.CommandType = CommandType.Text;
+                Sorgu.CommandText = "SELECT ID, KodID, Kod, Isim, Tutar, Tur, IslemTarihi FROM FaturaKapali WHERE UstID = @UstID AND Silindi = 0 ORDER BY ID";
+                Sorgu.Parameters.AddWithValue("@UstID", faturaID);
+                DataTable dtOdemeler = new DataTable();
+                new SqlDataAdapter(Sorgu).Fill(dtOdemeler);
+                foreach (DataRow odeme in dtOdemeler.Rows)
+                {
+                    DataRow rw = dtKasaHareketleri.NewRow();
+                    rw["ID"] = odeme["ID"];
+                    rw["KodID"] = odeme["KodID"];
+                    rw["Kod"] = odeme["Kod"];
+                    rw["Isim"] = odeme["Isim"];
+                    rw["Tutar"] = odeme["Tutar"];
+                    rw["Tur"] = odeme["Tur"];
+                    rw["Sil"] = "Sil";
+                    rw["IslemTarihi"] = odeme["IslemTarihi"];
+                    dtKasaHareketleri.Rows.Add(rw);
+                }
+                dtKasaHareketleri.AcceptChanges();
+
+                silinenKayitlar.Clear();
+                silinenKasaKayitlari.Clear();
+                AltToplamlariHesapla();
+
+                btnKaydet.Enabled = false;
+                btnYeniFatura.Enabled = true;
+                btnFaturaSil.Enabled = true;
+                btnSatirSil.Enabled = true;
+            }
+            catch (Exception ex)
+            {
+                Hata.YKHata.Kaydet(Sorgu, DateTime.Now.ToString(), this.ToString(), System.Reflection.MethodInfo.GetCurrentMethod().Name, Application.ProductVersion, ex.Message, ex.ToString());
+            }
+            finally
+            {
+                CVCCalis = true;
+            }
+        }
+
+        /// <summary>
+        /// The customer picker closes: the picked account is loaded into the supplier boxes.
+        /// </summary>
+        void frm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            FrmRehCariRehber frm = (FrmRehCariRehber)sender;
+            if (frm.ID > 0)
+            {
+                CariBilgileriniGetir(frm.ID);
+                DegisiklikYapildi(null, null);
+            }
+        }
+
+        /// <summary>
+        /// Clears the form for a new slip without writing anything.
+        /// </summary>
+        void btnYeni_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            Kaydet(btnKaydet, IDUtils.Fatura.KayitIslemi.StokHareketleri);
+        }
+
         /// <summary>
         /// Saves, deletes or resets the expense receipt on screen according to islem. Sil and
         /// StokHareketleri return early; every other value runs the save. All database work shares
