@@ -35,8 +35,8 @@ namespace DrameRex
         public string StokDizaynKodu { get { return "StokEtiket"; } }
 
         int CariID = -1;
-        int Ondalik = 2;
-        int OndalikFiyat = 2;
+        int Ondalik;
+        int OndalikFiyat;
 
         public FrmFatura(FatIslem islem, SqlCommand sorgu, SqlConnection baglanti, SirketBilgileri sirket, Yetki yetki)
         {
@@ -65,8 +65,8 @@ namespace DrameRex
                 case FatIslem.DepoTransferi: Text = "Depo Transferi"; break;
                 default: Text = islem.ToString(); break;
             }
-            Ondalik = Convert.ToInt32(ParametreOku("Ondalik"));
-            OndalikFiyat = Convert.ToInt32(ParametreOku("OndalikFiyat"));
+            Ondalik = ParametreOku("Ondalik");
+            OndalikFiyat = ParametreOku("OndalikFiyat");
             foreach (DevExpress.XtraGrid.Columns.GridColumn kolon in new[] { colMiktar, colFiyat, colTutar, colKdvTutari })
             {
                 kolon.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
@@ -76,18 +76,17 @@ namespace DrameRex
 
         /// <summary>
         /// Reads a decimal-places parameter of this screen's module (SatisFaturasi, AlisFaturasi...);
-        /// "2" when the module has no such row.
+        /// 2 when the module has no such row.
         /// </summary>
-        string ParametreOku(string parametreAdi)
+        int ParametreOku(string parametreAdi)
         {
             Sorgu.Parameters.Clear();
             Sorgu.CommandType = CommandType.Text;
             Sorgu.CommandText = "SELECT TOP 1 Deger FROM Parametreler WHERE ParametreAdi = @ParametreAdi AND Modul = @Modul";
             Sorgu.Parameters.AddWithValue("@ParametreAdi", parametreAdi);
             Sorgu.Parameters.AddWithValue("@Modul", islem.ToString());
-            string deger = Convert.ToString(Sorgu.ExecuteScalar());
             int sayi;
-            return int.TryParse(deger, out sayi) ? deger : "2";
+            return int.TryParse(Convert.ToString(Sorgu.ExecuteScalar()), out sayi) ? sayi : 2;
         }
 
         /// <summary>

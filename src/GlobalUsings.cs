@@ -1,3 +1,3 @@
-// The pieces name the shared namespaces relative to IDUtils (Genel.SirketBilgileri, Hata.YKHata).
+// Code that names IDUtils' namespaces relatively (Genel.SirketBilgileri, Hata.YKHata) resolves through these aliases.
 global using Genel = IDUtils.Genel;
 global using Hata = IDUtils.Hata;

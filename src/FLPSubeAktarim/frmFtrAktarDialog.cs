@@ -15,7 +15,7 @@ namespace FLPSubeAktarim
     {
         public Button btnAktar;
         public Button btnVazgec;
-        public Label lblSirket, lblFtrNo, lblFtrTarih;
+        public Label lblSirket;
         public ComboBox cmbSirketler;
         public GroupBox grpFtrNo, grpFtrTarih;
         public RadioButton ftrNoDegistirEvt, ftrNoDegistirHyr, ftrTarihDegistirEvt, ftrTarihDegistirHyr;

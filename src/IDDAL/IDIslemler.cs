@@ -347,7 +347,6 @@ namespace IDDAL
             catch (Exception ex)
             {
                 islemKaydi.Rollback();
-                sorgu.Transaction = null;
                 YKHata.Kaydet(sorgu, DateTime.Now.ToString(), "IDIslemler", MethodBase.GetCurrentMethod().Name, Application.ProductVersion, ex.Message, ex.ToString());
                 return false;
             }

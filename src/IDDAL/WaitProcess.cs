@@ -18,7 +18,7 @@ namespace IDDAL
         public override void ProcessCommand(Enum cmd, object arg)
         {
             base.ProcessCommand(cmd, arg);
-            if (cmd is SplashScreenCommand && (SplashScreenCommand)cmd == SplashScreenCommand.Text)
+            if (cmd is SplashScreenCommand komut && komut == SplashScreenCommand.Text)
                 SetDescription(Convert.ToString(arg));
         }
 

@@ -17,7 +17,6 @@ namespace IDGecis
         SirketBilgileri _Sirket;
         int StokID;
 
-        LabelControl lblStokKod, lblStokIsim, lblOlcuBirimi, lblKdvAlis, lblFiyat;
         TextEdit txtStokKod, txtStokIsim, txtOlcuBirimi, txtKdvAlis, txtFiyat;
         SimpleButton btnKaydet;
 
@@ -29,9 +28,9 @@ namespace IDGecis
             InitializeComponent();
         }
 
-        TextEdit Alan(string isim, string baslik, int sira, out LabelControl etiket)
+        TextEdit Alan(string isim, string baslik, int sira)
         {
-            etiket = new LabelControl();
+            LabelControl etiket = new LabelControl();
             etiket.Location = new System.Drawing.Point(10, 14 + sira * 30);
             etiket.Size = new System.Drawing.Size(90, 20);
             etiket.Text = baslik;
@@ -46,11 +45,11 @@ namespace IDGecis
 
         void InitializeComponent()
         {
-            txtStokKod = Alan("txtStokKod", "Hizmet Kodu", 0, out lblStokKod);
-            txtStokIsim = Alan("txtStokIsim", "Hizmet Adı", 1, out lblStokIsim);
-            txtOlcuBirimi = Alan("txtOlcuBirimi", "Birim", 2, out lblOlcuBirimi);
-            txtKdvAlis = Alan("txtKdvAlis", "KDV %", 3, out lblKdvAlis);
-            txtFiyat = Alan("txtFiyat", "Fiyat", 4, out lblFiyat);
+            txtStokKod = Alan("txtStokKod", "Hizmet Kodu", 0);
+            txtStokIsim = Alan("txtStokIsim", "Hizmet Adı", 1);
+            txtOlcuBirimi = Alan("txtOlcuBirimi", "Birim", 2);
+            txtKdvAlis = Alan("txtKdvAlis", "KDV %", 3);
+            txtFiyat = Alan("txtFiyat", "Fiyat", 4);
             txtOlcuBirimi.Text = "ADET";
             txtKdvAlis.Text = "20";
             txtFiyat.Text = "0";

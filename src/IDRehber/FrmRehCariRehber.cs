@@ -8,16 +8,11 @@ namespace IDRehber
     /// </summary>
     public class FrmRehCariRehber : FrmRehber
     {
-        IDUtils.Genel.SirketBilgileri _Sirket;
-        IDUtils.Yetki yetki;
-
         /// <summary>The logged-in user.</summary>
         public int KullaniciID { get; set; }
 
         public FrmRehCariRehber(SqlCommand sorgu, IDUtils.Genel.SirketBilgileri sirket, IDUtils.Yetki yetki) : base(sorgu, "CariID")
         {
-            _Sirket = sirket;
-            this.yetki = yetki;
             grRehber.Name = "grCariler";
             Name = "FrmRehCariRehber";
             Text = "Cari Rehberi";

@@ -42,13 +42,13 @@ namespace IDRehber
             gvRehber.GridControl = grRehber;
             gvRehber.OptionsBehavior.Editable = false;
             gvRehber.OptionsView.ShowGroupPanel = false;
-            gvRehber.DoubleClick += new EventHandler(gvRehber_DoubleClick);
+            gvRehber.DoubleClick += new EventHandler(Sec);
             gvRehber.KeyDown += new KeyEventHandler(gvRehber_KeyDown);
             grRehber.Dock = DockStyle.Fill;
             btnSec.Dock = DockStyle.Bottom;
             btnSec.Name = "btnSec";
             btnSec.Text = "Seç";
-            btnSec.Click += new EventHandler(gvRehber_DoubleClick);
+            btnSec.Click += new EventHandler(Sec);
             Controls.Add(grRehber);
             Controls.Add(btnSec);
             StartPosition = FormStartPosition.CenterParent;
@@ -83,7 +83,7 @@ namespace IDRehber
             }
         }
 
-        void gvRehber_DoubleClick(object sender, EventArgs e)
+        void Sec(object sender, EventArgs e)
         {
             if (!Secilir || gvRehber.FocusedRowHandle < 0)
                 return;
@@ -96,7 +96,7 @@ namespace IDRehber
         void gvRehber_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Enter)
-                gvRehber_DoubleClick(sender, e);
+                Sec(sender, e);
         }
     }
 }

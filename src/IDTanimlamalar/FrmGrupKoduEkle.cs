@@ -12,7 +12,6 @@ namespace IDTanimlamalar
     public class FrmGrupKoduEkle : Form
     {
         SqlCommand Sorgu;
-        string KullaniciAdi;
 
         /// <summary>The family of the new code (GrupKodlari.Tur).</summary>
         public IDUtils.Genel.GrupKoduTur tur { get; set; }
@@ -26,7 +25,6 @@ namespace IDTanimlamalar
         public FrmGrupKoduEkle(SqlCommand sorgu, string kullaniciAdi)
         {
             Sorgu = sorgu;
-            KullaniciAdi = kullaniciAdi;
             InitializeComponent();
         }
 

@@ -9,18 +9,14 @@ namespace DrameRex.Masraf
     /// </summary>
     public class FrmMasrafFisiListesi : IDRehber.FrmRehber
     {
-        SqlConnection Baglanti;
         IDUtils.Genel.SirketBilgileri _Sirket;
-        IDUtils.Yetki yetki;
 
         /// <summary>Picker mode: a picked slip closes the list.</summary>
         public bool Rehber { get; set; }
 
         public FrmMasrafFisiListesi(SqlCommand sorgu, SqlConnection baglanti, IDUtils.Genel.SirketBilgileri sirket, IDUtils.Yetki yetki) : base(sorgu, "FaturaID")
         {
-            Baglanti = baglanti;
             _Sirket = sirket;
-            this.yetki = yetki;
             grRehber.Name = "grFisler";
             Name = "FrmMasrafFisiListesi";
             Text = "Masraf Fişi Listesi";
