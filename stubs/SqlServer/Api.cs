@@ -68,7 +68,7 @@ namespace SqlServerStandIn
         int TranCount { get; }
         /// <summary>Columns of a table in their declared order (for the bulk load).</summary>
         List<ColumnInfo> GetTableColumns(string table);
-        /// <summary>Inserts rows of the bulk load; columnNames name the columns the client sends, in order. Identity columns that are not sent get new values.</summary>
+        /// <summary>Inserts rows of the bulk load; columnNames name the columns the client sends, in order. Identity columns always get new values; the KEEP_IDENTITY hint is not honoured.</summary>
         void BulkInsert(string table, IList<string> columnNames, IEnumerable<object[]> rows);
     }
 }

@@ -175,9 +175,9 @@ namespace SqlServerStandIn
                 case 0x24: return new Guid(Bytes(16));
                 case 0x6A: case 0x6C:
                     {
-                        bool pos = Byte() == 1;
+                        bool positive = Byte() == 1;
                         var mag = new BigInteger(Bytes(len - 1), isUnsigned: true);
-                        if (!pos) mag = -mag;
+                        if (!positive) mag = -mag;
                         return ToDecimal(mag, t.Scale);
                     }
             }

@@ -80,8 +80,6 @@ namespace DevExpress.XtraBars
     {
         public BarSubItem() { LinksPersistInfo = new LinksInfo(); }
         public LinksInfo LinksPersistInfo { get; }
-        public void AddItem(BarItem item) { LinksPersistInfo.Add(new LinkPersistInfo(item)); }
-
         internal override ToolStripItem CreateToolStripItem() => Track(Fill(new ToolStripDropDownButton(Caption)));
 
         internal override ToolStripItem CreateMenuItem() => Track(Fill(new ToolStripMenuItem(Caption)));
@@ -89,10 +87,7 @@ namespace DevExpress.XtraBars
         ToolStripDropDownItem Fill(ToolStripDropDownItem d)
         {
             foreach (var l in LinksPersistInfo)
-            {
-                if (l.BeginGroup) d.DropDownItems.Add(new ToolStripSeparator());
                 d.DropDownItems.Add(l.Item.CreateMenuItem());
-            }
             return d;
         }
     }
@@ -100,60 +95,39 @@ namespace DevExpress.XtraBars
     /// <summary>A link of an item on a bar, as the designer writes it.</summary>
     public class LinkPersistInfo
     {
-        public LinkPersistInfo(BarItem item) : this(item, false) { }
-        public LinkPersistInfo(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
+        public LinkPersistInfo(BarItem item) { Item = item; }
         public BarItem Item { get; }
-        public bool BeginGroup { get; }
     }
 
     public class LinksInfo : IEnumerable<LinkPersistInfo>
     {
         readonly List<LinkPersistInfo> list = new List<LinkPersistInfo>();
-        public int Count => list.Count;
         public void Add(LinkPersistInfo link) { list.Add(link); }
         public void AddRange(LinkPersistInfo[] links) { list.AddRange(links); }
         public IEnumerator<LinkPersistInfo> GetEnumerator() => list.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => list.GetEnumerator();
     }
 
-    public class OptionsBar
-    {
-        public bool MultiLine { get; set; }
-        public bool UseWholeRow { get; set; }
-        public bool DrawDragBorder { get; set; }
-        public bool AllowQuickCustomization { get; set; } = true;
-    }
-
     /// <summary>A toolbar: its links become a ToolStrip docked by DockStyle.</summary>
     public class Bar
     {
-        public Bar() { LinksPersistInfo = new LinksInfo(); OptionsBar = new OptionsBar(); }
+        public Bar() { LinksPersistInfo = new LinksInfo(); }
 
         public string BarName { get; set; }
         public string Text { get; set; }
-        public int DockCol { get; set; }
-        public int DockRow { get; set; }
         public BarDockStyle DockStyle { get; set; } = BarDockStyle.Top;
         public LinksInfo LinksPersistInfo { get; }
-        public OptionsBar OptionsBar { get; }
         public bool Visible { get; set; } = true;
-        internal ToolStrip Strip;
-
-        public void AddItem(BarItem item) { LinksPersistInfo.Add(new LinkPersistInfo(item)); }
 
         internal ToolStrip CreateStrip()
         {
-            var strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Text = Text, Visible = Visible };
-            if (DockStyle == BarDockStyle.Bottom) strip = new StatusStrip { Text = Text, Visible = Visible };
+            ToolStrip strip = DockStyle == BarDockStyle.Bottom ? new StatusStrip { Text = Text, Visible = Visible }
+                : new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Text = Text, Visible = Visible };
             strip.Dock = DockStyle == BarDockStyle.Bottom ? System.Windows.Forms.DockStyle.Bottom
                 : DockStyle == BarDockStyle.Left ? System.Windows.Forms.DockStyle.Left
                 : DockStyle == BarDockStyle.Right ? System.Windows.Forms.DockStyle.Right : System.Windows.Forms.DockStyle.Top;
             foreach (var l in LinksPersistInfo)
-            {
-                if (l.BeginGroup) strip.Items.Add(new ToolStripSeparator());
                 strip.Items.Add(l.Item.CreateToolStripItem());
-            }
-            Strip = strip;
             return strip;
         }
     }
@@ -161,8 +135,6 @@ namespace DevExpress.XtraBars
     public class Bars : IEnumerable<Bar>
     {
         readonly List<Bar> list = new List<Bar>();
-        public int Count => list.Count;
-        public Bar this[int index] => list[index];
         public void Add(Bar bar) { if (!list.Contains(bar)) list.Add(bar); }
         public void AddRange(Bar[] bars) { foreach (var b in bars) Add(b); }
         public IEnumerator<Bar> GetEnumerator() => list.GetEnumerator();
@@ -172,8 +144,6 @@ namespace DevExpress.XtraBars
     public class BarItems : IEnumerable<BarItem>
     {
         readonly List<BarItem> list = new List<BarItem>();
-        public int Count => list.Count;
-        public BarItem this[int index] => list[index];
         public void Add(BarItem item) { if (!list.Contains(item)) list.Add(item); }
         public void AddRange(BarItem[] items) { foreach (var i in items) Add(i); }
         public IEnumerator<BarItem> GetEnumerator() => list.GetEnumerator();
@@ -208,9 +178,6 @@ namespace DevExpress.XtraBars
         public Bars Bars { get; }
         public BarItems Items { get; }
         public BarDockControls DockControls { get; }
-        public int MaxItemId { get; set; }
-        public Bar MainMenu { get; set; }
-        public Bar StatusBar { get; set; }
 
         public Control Form
         {
@@ -232,10 +199,7 @@ namespace DevExpress.XtraBars
             if (built || target == null) return;
             built = true;
             foreach (var bar in Bars)
-            {
-                if (bar == StatusBar) bar.DockStyle = BarDockStyle.Bottom;
                 target.Controls.Add(bar.CreateStrip());
-            }
         }
     }
 }

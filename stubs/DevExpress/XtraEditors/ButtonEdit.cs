@@ -38,7 +38,7 @@ namespace DevExpress.XtraEditors
         }
 
         const int ButtonWidth = 18;
-        List<object> shownKeys;
+        List<EditorButton> shownButtons;
         bool ownVisible = true;
 
         /// <summary>
@@ -47,9 +47,9 @@ namespace DevExpress.XtraEditors
         /// </summary>
         void CreateButtons()
         {
-            var keys = Properties.Buttons.Cast<object>().ToList();
-            if (shownKeys != null && keys.SequenceEqual(shownKeys)) return;
-            shownKeys = keys;
+            var buttons = Properties.Buttons.Cast<EditorButton>().ToList();
+            if (shownButtons != null && buttons.SequenceEqual(shownButtons)) return;
+            shownButtons = buttons;
             int outer = Width + buttonControls.Count * ButtonWidth;
             foreach (var c in buttonControls) { c.Parent = null; c.Dispose(); }
             buttonControls.Clear();
@@ -119,10 +119,7 @@ namespace DevExpress.XtraEditors
         {
             var list = new List<Tuple<string, Action>>();
             foreach (var b in Properties.Buttons)
-            {
-                var button = b;
-                list.Add(Tuple.Create(Glyph(b), (Action)(() => OnEditorButtonClick(button))));
-            }
+                list.Add(Tuple.Create(Glyph(b), (Action)(() => OnEditorButtonClick(b))));
             return list;
         }
 

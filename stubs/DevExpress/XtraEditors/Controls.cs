@@ -1,4 +1,4 @@
-// Stand-in for DevExpress: CheckEdit, LabelControl, SimpleButton, PanelControl, GroupControl, XtraMessageBox.
+// Stand-in for DevExpress: CheckEdit, LabelControl, SimpleButton, PanelControl, XtraMessageBox.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -53,17 +53,8 @@ namespace DevExpress.XtraEditors
         public void EndInit() { }
     }
 
-    public class GroupControl : GroupBox, ISupportInitialize
-    {
-        public void BeginInit() { }
-        public void EndInit() { }
-    }
-
     public static class XtraMessageBox
     {
-        public static DialogResult Show(string text) => MessageBox.Show(text);
-        public static DialogResult Show(string text, string caption) => MessageBox.Show(text, caption);
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) => MessageBox.Show(text, caption, buttons);
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => MessageBox.Show(text, caption, buttons, icon);
     }
 

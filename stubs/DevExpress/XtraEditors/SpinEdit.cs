@@ -8,7 +8,7 @@ using DevExpress.XtraEditors.Repository;
 namespace DevExpress.XtraEditors
 {
     /// <summary>
-    /// EditValue is a decimal and Text its plain text (an "n0" mask shows an integer). Assigned
+    /// EditValue is a decimal and Text its plain text (an empty or "n0" mask shows the plain number). Assigned
     /// values are not clamped; the buttons and arrow keys step within MinValue..MaxValue.
     /// </summary>
     public class SpinEdit : ButtonEdit

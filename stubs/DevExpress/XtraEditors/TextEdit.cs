@@ -67,9 +67,6 @@ namespace DevExpress.XtraEditors
             finally { showing = false; }
         }
 
-        /// <summary>Sets the value without raising EditValueChanged.</summary>
-        protected void SetValueSilently(object value) { editValue = value; ShowValue(); }
-
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);

@@ -418,10 +418,7 @@ namespace DevExpress.XtraGrid
             if (menu == null || menu.Items.Count == 0) return;
             var strip = new ContextMenuStrip();
             foreach (var item in menu.Items)
-            {
-                var it = item;
-                strip.Items.Add(new ToolStripMenuItem(it.Caption, null, (s, e) => menu.OnItemClick(it)));
-            }
+                strip.Items.Add(new ToolStripMenuItem(item.Caption, null, (s, e) => menu.OnItemClick(item)));
             strip.Closed += (s, e) => BeginInvoke((Action)strip.Dispose);
             strip.Show(grid, location);
         }

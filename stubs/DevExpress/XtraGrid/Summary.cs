@@ -52,8 +52,6 @@ namespace DevExpress.XtraGrid
         readonly GridColumn column;
         internal GridColumnSummaryItemCollection(GridColumn column) { this.column = column; }
 
-        public int Count => list.Count;
-        public GridSummaryItem this[int index] => list[index];
         internal GridColumnSummaryItem First => list.OfType<GridColumnSummaryItem>().FirstOrDefault();
 
         public void Add(GridSummaryItem item) { item.Changed = column.Changed; list.Add(item); column.Changed(); }
@@ -69,7 +67,6 @@ namespace DevExpress.XtraGrid
         internal GridGroupSummaryItemCollection(Action changed) { this.changed = changed; }
 
         public int Count => list.Count;
-        public GridGroupSummaryItem this[int index] => list[index];
         public void Add(GridGroupSummaryItem item) { item.Changed = changed; list.Add(item); changed(); }
         public void Clear() { list.Clear(); changed(); }
         public IEnumerator<GridGroupSummaryItem> GetEnumerator() => list.GetEnumerator();

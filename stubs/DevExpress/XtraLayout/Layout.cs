@@ -52,9 +52,6 @@ namespace DevExpress.XtraLayout
     public class LayoutItems : IEnumerable<BaseLayoutItem>
     {
         readonly List<BaseLayoutItem> list = new List<BaseLayoutItem>();
-        public int Count => list.Count;
-        public BaseLayoutItem this[int index] => list[index];
-        public void Add(BaseLayoutItem item) { list.Add(item); }
         public void AddRange(BaseLayoutItem[] items) { list.AddRange(items); }
         public IEnumerator<BaseLayoutItem> GetEnumerator() => list.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => list.GetEnumerator();

@@ -19,7 +19,6 @@ namespace DevExpress.XtraSplashScreen
         readonly Type formType;
 
         public SplashScreenManager() { }
-        public SplashScreenManager(IContainer container) { container?.Add(this); }
         public SplashScreenManager(Form parentForm, Type waitFormType, bool useFadeIn, bool useFadeOut)
         {
             parent = parentForm;
@@ -90,6 +89,5 @@ namespace DevExpress.XtraSplashScreen
 
         public void CloseWaitForm() { CloseForm(false); }
 
-        public bool IsSplashFormVisible => shown != null && current == this;
     }
 }

@@ -76,13 +76,13 @@ namespace SqlServerStandIn
                     "millisecond" => (long)(y - x).TotalMilliseconds,
                     _ => (long)(y.Date - x.Date).TotalDays
                 };
-                return (object)r;
+                return r;
             }));
             c.CreateFunction("tsql_datepart", (string part, object d) => Guard(() =>
             {
                 if (Null(d)) return null;
                 var x = Date(d);
-                return (object)(long)(part switch
+                return (long)(part switch
                 {
                     "year" => x.Year, "quarter" => (x.Month - 1) / 3 + 1, "month" => x.Month, "dayofyear" => x.DayOfYear,
                     "weekday" => (int)x.DayOfWeek + 1, "hour" => x.Hour, "minute" => x.Minute, "second" => x.Second,

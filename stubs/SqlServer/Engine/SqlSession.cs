@@ -121,7 +121,7 @@ namespace SqlServerStandIn
 
         // ---------------------------------------------------------------- statements
 
-        Translator T(Frame f) => new Translator(Cat(), (string name, out object value, out TType type) =>
+        Translator TranslatorFor(Frame f) => new Translator(Cat(), (string name, out object value, out TType type) =>
         {
             value = null; type = null;
             switch (name.ToUpperInvariant())
@@ -147,7 +147,7 @@ namespace SqlServerStandIn
             {
                 case SelectStatement s:
                 {
-                    var tr = T(f);
+                    var tr = TranslatorFor(f);
                     var r = tr.Select(s);
                     if (r.Assign != null)
                     {
@@ -163,7 +163,7 @@ namespace SqlServerStandIn
                 }
                 case InsertStatement s:
                 {
-                    var tr = T(f);
+                    var tr = TranslatorFor(f);
                     string sql = tr.Insert(s, out var table);
                     if (fmtOnly) return false;
                     Count(NonQuery(sql, tr.Binds), o);
@@ -173,14 +173,14 @@ namespace SqlServerStandIn
                 }
                 case UpdateStatement s:
                 {
-                    var tr = T(f);
+                    var tr = TranslatorFor(f);
                     string sql = tr.Update(s);
                     if (!fmtOnly) Count(NonQuery(sql, tr.Binds), o);
                     return false;
                 }
                 case DeleteStatement s:
                 {
-                    var tr = T(f);
+                    var tr = TranslatorFor(f);
                     string sql = tr.Delete(s);
                     if (!fmtOnly) Count(NonQuery(sql, tr.Binds), o);
                     return false;
@@ -216,7 +216,7 @@ namespace SqlServerStandIn
                 }
                 case IfStatement s:
                 {
-                    var tr = T(f);
+                    var tr = TranslatorFor(f);
                     string sql = "SELECT CASE WHEN " + tr.Condition(s.Predicate) + " THEN 1 ELSE 0 END";
                     if (Convert.ToInt64(Scalar(sql, tr.Binds)) == 1) return Exec(s.ThenStatement, f, o);
                     return s.ElseStatement != null && Exec(s.ElseStatement, f, o);
@@ -253,7 +253,7 @@ namespace SqlServerStandIn
                         if (p.ParameterValue is DefaultLiteral) pv.IsDefault = true;
                         else
                         {
-                            var tr = T(f);
+                            var tr = TranslatorFor(f);
                             string sql = tr.Scalar(p.ParameterValue, out var t);
                             pv.Value = Conv.FromStorage(Scalar("SELECT " + sql, tr.Binds), t);
                             if (t != null) { pv.Type = t.Type; pv.Precision = t.P; pv.Scale = t.S; pv.MaxLength = t.Len; }
@@ -272,7 +272,7 @@ namespace SqlServerStandIn
                     string name = s.SchemaObjectName.BaseIdentifier.Value;
                     if (Cat().Find(name) != null) throw new TsqlException(2714, "There is already an object named '" + name + "' in the database.");
                     var table = TableDef.From(s);
-                    string ddl = T(f).CreateTable(s, table);
+                    string ddl = TranslatorFor(f).CreateTable(s, table);
                     Store(name, "U", Text(st), false, ddl);
                     return false;
                 }
@@ -308,7 +308,7 @@ namespace SqlServerStandIn
                     return false;
                 case TruncateTableStatement s:
                 {
-                    var t = T(f).TargetTable(new NamedTableReference { SchemaObject = s.TableName }, out _);
+                    var t = TranslatorFor(f).TargetTable(new NamedTableReference { SchemaObject = s.TableName }, out _);
                     Transact(() =>
                     {
                         NonQuery("DELETE FROM " + Translator.Q(t.Name), null);
@@ -348,7 +348,7 @@ namespace SqlServerStandIn
 
         object Eval(ScalarExpression e, Frame f, TType target)
         {
-            var tr = T(f);
+            var tr = TranslatorFor(f);
             string sql = tr.Scalar(e, out var t);
             return Conv.To(Conv.FromStorage(Scalar("SELECT " + sql, tr.Binds), t), target);
         }
@@ -529,7 +529,7 @@ namespace SqlServerStandIn
             return ci;
         }).ToList();
 
-        /// <summary>The rows of SqlBulkCopy: values of identity columns are not kept (no KeepIdentity), as SQL Server does.</summary>
+        /// <summary>The rows of SqlBulkCopy: identity columns always get new values, even under KeepIdentity.</summary>
         public void BulkInsert(string table, IList<string> columnNames, IEnumerable<object[]> rows)
         {
             var t = Table(table);

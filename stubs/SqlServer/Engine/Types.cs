@@ -181,9 +181,9 @@ namespace SqlServerStandIn
                         if (decimal.TryParse(bs, NumberStyles.Float, Inv, out var bd)) return bd != 0;
                         throw Failed(v, "bit");
                     }
-                    return ToDecimal(v, t) != 0;
+                    return ToDecimal(v) != 0;
                 case SqlType.Decimal:
-                case SqlType.Money: return Math.Round(ToDecimal(v, t), t.S, MidpointRounding.AwayFromZero) + new decimal(0, 0, 0, false, t.S);
+                case SqlType.Money: return Math.Round(ToDecimal(v), t.S, MidpointRounding.AwayFromZero) + new decimal(0, 0, 0, false, t.S);
                 case SqlType.Float:
                 case SqlType.Real:
                     if (v is string fs) return double.TryParse(fs.Trim(), NumberStyles.Float, Inv, out var fd) ? fd : throw new TsqlException(8114, "Error converting data type nvarchar to float.");
@@ -228,7 +228,7 @@ namespace SqlServerStandIn
             return r;
         }
 
-        static decimal ToDecimal(object v, TType t)
+        static decimal ToDecimal(object v)
         {
             if (v is string s)
                 return decimal.TryParse(s.Trim(), NumberStyles.Float, Inv, out var d) ? d : throw new TsqlException(8114, "Error converting data type nvarchar to numeric.");

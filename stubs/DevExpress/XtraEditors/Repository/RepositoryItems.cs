@@ -138,8 +138,6 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemDateEdit : RepositoryItemButtonEdit
     {
-        /// <summary>Settings of the time part of the calendar; only its Buttons are used.</summary>
-        public RepositoryItemButtonEdit CalendarTimeProperties { get; } = new RepositoryItemButtonEdit();
     }
 
     public class RepositoryItemCheckEdit : RepositoryItem
@@ -187,8 +185,6 @@ namespace DevExpress.XtraEditors.Repository
             base.Dispose(disposing);
         }
 
-        /// <summary>The popup view, as the designer sets it.</summary>
-        public BaseView PopupView { get { return View; } set { View = value as GridView; } }
 
         /// <summary>
         /// The row index whose ValueMember equals key (compared as text, so "3" finds 3);

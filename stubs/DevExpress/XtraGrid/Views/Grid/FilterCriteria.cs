@@ -8,30 +8,30 @@ namespace DevExpress.XtraGrid.Views.Grid
 {
     internal class FilterCriteria
     {
-        readonly string s;
+        readonly string text;
         int pos;
-        readonly Func<object, string, object> value;
+        readonly Func<object, string, object> cellValue;
 
-        FilterCriteria(string text, Func<object, string, object> value) { s = text; this.value = value; }
+        FilterCriteria(string text, Func<object, string, object> cellValue) { this.text = text; this.cellValue = cellValue; }
 
-        /// <summary>A predicate over rows for the criteria text; value(row, field) reads a cell.</summary>
-        internal static Func<object, bool> Parse(string text, Func<object, string, object> value)
+        /// <summary>A predicate over rows for the criteria text; cellValue(row, field) reads a cell.</summary>
+        internal static Func<object, bool> Parse(string text, Func<object, string, object> cellValue)
         {
-            var p = new FilterCriteria(text, value);
+            var p = new FilterCriteria(text, cellValue);
             var f = p.Or();
             p.Skip();
-            if (p.pos < p.s.Length) throw new FormatException("Filtre anlaşılamadı: " + text);
+            if (p.pos < p.text.Length) throw new FormatException("Filtre anlaşılamadı: " + text);
             return f;
         }
 
-        void Skip() { while (pos < s.Length && char.IsWhiteSpace(s[pos])) pos++; }
+        void Skip() { while (pos < text.Length && char.IsWhiteSpace(text[pos])) pos++; }
 
         bool Word(string w)
         {
             Skip();
-            if (string.Compare(s, pos, w, 0, w.Length, StringComparison.OrdinalIgnoreCase) != 0) return false;
+            if (string.Compare(text, pos, w, 0, w.Length, StringComparison.OrdinalIgnoreCase) != 0) return false;
             int end = pos + w.Length;
-            if (char.IsLetter(w[0]) && end < s.Length && char.IsLetterOrDigit(s[end])) return false;
+            if (char.IsLetter(w[0]) && end < text.Length && char.IsLetterOrDigit(text[end])) return false;
             pos = end;
             return true;
         }
@@ -53,48 +53,48 @@ namespace DevExpress.XtraGrid.Views.Grid
         Func<object, bool> Unary()
         {
             if (Word("Not") || Word("!")) { var inner = Unary(); return row => !inner(row); }
-            if (Word("(")) { var inner = Or(); if (!Word(")")) throw new FormatException(s); return inner; }
-            if (!Word("[")) throw new FormatException(s);
-            int end = s.IndexOf(']', pos);
-            string field = s.Substring(pos, end - pos);
+            if (Word("(")) { var inner = Or(); if (!Word(")")) throw new FormatException(text); return inner; }
+            if (!Word("[")) throw new FormatException(text);
+            int end = text.IndexOf(']', pos);
+            string field = text.Substring(pos, end - pos);
             pos = end + 1;
             if (Word("Is"))
             {
                 bool not = Word("Not");
-                if (!Word("Null")) throw new FormatException(s);
-                return row => IsNull(value(row, field)) != not;
+                if (!Word("Null")) throw new FormatException(text);
+                return row => IsNull(cellValue(row, field)) != not;
             }
             string op = null;
             foreach (var o in new[] { "<>", "!=", ">=", "<=", "==", "=", ">", "<" }) if (Word(o)) { op = o; break; }
-            if (op == null) throw new FormatException(s);
+            if (op == null) throw new FormatException(text);
             object lit = Literal();
-            return row => Compare(value(row, field), lit, op);
+            return row => Compare(cellValue(row, field), lit, op);
         }
 
         object Literal()
         {
             Skip();
-            if (pos < s.Length && s[pos] == '\'')
+            if (pos < text.Length && text[pos] == '\'')
             {
                 var sb = new System.Text.StringBuilder();
                 pos++;
-                while (pos < s.Length)
+                while (pos < text.Length)
                 {
-                    if (s[pos] == '\'') { if (pos + 1 < s.Length && s[pos + 1] == '\'') { sb.Append('\''); pos += 2; continue; } pos++; break; }
-                    sb.Append(s[pos++]);
+                    if (text[pos] == '\'') { if (pos + 1 < text.Length && text[pos + 1] == '\'') { sb.Append('\''); pos += 2; continue; } pos++; break; }
+                    sb.Append(text[pos++]);
                 }
                 return sb.ToString();
             }
-            if (pos < s.Length && s[pos] == '#')
+            if (pos < text.Length && text[pos] == '#')
             {
-                int end = s.IndexOf('#', pos + 1);
-                string d = s.Substring(pos + 1, end - pos - 1);
+                int end = text.IndexOf('#', pos + 1);
+                string d = text.Substring(pos + 1, end - pos - 1);
                 pos = end + 1;
                 return DateTime.Parse(d, CultureInfo.InvariantCulture);
             }
             int start = pos;
-            while (pos < s.Length && (char.IsLetterOrDigit(s[pos]) || s[pos] == '.' || s[pos] == '-')) pos++;
-            string t = s.Substring(start, pos - start);
+            while (pos < text.Length && (char.IsLetterOrDigit(text[pos]) || text[pos] == '.' || text[pos] == '-')) pos++;
+            string t = text.Substring(start, pos - start);
             if (t.Equals("True", StringComparison.OrdinalIgnoreCase)) return true;
             if (t.Equals("False", StringComparison.OrdinalIgnoreCase)) return false;
             if (t.Equals("Null", StringComparison.OrdinalIgnoreCase)) return null;
