@@ -103,15 +103,15 @@ namespace DrameRex.Tests
         /// </summary>
         static void Acilinca<T>(Action<T> islem) where T : Form
         {
-            EventHandler bos = null;
-            bos = (s, e) =>
+            EventHandler bosta = null;
+            bosta = (s, e) =>
             {
                 T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
                 if (f == null) return;
-                Application.Idle -= bos;
+                Application.Idle -= bosta;
                 islem(f);
             };
-            Application.Idle += bos;
+            Application.Idle += bosta;
         }
 
         FrmFatura FaturaAc()

@@ -20,10 +20,10 @@ namespace DrameRex.Tests
     [Collection("SqlServer")]
     public class MasrafFisiTests : IDisposable
     {
-        const string Sirket = "TMASRAF";
+        const string SirketAdi = "TMASRAF";
         readonly SqlConnection Baglanti;
         readonly SqlCommand Sorgu;
-        readonly SirketBilgileri _Sirket = new SirketBilgileri { SirketKodu = "001", SirketIsmi = Sirket, SubeID = 1, KullaniciID = 1, KullaniciAdi = "ADMIN" };
+        readonly SirketBilgileri _Sirket = new SirketBilgileri { SirketKodu = "001", SirketIsmi = SirketAdi, SubeID = 1, KullaniciID = 1, KullaniciAdi = "ADMIN" };
         readonly List<Form> acikFormlar = new List<Form>();
         readonly Timer dialogZamanlayici = new Timer { Interval = 50 };
         readonly List<string> mesajlar = new List<string>();
@@ -32,8 +32,8 @@ namespace DrameRex.Tests
 
         public MasrafFisiTests(SqlServerFixture sql)
         {
-            if (!kuruldu) { sql.Setup(Sirket); kuruldu = true; }
-            Baglanti = new SqlConnection(sql.ConnectionString(Sirket));
+            if (!kuruldu) { sql.Setup(SirketAdi); kuruldu = true; }
+            Baglanti = new SqlConnection(sql.ConnectionString(SirketAdi));
             Baglanti.Open();
             Sorgu = new SqlCommand { Connection = Baglanti };
             dialogZamanlayici.Tick += DialogKapat;
@@ -158,9 +158,9 @@ namespace DrameRex.Tests
             int once = Deger<int>("SELECT COUNT(*) FROM Fatura");
             Cagir(frm, "btnSatirSil_Click", null, EventArgs.Empty);
 
-            List<string> mesajlar = Cevapla(DialogResult.OK, () => Cagir(frm, "btnKaydet_Click", null, EventArgs.Empty));
+            List<string> gelenMesajlar = Cevapla(DialogResult.OK, () => Cagir(frm, "btnKaydet_Click", null, EventArgs.Empty));
 
-            Assert.Contains(mesajlar, m => m.Contains("Masraf Faturasına Hizmet Eklemelisiniz"));
+            Assert.Contains(gelenMesajlar, m => m.Contains("Masraf Faturasına Hizmet Eklemelisiniz"));
             Assert.Equal(once, Deger<int>("SELECT COUNT(*) FROM Fatura"));
         }
 
@@ -201,9 +201,9 @@ namespace DrameRex.Tests
             Alan<Control>(frm, "txtCariKodu").Text = "S002";
             int once = Deger<int>("SELECT COUNT(*) FROM Fatura");
 
-            List<string> mesajlar = Cevapla(DialogResult.OK, () => Cagir(frm, "btnKaydet_Click", null, EventArgs.Empty));
+            List<string> gelenMesajlar = Cevapla(DialogResult.OK, () => Cagir(frm, "btnKaydet_Click", null, EventArgs.Empty));
 
-            Assert.Contains(mesajlar, m => m.Contains("Cari Kilitli"));
+            Assert.Contains(gelenMesajlar, m => m.Contains("Cari Kilitli"));
             Assert.Equal(once, Deger<int>("SELECT COUNT(*) FROM Fatura"));
         }
 
@@ -215,9 +215,9 @@ namespace DrameRex.Tests
             Alan<DevExpress.XtraEditors.DateEdit>(frm, "txtTarih").DateTime = DateTime.Today.AddDays(-1);
             int once = Deger<int>("SELECT COUNT(*) FROM Fatura");
 
-            List<string> mesajlar = Cevapla(DialogResult.OK, () => Cagir(frm, "btnKaydet_Click", null, EventArgs.Empty));
+            List<string> gelenMesajlar = Cevapla(DialogResult.OK, () => Cagir(frm, "btnKaydet_Click", null, EventArgs.Empty));
 
-            Assert.Contains(mesajlar, m => m.Contains("Çalışma Günü Dışındaki"));
+            Assert.Contains(gelenMesajlar, m => m.Contains("Çalışma Günü Dışındaki"));
             Assert.Equal(once, Deger<int>("SELECT COUNT(*) FROM Fatura"));
         }
 
