@@ -70,8 +70,7 @@ namespace DrameRex
                 string CariKod = "";
                 // A separate connection is needed because myReader still holds BuConnection open.
                 // Without MARS, a SqlConnection with an open reader cannot run a second command.
-                string CustomerBaglanti = BuBaglanti;
-                SqlConnection CustomerConnection = new SqlConnection(CustomerBaglanti);
+                SqlConnection CustomerConnection = new SqlConnection(BuBaglanti);
                 SqlCommand customerCommand = new SqlCommand();
                 customerCommand.Connection = CustomerConnection;
                 customerCommand.Parameters.Clear();
@@ -102,8 +101,7 @@ namespace DrameRex
                 // finds the existing customer by the same CariKod.
                 if (cariKayitDurum == 0)
                 {
-                    string customerBaglanti = BuBaglanti;
-                    SqlConnection customerConnections = new SqlConnection(customerBaglanti);
+                    SqlConnection customerConnections = new SqlConnection(BuBaglanti);
                     SqlCommand customerCommand1 = new SqlCommand();
                     customerCommand1.Connection = customerConnections;
                     customerCommand1.Parameters.Clear();
@@ -113,8 +111,7 @@ namespace DrameRex
                     customerConnections.Open();
                     SqlDataReader customerReader = customerCommand1.ExecuteReader();
 
-                    string KarsiBaglantiCustomer = KarsiBaglanti;
-                    SqlConnection KarsiCariBaglantiCustomer = new SqlConnection(KarsiBaglantiCustomer);
+                    SqlConnection KarsiCariBaglantiCustomer = new SqlConnection(KarsiBaglanti);
                     SqlCommand KarsiCariCommandCustomer = new SqlCommand();
                     KarsiCariCommandCustomer.Connection = KarsiCariBaglantiCustomer;
                     KarsiCariCommandCustomer.CommandType = CommandType.StoredProcedure;

@@ -34,8 +34,7 @@ namespace DrameRex
             string bankaKodID = "";
             string id = "";
 
-            string BuConnString = BuBaglanti;
-            SqlConnection BuConn = new SqlConnection(BuConnString);
+            SqlConnection BuConn = new SqlConnection(BuBaglanti);
             SqlCommand BuSorgu = new SqlCommand();
             BuConn.Open();
             BuSorgu.Connection = BuConn;
@@ -43,8 +42,7 @@ namespace DrameRex
             BuSorgu.Parameters.AddWithValue("@UstID", FaturaID);
             SqlDataReader Oku2 = BuSorgu.ExecuteReader();
 
-            string KarsiConnString = KarsiBaglanti;
-            SqlConnection KarsiConn = new SqlConnection(KarsiConnString);
+            SqlConnection KarsiConn = new SqlConnection(KarsiBaglanti);
             SqlCommand KarsiSorgu = new SqlCommand();
             KarsiSorgu.Connection = KarsiConn;
 
@@ -86,8 +84,7 @@ namespace DrameRex
                 }
 
 
-                string KarsiAconnString = KarsiBaglanti;
-                SqlConnection KarsiAbaglanti = new SqlConnection(KarsiAconnString);
+                SqlConnection KarsiAbaglanti = new SqlConnection(KarsiBaglanti);
                 SqlCommand KarsiAsorgu = new SqlCommand();
 
                 KarsiAbaglanti.Open();
@@ -340,8 +337,7 @@ namespace DrameRex
         {
 
 
-            string BuConnString = BuBaglanti;
-            SqlConnection BuConn = new SqlConnection(BuConnString);
+            SqlConnection BuConn = new SqlConnection(BuBaglanti);
             SqlCommand BuSorgu = new SqlCommand();
             BuSorgu.Connection = BuConn;
             BuConn.Open();
@@ -349,8 +345,7 @@ namespace DrameRex
             BuSorgu.Parameters.AddWithValue("@UstID", FaturaID);
             SqlDataReader Oku2 = BuSorgu.ExecuteReader();
 
-            string KarsiConnString = KarsiBaglanti;
-            SqlConnection KarsiConn = new SqlConnection(KarsiConnString);
+            SqlConnection KarsiConn = new SqlConnection(KarsiBaglanti);
             SqlCommand KarsiSorgu = new SqlCommand();
             KarsiSorgu.Connection = KarsiConn;
 

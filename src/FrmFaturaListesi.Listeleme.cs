@@ -313,12 +313,12 @@ namespace DrameRex
                     src = from a in src
                           join b in db.Cariler on a.CariID equals b.CariID
                           where
-                      (cgrup1.Count != 0 ? cgrup1.Contains(b.GrupKodu1ID.Value) : false)
-                      || (cgrup2.Count != 0 ? cgrup2.Contains(b.GrupKodu2ID.Value) : false)
-                      || (cgrup3.Count != 0 ? cgrup3.Contains(b.GrupKodu3ID.Value) : false)
-                      || (cgrup4.Count != 0 ? cgrup4.Contains(b.GrupKodu4ID.Value) : false)
-                      || (cgrup5.Count != 0 ? cgrup5.Contains(b.GrupKodu5ID.Value) : false)
-                      || (cgrup6.Count != 0 ? cgrup6.Contains(b.GrupKodu6ID.Value) : false)
+                      (cgrup1.Count != 0 && cgrup1.Contains(b.GrupKodu1ID.Value))
+                      || (cgrup2.Count != 0 && cgrup2.Contains(b.GrupKodu2ID.Value))
+                      || (cgrup3.Count != 0 && cgrup3.Contains(b.GrupKodu3ID.Value))
+                      || (cgrup4.Count != 0 && cgrup4.Contains(b.GrupKodu4ID.Value))
+                      || (cgrup5.Count != 0 && cgrup5.Contains(b.GrupKodu5ID.Value))
+                      || (cgrup6.Count != 0 && cgrup6.Contains(b.GrupKodu6ID.Value))
                           select a;
                 }
                 // Only documents converted into another document, those with a

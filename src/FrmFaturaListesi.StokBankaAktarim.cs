@@ -20,8 +20,7 @@ namespace DrameRex
         {
             string FaturaNo = "";
             SqlCommand Sorgu = new SqlCommand();
-            string Baglanti = KarsiBaglanti;
-            SqlConnection AktarilanBaglanti = new SqlConnection(Baglanti);
+            SqlConnection AktarilanBaglanti = new SqlConnection(KarsiBaglanti);
             Sorgu.Parameters.Clear();
             Sorgu.CommandType = CommandType.StoredProcedure;
             Sorgu.CommandText = "p_fat_FaturaNoOlustur";
@@ -69,8 +68,7 @@ namespace DrameRex
         void stokHareketiAktar(string FaturaID,string FaturaNo,string SonFaturaID)
         {
             //BU PROGRAMDA
-            string BaglantiBu = BuBaglanti;
-            SqlConnection AktarilanBaglantiBu = new SqlConnection(BaglantiBu);
+            SqlConnection AktarilanBaglantiBu = new SqlConnection(BuBaglanti);
             SqlCommand SorguBu = new SqlCommand();
             SorguBu.Connection = AktarilanBaglantiBu;
             AktarilanBaglantiBu.Open();
@@ -82,8 +80,7 @@ namespace DrameRex
             // opens its own connection and does not share AktarilanBaglantiBu.
             SqlDataReader DurBu = SorguBu.ExecuteReader();
             //KARSI PROGRAM BAĞLANTISI
-            string Baglanti = KarsiBaglanti;
-            SqlConnection AktarilanBaglanti = new SqlConnection(Baglanti);
+            SqlConnection AktarilanBaglanti = new SqlConnection(KarsiBaglanti);
             SqlCommand Sorgu = new SqlCommand();
             Sorgu.Connection = AktarilanBaglanti;
             // One command object is reused for every movement. Its parameters are cleared at the
@@ -101,8 +98,7 @@ namespace DrameRex
                 string StokID = DurBu["StokID"].ToString();
                 string Tip = DurBu["Tip"].ToString();
                 string StokKod = "";
-                string Baglanti2 = BuBaglanti;
-                SqlConnection AktarilanBaglanti2 = new SqlConnection(Baglanti2);
+                SqlConnection AktarilanBaglanti2 = new SqlConnection(BuBaglanti);
                 SqlCommand Sorgu2 = new SqlCommand();
                 Sorgu2.Connection = AktarilanBaglanti2;
                 Sorgu2.CommandText = "select StokKod from Stoklar where StokID = @StokID";
@@ -112,8 +108,7 @@ namespace DrameRex
                 // result into an empty code.
                 StokKod = Convert.ToString(Sorgu2.ExecuteScalar());
                 AktarilanBaglanti2.Close();
-                string Baglanti3 = KarsiBaglanti;
-                SqlConnection AktarilanBaglanti3 = new SqlConnection(Baglanti3);
+                SqlConnection AktarilanBaglanti3 = new SqlConnection(KarsiBaglanti);
                 SqlCommand Sorgu3 = new SqlCommand();
                 Sorgu3.Connection = AktarilanBaglanti3;
                 Sorgu3.CommandType = CommandType.StoredProcedure;
@@ -130,8 +125,7 @@ namespace DrameRex
                 {
                     string YeniStokID = "";
                     //BU PROGRAMDA
-                    string BaglantiBuPr = BuBaglanti;
-                    SqlConnection AktarilanBaglantiBuPr = new SqlConnection(BaglantiBuPr);
+                    SqlConnection AktarilanBaglantiBuPr = new SqlConnection(BuBaglanti);
                     SqlCommand SorguBuPr = new SqlCommand();
                     SorguBuPr.Connection = AktarilanBaglantiBuPr;
                     SorguBuPr.Parameters.Clear();
@@ -143,8 +137,7 @@ namespace DrameRex
                     // The card is then written to the target with @ID -1 through p_StokKaydet.
                     SqlDataReader DurBuPr = SorguBuPr.ExecuteReader();
                     //KARSI PROGRAM BAĞLANTISI
-                    string BaglantiPr = KarsiBaglanti;
-                    SqlConnection AktarilanBaglantiPr = new SqlConnection(BaglantiPr);
+                    SqlConnection AktarilanBaglantiPr = new SqlConnection(KarsiBaglanti);
                     SqlCommand SorguPr = new SqlCommand();
                     SorguPr.Connection = AktarilanBaglantiPr;
                     SorguPr.Parameters.Clear();
@@ -220,8 +213,7 @@ namespace DrameRex
                         SorguPr.Parameters.AddWithValue("@BoyutGrupKodu", DurBuPr["BoyutGrupKodu"]);
                         SorguPr.Parameters.AddWithValue("@Boyut_Guid", DurBuPr["Boyut_Guid"]);
                         SorguPr.ExecuteNonQuery();
-                        string BaglantiPr2 = KarsiBaglanti;
-                        SqlConnection AktarilanBaglantiPr2 = new SqlConnection(BaglantiPr2);
+                        SqlConnection AktarilanBaglantiPr2 = new SqlConnection(KarsiBaglanti);
                         SqlCommand SorguPr2 = new SqlCommand();
                         SorguPr2.Connection = AktarilanBaglantiPr2;
                         SorguPr2.Parameters.Clear();
@@ -234,8 +226,7 @@ namespace DrameRex
                         YeniStokID = Convert.ToString(SorguPr2.ExecuteScalar());
                         AktarilanBaglantiPr2.Close();
                         //STOKFİYATLARINI KAYDET
-                        string BaglantiKP = BuBaglanti;
-                        SqlConnection AktarilanBaglantiKP = new SqlConnection(BaglantiKP);
+                        SqlConnection AktarilanBaglantiKP = new SqlConnection(BuBaglanti);
                         SqlCommand SorguKP = new SqlCommand();
                         SorguKP.Connection = AktarilanBaglantiKP;
                         SorguKP.Parameters.Clear();
@@ -247,8 +238,7 @@ namespace DrameRex
                         SorguKP.Parameters.AddWithValue("@ID", StokID);
                         SorguKP.Parameters.AddWithValue("@Tip", Tip);
                         SqlDataReader DurKP = SorguKP.ExecuteReader();
-                        string BaglantiKP2 = KarsiBaglanti;
-                        SqlConnection AktarilanBaglantiKP2 = new SqlConnection(BaglantiKP2);
+                        SqlConnection AktarilanBaglantiKP2 = new SqlConnection(KarsiBaglanti);
                         SqlCommand SorguKP2 = new SqlCommand();
                         SorguKP2.Connection = AktarilanBaglantiKP2;
                         SorguKP2.Parameters.Clear();
@@ -280,8 +270,7 @@ namespace DrameRex
                         AktarilanBaglantiKP2.Close();
                         AktarilanBaglantiKP.Close();
                         //STOKBİRİMLERİNİ KAYDET
-                        string BaglantiSB = BuBaglanti;
-                        SqlConnection AktarilanBaglantiSB = new SqlConnection(BaglantiSB);
+                        SqlConnection AktarilanBaglantiSB = new SqlConnection(BuBaglanti);
                         SqlCommand SorguSB = new SqlCommand();
                         SorguSB.Connection = AktarilanBaglantiSB;
                         SorguSB.Parameters.Clear();
@@ -292,8 +281,7 @@ namespace DrameRex
                         SorguSB.CommandText = "select * from StokBirim where StokID = @StokID";
                         SorguSB.Parameters.AddWithValue("@StokID", StokID);
                         SqlDataReader DurSB = SorguSB.ExecuteReader();
-                        string BaglantiSB2 = KarsiBaglanti;
-                        SqlConnection AktarilanBaglantiSB2 = new SqlConnection(BaglantiSB2);
+                        SqlConnection AktarilanBaglantiSB2 = new SqlConnection(KarsiBaglanti);
                         SqlCommand SorguSB2 = new SqlCommand();
                         SorguSB2.Connection = AktarilanBaglantiSB2;
                         SorguSB2.Parameters.Clear();
@@ -341,8 +329,7 @@ namespace DrameRex
                 if (!(DurBu["DepoID"] is DBNull))
                 {
                     string DepoID = DurBu["DepoID"].ToString();
-                    string BaglantiBDu1 = BuBaglanti;
-                    SqlConnection AktarilanBaglantiBDu1 = new SqlConnection(BaglantiBDu1);
+                    SqlConnection AktarilanBaglantiBDu1 = new SqlConnection(BuBaglanti);
                     SqlCommand SorguBDu1 = new SqlCommand();
                     SorguBDu1.Connection = AktarilanBaglantiBDu1;
                     SorguBDu1.CommandText = "select DepoKod from Depolar where DepoID = @DepoID";
@@ -352,8 +339,7 @@ namespace DrameRex
                     // databases.
                     DepoKod = Convert.ToString(SorguBDu1.ExecuteScalar());
                     AktarilanBaglantiBDu1.Close();
-                    string BaglantiPrDP = KarsiBaglanti;
-                    SqlConnection AktarilanBaglantiPrDP = new SqlConnection(BaglantiPrDP);
+                    SqlConnection AktarilanBaglantiPrDP = new SqlConnection(KarsiBaglanti);
                     SqlCommand SorguPrDP = new SqlCommand();
                     SorguPrDP.Connection = AktarilanBaglantiPrDP;
                     SorguPrDP.CommandType = CommandType.StoredProcedure;
@@ -372,8 +358,7 @@ namespace DrameRex
                     AktarilanBaglantiPrDP.Close();
                     if (!DepoVar)
                     {
-                        string BaglantiPrDPK = BuBaglanti;
-                        SqlConnection AktarilanBaglantiPrDPK = new SqlConnection(BaglantiPrDPK);
+                        SqlConnection AktarilanBaglantiPrDPK = new SqlConnection(BuBaglanti);
                         SqlCommand SorguPrDPK = new SqlCommand();
                         SorguPrDPK.Connection = AktarilanBaglantiPrDPK;
                         SorguPrDPK.CommandType = CommandType.StoredProcedure;
@@ -383,8 +368,7 @@ namespace DrameRex
                         // new row with @ID -1.
                         SorguPrDPK.Parameters.AddWithValue("@ID", DepoID);
                         AktarilanBaglantiPrDPK.Open();
-                        string BaglantiPrDPK2 = KarsiBaglanti;
-                        SqlConnection AktarilanBaglantiPrDPK2 = new SqlConnection(BaglantiPrDPK2);
+                        SqlConnection AktarilanBaglantiPrDPK2 = new SqlConnection(KarsiBaglanti);
                         SqlCommand SorguPrDPK2 = new SqlCommand();
                         SorguPrDPK2.Connection = AktarilanBaglantiPrDPK2;
                         SorguPrDPK2.CommandType = CommandType.StoredProcedure;
@@ -418,8 +402,7 @@ namespace DrameRex
                         AktarilanBaglantiPrDPK.Close();
                         AktarilanBaglantiPrDPK2.Close();
                         string YeniDepoID = "";
-                        string BaglantiPrDPK3 = KarsiBaglanti;
-                        SqlConnection AktarilanBaglantiPrDPK3 = new SqlConnection(BaglantiPrDPK3);
+                        SqlConnection AktarilanBaglantiPrDPK3 = new SqlConnection(KarsiBaglanti);
                         SqlCommand SorguPrDPK3 = new SqlCommand();
                         SorguPrDPK3.Connection = AktarilanBaglantiPrDPK3;
                         SorguPrDPK3.Parameters.Clear();
@@ -516,8 +499,7 @@ namespace DrameRex
         void BankaHareketiAktar(string EskiKapaliFaturaID, string FaturaNo, string SonKapaliFaturaID)
         {
             //BU PROGRAMDA
-            string BaglantiBu = BuBaglanti;
-            SqlConnection AktarilanBaglantiBu = new SqlConnection(BaglantiBu);
+            SqlConnection AktarilanBaglantiBu = new SqlConnection(BuBaglanti);
             SqlCommand SorguBu = new SqlCommand();
             SorguBu.Connection = AktarilanBaglantiBu;
             SorguBu.Parameters.Clear();
@@ -528,8 +510,7 @@ namespace DrameRex
             AktarilanBaglantiBu.Open();
             SqlDataReader DurBu = SorguBu.ExecuteReader();
             //KARSI PROGRAM BAĞLANTISI
-            string Baglanti = KarsiBaglanti;
-            SqlConnection AktarilanBaglanti = new SqlConnection(Baglanti);
+            SqlConnection AktarilanBaglanti = new SqlConnection(KarsiBaglanti);
             SqlCommand Sorgu = new SqlCommand();
             Sorgu.Connection = AktarilanBaglanti;
             Sorgu.Parameters.Clear();

@@ -46,7 +46,6 @@ namespace DrameRex
         public int KullaniciID = -1;
         public string CariMevcutiseID = "";
         public bool KayitlariListele = false;
-        DataTable cariler = new DataTable();
         public bool topluirsaliyefaturalastirma = false;
         Thread frtKdvAktr;
         Thread frtKplAktr;
