@@ -30,8 +30,6 @@ namespace DrameRex
         /// </summary>
         private void KapaliFaturaAktar(string FaturaID, string SonFaturaID, string FaturaNo)
         {
-            string bankaKod = "";
-            string bankaKodID = "";
             string id = "";
 
             SqlConnection BuConn = new SqlConnection(BuBaglanti);
@@ -75,13 +73,6 @@ namespace DrameRex
 
                 string kasaKodID = Oku2["KodID"].ToString();
                 string kasaKod = Oku2["Kod"].ToString();
-                string kasaIsim = Oku2["Isim"].ToString();
-
-                if (Oku2["Tur"].ToString() == "KrediKartı" || Oku2["Tur"].ToString() == "Pos" || Oku2["Tur"].ToString() == "Banka")
-                {
-                    bankaKod = Oku2["Kod"].ToString();
-                    bankaKodID = Oku2["KodID"].ToString();
-                }
 
 
                 SqlConnection KarsiAbaglanti = new SqlConnection(KarsiBaglanti);

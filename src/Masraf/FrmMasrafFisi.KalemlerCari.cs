@@ -510,7 +510,7 @@ namespace DrameRex.Masraf
                 {
                     if (dr.Read())
                     {
-                        int CariIDs = Convert.ToInt32(dr["CariID"]);
+                        int CariID = Convert.ToInt32(dr["CariID"]);
                         string CariKod = Convert.ToString(dr["CariKod"]);
                         string CariIsim = Convert.ToString(dr["CariIsim"]);
                         string Adres = Convert.ToString(dr["Adres"]);
@@ -529,7 +529,7 @@ namespace DrameRex.Masraf
                         // txtCariKodu_EditValueChanged again, and that pass then finds ID equal to
                         // Tag, so the account is not fetched twice and its warning is not shown a
                         // second time.
-                        txtCariKodu.Tag = CariIDs;
+                        txtCariKodu.Tag = CariID;
                         txtCariKodu.Text = CariKod;
                         txtCariIsmi.Text = CariIsim;                        
                         txtAdres.Text = Adres;

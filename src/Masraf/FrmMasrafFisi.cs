@@ -1199,7 +1199,7 @@ namespace DrameRex.Masraf
                             // sender must be a SimpleButton. Any other sender throws here, before
                             // the commit, and the whole save is rolled back in the catch block.
                             // The button is disabled only on a path that goes on to commit.
-                            SimpleButton btn = ((SimpleButton)sender);
+                            SimpleButton btn = (SimpleButton)sender;
                             btn.Enabled = false;
                             kayitIslemi = true;
                             // Commit comes last. A failure anywhere above, from the header through
