@@ -368,14 +368,13 @@ namespace DrameRex
                 // values.
                 DataTable dtKalemFinal = IDDAL.IDIslemler.FaturaKalemDetayHesapla(dtBosBirTablo, GenParam, Sorgu);
 
-                string[] listValue2 = dr["FaturaID"].ToString().Split(',');
                 // Builds a quoted list from the delivery note IDs, for example "12,15" gives
                 // "'12','15',". Split always returns at least one element, so the trailing-comma
                 // cut below never runs on an empty string.
                 string KISIT = "";
-                for (int i = 0; i < listValue2.Length; i++)
+                for (int i = 0; i < listValue.Length; i++)
                 {
-                    KISIT += "'" + listValue2[i] + "',";
+                    KISIT += "'" + listValue[i] + "',";
                 }
                 // Only when lines were merged and stock movements are written on the invoice, the
                 // delivery notes in the quoted list are passed to p_fat_IrsaliyeFaturaDuzelt
