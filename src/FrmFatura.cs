@@ -25,7 +25,8 @@ namespace DrameRex
 
         /// <summary>
         /// The lines of the shown document in Tables[0]: StokHareketleriID, StokID, StokKod, StokIsim,
-        /// Miktar, Birim, Fiyat, Kdv, KdvDahil, Tutar, KdvTutari, KdvliTutar, Aciklama, Barkod, DepoIsim, GC.
+        /// Miktar, Birim, Fiyat, Kdv, KdvDahil, Iskonto1..6, IskontoTutar1..6, Tutar, IndirimliTutar, KdvTutari,
+        /// KdvliTutar, Aciklama, Barkod, DepoIsim, GC.
         /// </summary>
         public DataSet dtKalemler { get; private set; } = new DataSet();
 
@@ -35,6 +36,7 @@ namespace DrameRex
         public string StokDizaynKodu { get { return "StokEtiket"; } }
 
         int CariID = -1;
+        decimal AltIskonto;
         int Ondalik;
         int OndalikFiyat;
 
@@ -99,7 +101,7 @@ namespace DrameRex
             {
                 Sorgu.Parameters.Clear();
                 Sorgu.CommandType = CommandType.Text;
-                Sorgu.CommandText = @"SELECT F.FaturaNo, F.FaturaTarihi, F.CariID, C.CariKod, F.CariIsim, F.Aciklama1
+                Sorgu.CommandText = @"SELECT F.FaturaNo, F.FaturaTarihi, F.CariID, C.CariKod, F.CariIsim, F.Aciklama1, F.AltIskonto
                     FROM Fatura F LEFT JOIN Cariler C ON C.CariID = F.CariID
                     WHERE F.FaturaID = @FaturaID AND F.Silindi = 0";
                 Sorgu.Parameters.AddWithValue("@FaturaID", faturaID);
@@ -118,11 +120,14 @@ namespace DrameRex
                 txtCariKodu.Text = Convert.ToString(baslik["CariKod"]);
                 txtCariIsmi.Text = Convert.ToString(baslik["CariIsim"]);
                 txtAciklama1.Text = Convert.ToString(baslik["Aciklama1"]);
+                AltIskonto = baslik["AltIskonto"].ToDecimal();
 
                 Sorgu.Parameters.Clear();
                 Sorgu.CommandType = CommandType.Text;
                 Sorgu.CommandText = @"SELECT SH.StokHareketleriID, SH.StokID, S.StokKod, SH.StokIsim, SH.Miktar, SH.Birim, SH.Fiyat,
-                    SH.Kdv, SH.KdvDahil, SH.Tutar, SH.KdvTutari, SH.KdvliTutar, SH.Aciklama, ISNULL(SH.Barkod, S.Barkod) AS Barkod,
+                    SH.Kdv, SH.KdvDahil, SH.Iskonto1, SH.Iskonto2, SH.Iskonto3, SH.Iskonto4, SH.Iskonto5, SH.Iskonto6,
+                    SH.IskontoTutar1, SH.IskontoTutar2, SH.IskontoTutar3, SH.IskontoTutar4, SH.IskontoTutar5, SH.IskontoTutar6,
+                    SH.Tutar, SH.IndirimliTutar, SH.KdvTutari, SH.KdvliTutar, SH.Aciklama, ISNULL(SH.Barkod, S.Barkod) AS Barkod,
                     D.DepoIsim, SH.GC
                     FROM StokHareketleri SH
                     LEFT JOIN Stoklar S ON S.StokID = SH.StokID
@@ -144,52 +149,43 @@ namespace DrameRex
         }
 
         /// <summary>
-        /// Recalculates the focused line from its quantity, price and VAT rate: the amount, the VAT
-        /// and the VAT-included amount; a KdvDahil of "Hariç" means the price excludes VAT, anything
-        /// else that it includes it. The document totals follow.
+        /// Recalculates the focused line from its quantity, price, VAT rate and discounts with the
+        /// invoice line arithmetic (IDIslemler.FaturaKalemDetayHesapla): the amount, the discounted
+        /// amount, the VAT and the VAT-included amount. The document totals follow.
         /// </summary>
         public void SatirHesapla()
         {
             if (gvKalemler.FocusedRowHandle < 0) return;
             DataRow dr = gvKalemler.GetDataRow(gvKalemler.FocusedRowHandle);
             if (dr == null) return;
-            decimal miktar = dr["Miktar"].ToDecimal();
-            decimal fiyat = Math.Round(dr["Fiyat"].ToDecimal(), OndalikFiyat);
-            decimal kdv = dr["Kdv"].ToDecimal();
-            decimal tutar = Math.Round(miktar * fiyat, Ondalik);
-            decimal kdvTutari, kdvliTutar;
-            if (Convert.ToString(dr["KdvDahil"]) == "Hariç")
-            {
-                kdvTutari = Math.Round(tutar * kdv / 100, Ondalik);
-                kdvliTutar = tutar + kdvTutari;
-            }
-            else
-            {
-                kdvliTutar = tutar;
-                tutar = Math.Round(kdvliTutar / (1 + kdv / 100), Ondalik);
-                kdvTutari = kdvliTutar - tutar;
-            }
-            dr["Tutar"] = tutar;
-            dr["KdvTutari"] = kdvTutari;
-            dr["KdvliTutar"] = kdvliTutar;
+            DataTable satir = dr.Table.Clone();
+            satir.ImportRow(dr);
+            GenelParametre prm = new GenelParametre { Ondalik = Ondalik.ToString(), OndalikFiyat = OndalikFiyat.ToString() };
+            DataRow hesaplanan = IDDAL.IDIslemler.FaturaKalemDetayHesapla(satir, prm, Sorgu).Rows[0];
+            foreach (string kolon in new[] { "Tutar", "IndirimliTutar", "KdvTutari", "KdvliTutar" })
+                dr[kolon] = hesaplanan[kolon];
             Toplamlar();
         }
 
         /// <summary>
-        /// Sums the lines into the net total, the VAT and the grand total.
+        /// Sums the lines' discounted amounts less the bottom discount into the net total, their VAT
+        /// reduced in the same ratio, and the grand total, as IDIslemler.FaturaKaydet stores them.
         /// </summary>
         void Toplamlar()
         {
-            decimal araToplam = 0, kdvToplam = 0;
+            decimal indirimliToplam = 0, kdvToplam = 0;
             if (dtKalemler.Tables.Count > 0)
             {
                 foreach (DataRow dr in dtKalemler.Tables[0].Rows)
                 {
                     if (dr.RowState == DataRowState.Deleted) continue;
-                    araToplam += dr["Tutar"].ToDecimal();
+                    indirimliToplam += dr["IndirimliTutar"].ToDecimal();
                     kdvToplam += dr["KdvTutari"].ToDecimal();
                 }
             }
+            decimal araToplam = indirimliToplam - AltIskonto;
+            if (indirimliToplam != 0)
+                kdvToplam = Math.Round(kdvToplam * araToplam / indirimliToplam, Ondalik, MidpointRounding.AwayFromZero);
             string bicim = "N" + Ondalik;
             txtAraToplam.Text = araToplam.ToString(bicim);
             txtKdvTutari.Text = kdvToplam.ToString(bicim);

@@ -75,7 +75,7 @@ namespace DrameRex.Tests
             Sorgu.ExecuteNonQuery();
         }
 
-        int Ekle(string tablo, string anahtar, string kolonlar, params object[] degerler)
+        public int Ekle(string tablo, string anahtar, string kolonlar, params object[] degerler)
         {
             Calistir("INSERT INTO " + tablo + " (" + kolonlar + ") VALUES (" + string.Join(", ", degerler.Select((d, i) => "@p" + i)) + ")", degerler);
             Sorgu.Parameters.Clear();
@@ -114,11 +114,11 @@ namespace DrameRex.Tests
             Application.Idle += bosta;
         }
 
-        FrmFatura FaturaAc()
+        FrmFatura FaturaAc(int faturaID)
         {
             FrmFatura frm = new FrmFatura(FatIslem.SatisFaturasi, v.Sorgu, v.Baglanti, v.Sirket, v.Yetki);
             frm.Show();
-            frm.FaturaGetir(v.Fatura);
+            frm.FaturaGetir(faturaID);
             return frm;
         }
 
@@ -170,7 +170,7 @@ namespace DrameRex.Tests
         [Fact]
         public void SonFiyatlar_SonAlisFiyatiFaturaSatirinaYazilirVeSatirHesaplanir()
         {
-            using (FrmFatura fatura = FaturaAc())
+            using (FrmFatura fatura = FaturaAc(v.Fatura))
             {
                 fatura.gvKalemler.FocusedRowHandle = 0;
                 int[] satirSayilari = null;
@@ -195,7 +195,7 @@ namespace DrameRex.Tests
         [Fact]
         public void SatirHesapla_KdvDahilFiyattaKdvFiyatinIcindenAyrilir()
         {
-            using (FrmFatura fatura = FaturaAc())
+            using (FrmFatura fatura = FaturaAc(v.Fatura))
             {
                 fatura.gvKalemler.FocusedRowHandle = 1;
                 fatura.gvKalemler.SetRowCellValue(1, fatura.colFiyat, 36m);
@@ -207,9 +207,33 @@ namespace DrameRex.Tests
         }
 
         [Fact]
+        public void FaturaGetir_ToplamlarIndirimliSatirlardanAltIskontoDusulerekHesaplanir()
+        {
+            // 2 x 12.50 with a 10 % line discount and 10 x 0.40, VAT 20 % excluded, a bottom discount of 2,
+            // stored as the conversion stores them; a stock of its own keeps the other cases' data apart.
+            int stok = v.Ekle("Stoklar", "StokID", "StokKod, StokIsim, Hizmet, Silindi", "STK3", "Silgi", false, false);
+            int id = v.Ekle("Fatura", "FaturaID", "FaturaTuru, FaturaNo, FaturaTarihi, CariID, CariIsim, AK, AltIskonto, Silindi",
+                "SF", "SF003", new DateTime(2026, 12, 5), v.Musteri, "Müşteri A", "K", 2m, false);
+            const string kolonlar = "UstID, Sira, Tip, GC, StokID, StokIsim, Miktar, Birim, Fiyat, Kdv, KdvDahil, Iskonto1, IskontoTutar1, Tutar, IndirimliTutar, KdvTutari, Islenmis, Silindi";
+            v.Ekle("StokHareketleri", "StokHareketleriID", kolonlar, id, 1, "SF", "C", stok, "Silgi", 2m, "AD", 12.5m, 20m, "Hariç", 10m, 2.5m, 25m, 22.5m, 4.5m, false, false);
+            v.Ekle("StokHareketleri", "StokHareketleriID", kolonlar, id, 2, "SF", "C", stok, "Silgi", 10m, "AD", 0.4m, 20m, "Hariç", 0m, 0m, 4m, 4m, 0.8m, false, false);
+            using (FrmFatura fatura = FaturaAc(id))
+            {
+                Func<decimal[]> toplamlar = () => new[] { "txtAraToplam", "txtKdvTutari", "txtGenelToplam" }.Select(t => Convert.ToDecimal(Alan<Control>(fatura, t).Text)).ToArray();
+                Assert.Equal(new[] { 24.5m, 4.9m, 29.4m }, toplamlar());
+
+                // A new price keeps the line's 10 % discount: 2 x 15 less 3, VAT 5.40; the totals follow.
+                fatura.gvKalemler.FocusedRowHandle = 0;
+                fatura.gvKalemler.SetRowCellValue(0, fatura.colFiyat, 15m);
+                Assert.Equal(5.4m, Convert.ToDecimal(fatura.dtKalemler.Tables[0].Rows[0]["KdvTutari"]));
+                Assert.Equal(new[] { 29m, 5.8m, 34.8m }, toplamlar());
+            }
+        }
+
+        [Fact]
         public void EtiketYazdir_AtlananSatirlarOnceSonraHerBirimIcinBirEtiket()
         {
-            using (FrmFatura fatura = FaturaAc())
+            using (FrmFatura fatura = FaturaAc(v.Fatura))
             using (FrmEtiketYazdir frm = new FrmEtiketYazdir(v.Sorgu, v.Baglanti, v.Sirket, v.Yetki, fatura))
             {
                 frm.Show();
